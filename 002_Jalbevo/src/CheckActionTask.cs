@@ -191,7 +191,7 @@ public static class CheckActionTask
     {
         Jalbevo._STORE_ store = Jalbevo.XmlData<uint, Jalbevo._STORE_>.GetData(protocolData.xid);
         if (store == null) return Jalbevo.RESULT.DATA_ERROR;
-        if (store.type != Jalbevo._STORE_.TYPE.AdCoin) return Jalbevo.RESULT.DATA_ERROR;
+        if (store.type != Jalbevo._STORE_.TYPE.Ad) return Jalbevo.RESULT.DATA_ERROR;
         if (aPlayerData.GetTime() < aPlayerData.GetAccountData.store_ad_reset) 
             return Jalbevo.RESULT.DATA_ERROR;
 

@@ -163,7 +163,7 @@ namespace Jalbevo {
             current = null;
             next = null;
             Tuple<Type, int> key = new Tuple<Type,int>(type, value);
-            int index = Fennorel.Utility.BinarySearch(_ACHIEVE_.m_Datas, key);
+            int index = Utility.BinarySearch(_ACHIEVE_.m_Datas, key);
             if (index >= 0) {
                 current = _ACHIEVE_.m_Datas.Values[index];
                 if (index + 1 < _ACHIEVE_.m_Datas.Count && _ACHIEVE_.m_Datas.Values[index + 1].type == type) {

@@ -351,7 +351,7 @@ namespace Jalbevo {
 			current = null;
 			next = null;
 			Tuple<Type, int> key = new Tuple<Type,int>(type, value);
-			int index = Fennorel.Utility.BinarySearch(_QUEST_.m_Datas, key);
+			int index = Utility.BinarySearch(_QUEST_.m_Datas, key);
 			if (index >= 0) {
 				current = _QUEST_.m_Datas.Values[index];
 				if (index + 1 < _QUEST_.m_Datas.Count && _QUEST_.m_Datas.Values[index + 1].type == type) {
