@@ -59,12 +59,12 @@ public class AchieveObj : GeneralObj
 		DB_QUEST_DONE_DATA done = GData.g_PlayerData.GetQuestDone(type);
 		if (done != null) finishedIndex = done.xml_index;
 		// For this type a missing done record is looked up as index 0, not -1.
-		if (type == _QUEST_.Type.愛情 && finishedIndex == -1) finishedIndex = 0;
+		if (type == _QUEST_.Type.Score && finishedIndex == -1) finishedIndex = 0;
 		_QUEST_ cur = null;
 		_QUEST_ next = null;
 		// Three outcomes follow: a next step to work on, only a current step shown as done, or
 		// neither.
-		_QUEST_.FindByIndex(type, finishedIndex, ref cur, ref next);
+		_QUEST_.FindByIndex(type, finishedIndex, out cur, out next);
 		if (next != null)
 		{
 			CanGet = value >= next.need;
@@ -97,7 +97,7 @@ public class AchieveObj : GeneralObj
 				if (character != null) m_HeadBg.sprite = character.isBoss ? m_BossHeadBg : m_CharHeadBg;
 				m_HeadBg.gameObject.SetActive(true);
 			}
-			else if (next.getType == _QUEST_.Get_Type.LV)
+			else if (next.getType == _QUEST_.Get_Type.Ticket)
 			{
 				m_TicketObj.SetActive(true);
 				m_Ticket.text = next.getValue.ToString();
@@ -135,15 +135,15 @@ public class AchieveObj : GeneralObj
 		int finishedIndex = -1;
 		DB_ACHIEVE_DONE_DATA done = GData.g_PlayerData.GetAchieveDone(type);
 		if (done != null) finishedIndex = done.xml_index;
-		if (type == _ACHIEVE_.Type.戀愛 && finishedIndex == -1) finishedIndex = 0;
+		if (type == _ACHIEVE_.Type.Score && finishedIndex == -1) finishedIndex = 0;
 		_ACHIEVE_ cur = null;
 		_ACHIEVE_ next = null;
-		_ACHIEVE_.FindByIndex(type, finishedIndex, ref cur, ref next);
+		_ACHIEVE_.FindByIndex(type, finishedIndex, out cur, out next);
 		if (next != null)
 		{
 			// Coin totals go through BestIrairabouToString and are not capped at need, unlike the
 			// other types.
-			if (type == _ACHIEVE_.Type.Coin累計獲取)
+			if (type == _ACHIEVE_.Type.BestIrairabou)
 			{
 				CanGet = value >= next.need;
 				m_Value.text = TalvoviaTool.BestIrairabouToString(250, value) + "/" + TalvoviaTool.BestIrairabouToString(250, next.need);
@@ -175,7 +175,7 @@ public class AchieveObj : GeneralObj
 				if (character != null) m_HeadBg.sprite = character.isBoss ? m_BossHeadBg : m_CharHeadBg;
 				m_HeadBg.gameObject.SetActive(true);
 			}
-			else if (next.getType == _ACHIEVE_.Get_Type.LV)
+			else if (next.getType == _ACHIEVE_.Get_Type.Ticket)
 			{
 				m_TicketObj.SetActive(true);
 				m_Ticket.text = next.getValue.ToString();
@@ -183,7 +183,7 @@ public class AchieveObj : GeneralObj
 		}
 		else if (cur != null)
 		{
-			if (type == _ACHIEVE_.Type.Coin累計獲取) m_Value.text = TalvoviaTool.BestIrairabouToString(250, value) + "/" + TalvoviaTool.BestIrairabouToString(250, cur.need);
+			if (type == _ACHIEVE_.Type.BestIrairabou) m_Value.text = TalvoviaTool.BestIrairabouToString(250, value) + "/" + TalvoviaTool.BestIrairabouToString(250, cur.need);
 			else m_Value.text = cur.need + "/" + cur.need;
 			m_AchieveName.text = cur.name[GameMainObj.GetLanguage];
 			m_Bar.fillAmount = 1f;
@@ -221,9 +221,9 @@ public class AchieveObj : GeneralObj
 			GeneralWnd<LoadingWnd>.g_Self = GeneralWnd<LoadingWnd>.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
 			GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 			NetworkResult result = NetworkTask.ConnBypass.Send(send);
-			while (result.state == NetworkResult.State.WATING) yield return null;
+			while (result.state == NetworkResult.State.Processing) yield return null;
 			// Only TIMEOUT closes the loading window and shows a tip here.
-			if(result.state == NetworkResult.State.TIMEOUT)
+			if(result.state == NetworkResult.State.Failed)
 			{
 				GeneralWnd<LoadingWnd>.DestroyWnd();
 				TipWnd.Create(TalvoviaTool.GetString(7), null);
@@ -246,8 +246,8 @@ public class AchieveObj : GeneralObj
 			GeneralWnd<LoadingWnd>.g_Self = GeneralWnd<LoadingWnd>.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
 			GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 			NetworkResult result = NetworkTask.ConnBypass.Send(send);
-			while (result.state == NetworkResult.State.WATING) yield return null;
-			if(result.state == NetworkResult.State.TIMEOUT)
+			while (result.state == NetworkResult.State.Processing) yield return null;
+			if(result.state == NetworkResult.State.Failed)
 			{
 				GeneralWnd<LoadingWnd>.DestroyWnd();
 				TipWnd.Create(TalvoviaTool.GetString(7), null);

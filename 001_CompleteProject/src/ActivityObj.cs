@@ -103,9 +103,9 @@ public class ActivityObj : GeneralObj
         }
         LoadingWnd.g_Self.ObjShow(true);
         NetworkResult result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.Waiting) { yield return null; }
+        while (result.state == NetworkResult.State.Processing) { yield return null; }
         if (LoadingWnd.g_Self != null) { LoadingWnd.g_Self.DestroySelf(); }
-        if (result.state == NetworkResult.State.Timeout) { TipWnd.Create(TalvoviaTool.GetString(7)); }
+        if (result.state == NetworkResult.State.Failed) { TipWnd.Create(TalvoviaTool.GetString(7)); }
     }
 
 }

@@ -79,13 +79,13 @@ public class AddFriendObj : GeneralObj
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
         // On success the loading window is left for the response path to close.
-        if (result.state == NetworkResult.State.TIMEOUT)
+        if (result.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
             TipWnd.Create(TalvoviaTool.GetString(7), null);

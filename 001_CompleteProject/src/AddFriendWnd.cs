@@ -113,12 +113,12 @@ public class AddFriendWnd : GeneralWnd<AddFriendWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
-        if (result.state == NetworkResult.State.TIMEOUT)
+        if (result.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
             TipWnd.Create(TalvoviaTool.GetString(7), null);
@@ -147,12 +147,12 @@ public class AddFriendWnd : GeneralWnd<AddFriendWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
-        if (result.state == NetworkResult.State.TIMEOUT)
+        if (result.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
             TipWnd.Create(TalvoviaTool.GetString(7), null);
@@ -177,12 +177,12 @@ public class AddFriendWnd : GeneralWnd<AddFriendWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
-        if (result.state == NetworkResult.State.TIMEOUT)
+        if (result.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
             TipWnd.Create(TalvoviaTool.GetString(7), null);

@@ -114,19 +114,19 @@ public class BattleObj : MonoBehaviour
 	protected virtual ParticleSystem InstantiateMatter(Jalbevo.DB_StageObj.Color matter)
 	{
 		ParticleSystem par = null;
-		if (matter == Jalbevo.DB_StageObj.Color.RED)
+		if (matter == Jalbevo.DB_StageObj.Color.Fire)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1025/1025"));
-		else if (matter == Jalbevo.DB_StageObj.Color.BLUE)
+		else if (matter == Jalbevo.DB_StageObj.Color.Water)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1029/1029"));
-		else if (matter == Jalbevo.DB_StageObj.Color.GREEN)
+		else if (matter == Jalbevo.DB_StageObj.Color.Leaf)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1027/1027"));
-		else if (matter == Jalbevo.DB_StageObj.Color.PURPLE)
+		else if (matter == Jalbevo.DB_StageObj.Color.Gold)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1036/1036"));
-		else if (matter == Jalbevo.DB_StageObj.Color.PINK)
+		else if (matter == Jalbevo.DB_StageObj.Color.Air)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1010/1010"));
-		else if (matter == Jalbevo.DB_StageObj.Color.YELLOW)
+		else if (matter == Jalbevo.DB_StageObj.Color.Teleport)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1009/1009"));
-		else if (matter == Jalbevo.DB_StageObj.Color.LIGHTNING) {
+		else if (matter == Jalbevo.DB_StageObj.Color.Electric) {
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1044/1044"));
 		}
 		if (par != null) {
@@ -157,7 +157,7 @@ public class BattleObj : MonoBehaviour
 			effList.AddRange(Jalbevo._EFFECT_.Range(skillData.effects[i]));
 		}
 		foreach (Jalbevo._EFFECT_ eff in effList) {
-			if (eff.state != Jalbevo._EFFECT_.State.OFFING) {
+			if (eff.state != Jalbevo._EFFECT_.State.Orbit) {
 				continue;
 			}
 			Object obj = GameMainObj.Load<Object>(eff.obj);
@@ -199,7 +199,7 @@ public class BattleObj : MonoBehaviour
 			effList.AddRange(Jalbevo._EFFECT_.Range(skillData.effects[i]));
 		}
 		foreach (Jalbevo._EFFECT_ eff in effList) {
-			if (eff.state != Jalbevo._EFFECT_.State.READY) {
+			if (eff.state != Jalbevo._EFFECT_.State.Warn) {
 				continue;
 			}
 			Object obj = GameMainObj.Load<Object>(eff.obj);
@@ -256,7 +256,7 @@ public class BattleObj : MonoBehaviour
 		Transform container = new GameObject(skillData.id.ToString()).transform;
 		container.parent = m_BattleWnd.m_Scene;
 		foreach (Jalbevo._EFFECT_ eff in effList) {
-			if (eff.state != Jalbevo._EFFECT_.State.BOOM) {
+			if (eff.state != Jalbevo._EFFECT_.State.Explode) {
 				continue;
 			}
 			Object obj = GameMainObj.Load<Object>(eff.obj);
@@ -358,22 +358,22 @@ public class BattleObj : MonoBehaviour
 		if (m_Data == null) {
 			return false;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.RED) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Fire) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.BLUE) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Water) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.GREEN) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Leaf) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PURPLE) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Gold) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PINK) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Air) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.YELLOW) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Teleport) {
 			return true;
 		}
 		return false;
@@ -384,16 +384,16 @@ public class BattleObj : MonoBehaviour
 		if (m_Data == null) {
 			return false;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.ARROW) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PlayerBullet) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.MAGIC1) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.BossBullet) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.MAGIC2) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PlayerCannon) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.MAGIC3) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.BossCannon) {
 			return true;
 		}
 		return false;
@@ -404,13 +404,13 @@ public class BattleObj : MonoBehaviour
 		if (m_Data == null) {
 			return false;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.BOMB) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Bomb) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.CLAYMORE) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.HideBomb) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.DESTROYER) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.TriggeredBomb) {
 			return true;
 		}
 		return false;
@@ -421,7 +421,7 @@ public class BattleObj : MonoBehaviour
 		if (m_Data == null) {
 			return false;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.LIGHTNING) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Electric) {
 			return true;
 		}
 		return false;
@@ -432,7 +432,7 @@ public class BattleObj : MonoBehaviour
 		if (m_Data == null) {
 			return false;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PLAYER_SLEEP) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.StonePlayer) {
 			return true;
 		}
 		return false;
@@ -443,13 +443,13 @@ public class BattleObj : MonoBehaviour
 		if (m_Data == null) {
 			return false;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PLAYER) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.TransparentPlayer) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PLAYER_DIE) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.NormalPlayer) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PLAYER_SLEEP) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.StonePlayer) {
 			return true;
 		}
 		return false;
@@ -460,10 +460,10 @@ public class BattleObj : MonoBehaviour
 		if (m_Data == null) {
 			return false;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.BOSS_ALIVE) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.TransparentBoss) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.BOSS_DIE) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Boss) {
 			return true;
 		}
 		return false;
@@ -474,10 +474,10 @@ public class BattleObj : MonoBehaviour
 		if (m_Data == null) {
 			return false;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.MONSTER_ALIVE) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.TransparentMonster) {
 			return true;
 		}
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.MONSTER_DIE) {
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Monster) {
 			return true;
 		}
 		return false;
@@ -488,7 +488,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return sc.animation == (uint)Jalbevo.DB_StageCharacter.Animation.DIE;
+		return sc.animation == (uint)Jalbevo.DB_StageCharacter.Animation.Die;
 	}
 
 	public bool IsHurt() {
@@ -496,7 +496,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return sc.animation == (uint)Jalbevo.DB_StageCharacter.Animation.HURT;
+		return sc.animation == (uint)Jalbevo.DB_StageCharacter.Animation.Hurt;
 	}
 
 	public bool IsRunning() {
@@ -504,7 +504,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return sc.animation == (uint)Jalbevo.DB_StageCharacter.Animation.RUN;
+		return sc.animation == (uint)Jalbevo.DB_StageCharacter.Animation.Run;
 	}
 
 	public bool IsWalking() {
@@ -512,7 +512,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return sc.animation == (uint)Jalbevo.DB_StageCharacter.Animation.WALK;
+		return sc.animation == (uint)Jalbevo.DB_StageCharacter.Animation.Walk;
 	}
 
 	public bool IsGrass() {
@@ -520,7 +520,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.GRASS) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_GRASS) != 0;
 	}
 
 	public bool IsSwamp() {
@@ -528,7 +528,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.SWAMP) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_SWAMP) != 0;
 	}
 
 	public bool IsAir() {
@@ -536,7 +536,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.AIR) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_AIR) != 0;
 	}
 
 	public bool IsDizzy() {
@@ -544,8 +544,8 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.BLIND) != 0 ||
-			(sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.POISON) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_DIZZY) != 0 ||
+			(sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_BOOK) != 0;
 	}
 
 	public bool IsBook() {
@@ -553,7 +553,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.POISON) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_BOOK) != 0;
 	}
 
 	public bool IsParalysis() {
@@ -561,7 +561,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.PARALYSIS) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_PARALYSIS) != 0;
 	}
 
 	public bool IsBlind() {
@@ -569,7 +569,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.CHARM) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_BLIND) != 0;
 	}
 
 	public bool IsConfuse() {
@@ -577,7 +577,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.CONFUSE) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_CONFUSE) != 0;
 	}
 
 	public bool IsHighlighted() {
@@ -585,7 +585,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.HIGHLIGHT) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_HIGHLIGHT) != 0;
 	}
 
 	public bool IsHelp() {
@@ -593,7 +593,7 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.HELP) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_HELP) != 0;
 	}
 
 	public bool IsTeleported() {
@@ -601,15 +601,15 @@ public class BattleObj : MonoBehaviour
 		if (sc == null) {
 			return false;
 		}
-		return (sc.buff_flag & (int)Jalbevo.DB_StageCharacter.BuffFlag.TELEPORT) != 0;
+		return (sc.buff_flag & Jalbevo.DB_StageCharacter.BUFF_TELEPORT) != 0;
 	}
 
 	public bool IsWin() {
-		if (m_BattleWnd.State != Jalbevo.B2C_UpdateBattle.State.CLOSING &&
-			m_BattleWnd.State != Jalbevo.B2C_UpdateBattle.State.CLOSED) {
+		if (m_BattleWnd.State != Jalbevo.B2C_UpdateBattle.State.KillBoss &&
+			m_BattleWnd.State != Jalbevo.B2C_UpdateBattle.State.MVP) {
 			return false;
 		}
-		if (m_BattleWnd.Mode == Jalbevo.B2C_CreateBattle.Mode.WSRAID) {
+		if (m_BattleWnd.Mode == Jalbevo.B2C_CreateBattle.Mode.Irairabou) {
 			return this is SelfObj;
 		}
 		return IsPlayer();
@@ -851,18 +851,18 @@ public class BattleObj : MonoBehaviour
 			return false;
 		}
 		ParticleSystem par = null;
-		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.RED)
+		if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Fire)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1026/1026"));
-		else if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.BLUE)
+		else if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Water)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1030/1030"));
-		else if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.GREEN)
+		else if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Leaf)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1028/1028"));
-		else if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PURPLE)
+		else if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Gold)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1037/1037"));
-		else if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.PINK)
+		else if (m_Data.color == (uint)Jalbevo.DB_StageObj.Color.Air)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1038/1038"));
 		else if (m_Data.cast_skill != 0) {
-			if (IsBullet() || m_Data.color == (uint)Jalbevo.DB_StageObj.Color.DESTROYER) {
+			if (IsBullet() || m_Data.color == (uint)Jalbevo.DB_StageObj.Color.TriggeredBomb) {
 				m_BattleWnd.StartCoroutine(CreateExplodeEffect(m_Data.cast_skill));
 			}
 		}

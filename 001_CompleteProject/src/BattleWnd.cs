@@ -121,9 +121,9 @@ public class BattleWnd : GeneralWnd<BattleWnd>
             m_SkillIcon, m_SkillIcons[0], m_SkillIcons[1], m_SkillIcons[2],
             };
         m_MatterBgs.Add(DB_StageObj.Color.None, m_MatterBg[0]);
-        m_MatterBgs.Add(DB_StageObj.Color.Yellow, m_MatterBg[1]);
-        m_MatterBgs.Add(DB_StageObj.Color.Blue, m_MatterBg[2]);
-        m_MatterBgs.Add(DB_StageObj.Color.Red, m_MatterBg[3]);
+        m_MatterBgs.Add(DB_StageObj.Color.Fire, m_MatterBg[1]);
+        m_MatterBgs.Add(DB_StageObj.Color.Water, m_MatterBg[2]);
+        m_MatterBgs.Add(DB_StageObj.Color.Leaf, m_MatterBg[3]);
 
         m_BossLife.SetActive(false);
         m_SceneCamera.gameObject.AddComponent<HorizonCulling>();
@@ -139,9 +139,9 @@ public class BattleWnd : GeneralWnd<BattleWnd>
     protected override void Start()
     {
         base.Start();
-        if (Mode == B2C_CreateBattle.Mode.Hall)
+        if (Mode == B2C_CreateBattle.Mode.Tutorial1)
         {
-            if (State == B2C_UpdateBattle.State.Normal)
+            if (State == B2C_UpdateBattle.State.Keep)
             {
                 AudioManager.g_Self.PlayBGM(m_StageData.m_Music);
             }
@@ -272,7 +272,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         if (TutorialWnd.g_Self != null)
             return;
         AudioManager.g_Self.PlaySound("ResDATA/SOUND/OK");
-        string txt = BantimeTool.GetString(Mode == B2C_CreateBattle.Mode.PVP ? 148u : 149u);
+        string txt = BantimeTool.GetString(Mode == B2C_CreateBattle.Mode.Multiple ? 148u : 149u);
         YesNoWnd.Create(txt, () =>
         {
             C2B_FinishBattle bf = new C2B_FinishBattle();
@@ -493,7 +493,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         if (sd == null) return;
         switch (sd.cast_type)
         {
-            case _SKILL_.CastType.RectRush:
+            case _SKILL_.CastType.Bullet:
                 if (sd.hit_time.Length <= 1 || (sd.cast_param[0] == 0 && sd.cast_param[1] == 0))
                 {
                     Shader.EnableKeyword("_SKILL_RECT");
@@ -529,7 +529,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
                     Shader.SetGlobalVector("_SkillFanTo", t * Mathf.Sin(sd.cast_param[1] / 180f * Mathf.PI) - binormal * Mathf.Cos(sd.cast_param[1] / 180f * Mathf.PI));
                 }
                 break;
-            case _SKILL_.CastType.AccumulateRect:
+            case _SKILL_.CastType.Hammer:
                 if (sd.cast_param[0] >= 360)
                 {
                     Shader.EnableKeyword("_SKILL_CYLINDER");
@@ -556,7 +556,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
                     Shader.SetGlobalVector("_SkillFanTo", t * sin - binormal * cos);
                 }
                 break;
-            case _SKILL_.CastType.AccumulateCylinder:
+            case _SKILL_.CastType.Bomb:
                 Shader.EnableKeyword("_SKILL_CYLINDER");
                 Shader.DisableKeyword("_SKILL_FAN");
                 Shader.DisableKeyword("_SKILL_RECT");
@@ -564,10 +564,10 @@ public class BattleWnd : GeneralWnd<BattleWnd>
                 Shader.SetGlobalFloat("_SkillCylinderRadius", sd.cast_param[0]);
                 Shader.SetGlobalVector("_SkillCylinderNormal", m_GeoData.m_FaceNormals[m_Self.m_Data.triangle]);
                 break;
-            case _SKILL_.CastType.ReflectRect:
+            case _SKILL_.CastType.Summon:
                 return;
-            case _SKILL_.CastType.AccumulateInstant:
-            case _SKILL_.CastType.AccumulateRectPanel:
+            case _SKILL_.CastType.Sprinkle:
+            case _SKILL_.CastType.None:
                 // A zero or negative radius shows no preview.
                 if (sd.cast_param[0] <= 0) return;
                 Shader.EnableKeyword("_SKILL_CYLINDER");
@@ -577,23 +577,23 @@ public class BattleWnd : GeneralWnd<BattleWnd>
                 Shader.SetGlobalFloat("_SkillCylinderRadius", sd.cast_param[0]);
                 Shader.SetGlobalVector("_SkillCylinderNormal", m_GeoData.m_FaceNormals[m_Self.m_Data.triangle]);
                 break;
-            case _SKILL_.CastType.JumpRect:
-            case _SKILL_.CastType.JumpFan:
-            case _SKILL_.CastType.JumpCylinder:
+            case _SKILL_.CastType.Jump:
+            case _SKILL_.CastType.Cannon:
+            case _SKILL_.CastType.Paradrop:
                 {
                     float radius = 0f;
                     float dist = 0f;
-                    if (sd.cast_type == _SKILL_.CastType.JumpRect)
+                    if (sd.cast_type == _SKILL_.CastType.Jump)
                     {
                         radius = m_Self.m_CharacterData.radius;
                         dist = sd.cast_param[0];
                     }
-                    else if (sd.cast_type == _SKILL_.CastType.JumpFan)
+                    else if (sd.cast_type == _SKILL_.CastType.Cannon)
                     {
                         radius = sd.cast_param[4];
                         dist = sd.cast_param[2];
                     }
-                    else if (sd.cast_type == _SKILL_.CastType.JumpCylinder)
+                    else if (sd.cast_type == _SKILL_.CastType.Paradrop)
                     {
                         radius = sd.cast_param[4];
                         dist = sd.cast_param[2];
@@ -640,16 +640,16 @@ public class BattleWnd : GeneralWnd<BattleWnd>
     }
     public void UI_PadPress(BaseEventData data)
     {
-        if (m_Self.IsStone() || State == B2C_UpdateBattle.State.KillingBossBattle || State == B2C_UpdateBattle.State.KillingBossFinish
-            || State == B2C_UpdateBattle.State.HelpingSelf) return;
+        if (m_Self.IsStone() || State == B2C_UpdateBattle.State.KillBoss || State == B2C_UpdateBattle.State.MVP
+            || State == B2C_UpdateBattle.State.Finish) return;
         Vector3 position = GameMainObj.g_Self.m_MainCamera.ScreenToWorldPoint((data as PointerEventData).pressPosition);
         m_Pad.transform.position = new Vector3(position.x, position.y, m_Pad.transform.position.z);
         m_Stick.transform.position = new Vector3(position.x, position.y, m_Stick.transform.position.z);
     }
     public void UI_PadAccelerate(BaseEventData data)
     {
-        if (m_Self.IsStone() || State != B2C_UpdateBattle.State.Normal && State != B2C_UpdateBattle.State.KillingBossPreview
-            && State != B2C_UpdateBattle.State.KillingBossReady && State != B2C_UpdateBattle.State.KillingBossPrepare) return;
+        if (m_Self.IsStone() || State != B2C_UpdateBattle.State.Keep && State != B2C_UpdateBattle.State.MVP
+            && State != B2C_UpdateBattle.State.Keep && State != B2C_UpdateBattle.State.Keep) return;
         Vector3 position = GameMainObj.g_Self.m_MainCamera.ScreenToWorldPoint((data as PointerEventData).position) - m_Pad.transform.position;
         if (position == Vector3.zero) return;
         Utility.ClampDistance(100, ref position);
@@ -681,15 +681,15 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         m_LastAccelerate = -1;
         m_Pad.transform.localPosition = new Vector3(0f, 0f, m_Pad.transform.localPosition.z);
         m_Stick.transform.localPosition = new Vector3(0f, 0f, m_Stick.transform.localPosition.z);
-        if (m_Self.Jumping || m_Self.IsDizzy() || m_Self.IsParalysis() || State == B2C_UpdateBattle.State.KillingBossBattle
-            || State == B2C_UpdateBattle.State.KillingBossFinish || State == B2C_UpdateBattle.State.HelpingSelf) return;
+        if (m_Self.Jumping || m_Self.IsDizzy() || m_Self.IsParalysis() || State == B2C_UpdateBattle.State.KillBoss
+            || State == B2C_UpdateBattle.State.MVP || State == B2C_UpdateBattle.State.Finish) return;
         C2B_BattleAcceleration bc = new C2B_BattleAcceleration();
         bc.binormal = Vector3.zero;
         NetworkTask.ConnBypass.Send(bc);
     }
     public void UI_Pad2Press(BaseEventData data)
     {
-        if (State == B2C_UpdateBattle.State.KillingBossBattle || State == B2C_UpdateBattle.State.KillingBossFinish || State == B2C_UpdateBattle.State.HelpingSelf) return;
+        if (State == B2C_UpdateBattle.State.KillBoss || State == B2C_UpdateBattle.State.MVP || State == B2C_UpdateBattle.State.Finish) return;
         if (!CanCast())
         {
             AudioManager.g_Self.PlaySound("ResDATA/SOUND/warning");
@@ -703,7 +703,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
     }
     public void UI_Pad2Cast(BaseEventData data)
     {
-        if (State == B2C_UpdateBattle.State.KillingBossBattle || State == B2C_UpdateBattle.State.KillingBossFinish || State == B2C_UpdateBattle.State.HelpingSelf) return;
+        if (State == B2C_UpdateBattle.State.KillBoss || State == B2C_UpdateBattle.State.MVP || State == B2C_UpdateBattle.State.Finish) return;
         Vector3 position = GameMainObj.g_Self.m_MainCamera.ScreenToWorldPoint((data as PointerEventData).position) - m_Pad2.transform.position;
         position.z = 0;
         Utility.ClampDistance(100, ref position);
@@ -1031,13 +1031,13 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         RenderTexture.active = null;
         m_ScreenPic.texture = rt;
         m_ScreenPic.transform.parent.gameObject.SetActive(true);
-        m_MVP.gameObject.SetActive(State == B2C_UpdateBattle.State.KillingBossPreview);
+        m_MVP.gameObject.SetActive(State == B2C_UpdateBattle.State.MVP);
         // The target is detached before the camera is destroyed; the texture stays on m_ScreenPic
         // and is freed in OnDestroy.
         camera.targetTexture = null;
         Destroy(camera.gameObject);
         m_ScreenShotText1.text = BantimeTool.GetString(Utility.GetRandomItem(m_Self.IsBoss() ? m_StageData.photo_boss : m_StageData.photo_player), GData.g_PlayerData.GetAccountData.name);
-        if (Mode == B2C_CreateBattle.Mode.Endless)
+        if (Mode == B2C_CreateBattle.Mode.Irairabou)
         {
             // For Endless mode param is taken away from the value 219 and shown as seconds.
             BantimeTool.GetString(m_ScreenShotText3, 251u, new TimeSpan(Jalbevo._VALUE_.GetValue(219) - (m_Self.m_Data as DB_StageCharacter).param).TotalSeconds);
@@ -1063,7 +1063,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         LOGIN_TYPE v = (LOGIN_TYPE)PlayerPrefs.GetInt(LoginWnd.Prefs_LoginType);
         m_ScreenShots.transform.GetChild(0).localScale = Vector3.one;
         m_ScreenShots.transform.GetChild(0).rotation = Quaternion.Euler(0, 0, 9f);
-        if (v == LOGIN_TYPE.Twitter)
+        if (v == LOGIN_TYPE.TWITTER)
         {
             m_ShareScreenShotBtn_Twitter.gameObject.SetActive(true);
             BantimeTool.GetString(m_ScreenShotText4, 262u, _VALUE_.GetValue(4));
@@ -1076,8 +1076,8 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         m_ExitScreenShotBtn.gameObject.SetActive(true);
         // The daily share reward line shows only in eligible modes and only if no share was made
         // on the same calendar day.
-        m_ScreenShotText4.transform.parent.gameObject.SetActive(Mode != B2C_CreateBattle.Mode.BOSS && Mode != B2C_CreateBattle.Mode.Hall 
-                                                                && Mode != B2C_CreateBattle.Mode.Friend && GData.g_PlayerData.GetTime().Date != GData.g_PlayerData.GetAccountData.share_screen_shot.Date);
+        m_ScreenShotText4.transform.parent.gameObject.SetActive(Mode != B2C_CreateBattle.Mode.Single && Mode != B2C_CreateBattle.Mode.Tutorial1 
+                                                                && Mode != B2C_CreateBattle.Mode.Tutorial2 && GData.g_PlayerData.GetTime().Date != GData.g_PlayerData.GetAccountData.share_screen_shot.Date);
     }
     public void UI_ExitScreenShot()
     {
@@ -1185,9 +1185,9 @@ public class BattleWnd : GeneralWnd<BattleWnd>
             var r = NetworkTask.ConnBypass.Send(send);
             // The server is told about the share only after the post succeeds; slow motion ends
             // only once the server accepts.
-            while (r.state == NetworkResult.State.Waiting)
+            while (r.state == NetworkResult.State.Processing)
                 yield return null;
-            if (r.state == NetworkResult.State.OK)
+            if (r.state == NetworkResult.State.Success)
             {
                 LoadingWnd.DestroyWnd();
                 TipWnd.Create(BantimeTool.GetString(46u), () => { Time.timeScale = 1f; });
@@ -1205,7 +1205,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
     {
         AudioManager.g_Self.PlaySound("ResDATA/SOUND/OK");
         // Twitter sharing needs both a live session and the saved login type set to Twitter.
-        if (Fabric.Twitter.Twitter.Session == null || PlayerPrefs.GetInt(LoginWnd.Prefs_LoginType) != (int)LOGIN_TYPE.Twitter)
+        if (Fabric.Twitter.Twitter.Session == null || PlayerPrefs.GetInt(LoginWnd.Prefs_LoginType) != (int)LOGIN_TYPE.TWITTER)
         {
             BantimeTool.SendNote(RESULT.twitter_not_login);
             yield break;
@@ -1262,9 +1262,9 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         {
             C2B_ShareScreenShot send = new C2B_ShareScreenShot();
             var r = NetworkTask.ConnBypass.Send(send);
-            while (r.state == NetworkResult.State.Waiting)
+            while (r.state == NetworkResult.State.Processing)
                 yield return null;
-            if (r.state == NetworkResult.State.OK)
+            if (r.state == NetworkResult.State.Success)
             {
                 LoadingWnd.DestroyWnd();
                 TipWnd.Create(BantimeTool.GetString(46u), () => { Time.timeScale = 1f; });
@@ -1284,7 +1284,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
     protected IEnumerator RushCo()
     {
         Rush = true;
-        if (Mode == B2C_CreateBattle.Mode.Endless)
+        if (Mode == B2C_CreateBattle.Mode.Irairabou)
             ReviveWnd.DestroyWnd();
         m_ClockTweenPos.enabled = true;
         m_ClockTweenRota.enabled = true;
@@ -1341,10 +1341,10 @@ public class BattleWnd : GeneralWnd<BattleWnd>
     {
         // The timer, revive countdown and cooldown fills only update during normal play, so they
         // stay frozen during the boss-kill sequence.
-        if (State != B2C_UpdateBattle.State.Normal) return;
+        if (State != B2C_UpdateBattle.State.Keep) return;
         DateTime now = GData.g_PlayerData.GetTime();
         UpdateDeadline(now);
-        if (m_ReviveBtn.activeSelf && Mode == B2C_CreateBattle.Mode.Endless)
+        if (m_ReviveBtn.activeSelf && Mode == B2C_CreateBattle.Mode.Irairabou)
         {
             // ReviveDeadline is measured in realtimeSinceStartup seconds, so the countdown keeps
             // running when timeScale drops.
@@ -1407,8 +1407,8 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         m_SceneCamera.rect = GameMainObj.g_Self.m_MainCamera.rect;
         m_ToggleCamera.rect = GameMainObj.g_Self.m_MainCamera.rect;
         m_ToggleCamera.aspect = m_SceneCamera.aspect;
-        if (Mode == B2C_CreateBattle.Mode.Hall) return;
-        if (State != B2C_UpdateBattle.State.Normal) return;
+        if (Mode == B2C_CreateBattle.Mode.Tutorial1) return;
+        if (State != B2C_UpdateBattle.State.Keep) return;
         if (!m_Self.IsStone() && !m_Self.IsDie())
         {
             // Only one skill preview is drawn, and the main skill stick comes before the three
@@ -1497,7 +1497,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         }
         // While turned to stone, free drags orbit the camera around the origin at its current
         // distance.
-        if (m_Self.IsStone() && State == B2C_UpdateBattle.State.Normal && !m_Self.IsVibrating())
+        if (m_Self.IsStone() && State == B2C_UpdateBattle.State.Keep && !m_Self.IsVibrating())
         {
             Vector2 delta = Vector2.zero;
             foreach (Touchex t in touches.Values)
@@ -1543,17 +1543,17 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         if (m_Self.Jumping) return false;
         if (m_Self.IsDie()) return false;
         if (m_Self.IsBoss()) return true;
-        return m_Self.HaveMatter(DB_StageObj.Color.Yellow);
+        return m_Self.HaveMatter(DB_StageObj.Color.Fire);
     }
     public bool ReviveCoin { get; protected set; }
     public bool ReviveAD { get; protected set; }
     public bool CanRevive()
     {
         // Revive is only offered in normal play; Endless allows one, and never during rush.
-        if (State != B2C_UpdateBattle.State.Normal) return false;
-        if (Mode == B2C_CreateBattle.Mode.Hall || Mode == B2C_CreateBattle.Mode.BOSS) return true;
-        if (Mode == B2C_CreateBattle.Mode.PVP) return true;
-        if (Mode == B2C_CreateBattle.Mode.Endless && !ReviveCoin && !ReviveAD && !Rush)
+        if (State != B2C_UpdateBattle.State.Keep) return false;
+        if (Mode == B2C_CreateBattle.Mode.Tutorial1 || Mode == B2C_CreateBattle.Mode.Single) return true;
+        if (Mode == B2C_CreateBattle.Mode.Multiple) return true;
+        if (Mode == B2C_CreateBattle.Mode.Irairabou && !ReviveCoin && !ReviveAD && !Rush)
             return true;
         return false;
     }
@@ -1717,21 +1717,21 @@ public class BattleWnd : GeneralWnd<BattleWnd>
                     m_Matter0.gameObject.SetActive(false);
                     m_MatterCount0.gameObject.SetActive(false);
                     break;
-                case DB_StageObj.Color.Yellow:
+                case DB_StageObj.Color.Fire:
                     m_MatterBg0.sprite = m_MatterBg[1];
                     BantimeTool.GetIcon(m_Matter0, skillData.item_icon);
                     m_Matter0.gameObject.SetActive(true);
                     m_MatterCount0.text = uiData.matterCount0.ToString();
                     m_MatterCount0.gameObject.SetActive(uiData.matterCount0 > 0);
                     break;
-                case DB_StageObj.Color.Blue:
+                case DB_StageObj.Color.Water:
                     m_MatterBg0.sprite = m_MatterBg[2];
                     BantimeTool.GetIcon(m_Matter0, "_item_005");
                     m_Matter0.gameObject.SetActive(true);
                     m_MatterCount0.text = uiData.matterCount0.ToString();
                     m_MatterCount0.gameObject.SetActive(uiData.matterCount0 > 0);
                     break;
-                case DB_StageObj.Color.Red:
+                case DB_StageObj.Color.Leaf:
                     m_MatterBg0.sprite = m_MatterBg[3];
                     BantimeTool.GetIcon(m_Matter0, "_item_004");
                     m_Matter0.gameObject.SetActive(true);
@@ -1746,21 +1746,21 @@ public class BattleWnd : GeneralWnd<BattleWnd>
                     m_Matter1.gameObject.SetActive(false);
                     m_MatterCount1.gameObject.SetActive(false);
                     break;
-                case DB_StageObj.Color.Yellow:
+                case DB_StageObj.Color.Fire:
                     m_MatterBg1.sprite = m_MatterBg[1];
                     BantimeTool.GetIcon(m_Matter1, skillData.item_icon);
                     m_Matter1.gameObject.SetActive(true);
                     m_MatterCount1.text = uiData.matterCount1.ToString();
                     m_MatterCount1.gameObject.SetActive(uiData.matterCount1 > 0);
                     break;
-                case DB_StageObj.Color.Blue:
+                case DB_StageObj.Color.Water:
                     m_MatterBg1.sprite = m_MatterBg[2];
                     BantimeTool.GetIcon(m_Matter1, "_item_005");
                     m_Matter1.gameObject.SetActive(true);
                     m_MatterCount1.text = uiData.matterCount1.ToString();
                     m_MatterCount1.gameObject.SetActive(uiData.matterCount1 > 0);
                     break;
-                case DB_StageObj.Color.Red:
+                case DB_StageObj.Color.Leaf:
                     m_MatterBg1.sprite = m_MatterBg[3];
                     BantimeTool.GetIcon(m_Matter1, "_item_004");
                     m_Matter1.gameObject.SetActive(true);
@@ -1847,29 +1847,28 @@ public class BattleWnd : GeneralWnd<BattleWnd>
     {
         switch ((DB_StageObj.Color)obj.color)
         {
-            case DB_StageObj.Color.Wall0:
-            case DB_StageObj.Color.Wall1:
-            case DB_StageObj.Color.Barrier0:
-            case DB_StageObj.Color.Barrier1:
-            case DB_StageObj.Color.Barrier2:
-            case DB_StageObj.Color.Barrier3:
-            case DB_StageObj.Color.Barrier4:
-            case DB_StageObj.Color.Barrier5:
-            case DB_StageObj.Color.Edible0:
-            case DB_StageObj.Color.Edible1:
-            case DB_StageObj.Color.Edible2:
-            case DB_StageObj.Color.Edible3:
-            case DB_StageObj.Color.Edible4:
-            case DB_StageObj.Color.Socket:
-            case DB_StageObj.Color.Chest:
+            case DB_StageObj.Color.Fire:
+            case DB_StageObj.Color.Water:
+            case DB_StageObj.Color.Leaf:
+            case DB_StageObj.Color.Gold:
+            case DB_StageObj.Color.Air:
+            case DB_StageObj.Color.Teleport:
+            case DB_StageObj.Color.PlayerBullet:
+            case DB_StageObj.Color.BossBullet:
+            case DB_StageObj.Color.PlayerCannon:
+            case DB_StageObj.Color.BossCannon:
+            case DB_StageObj.Color.Bomb:
+            case DB_StageObj.Color.HideBomb:
+            case DB_StageObj.Color.TriggeredBomb:
+            case DB_StageObj.Color.Electric:
                 return ComponentRecycler<BattleObj>.New(m_CachedObj);
             case DB_StageObj.Color.Boss:
-            case DB_StageObj.Color.Opponent0:
-            case DB_StageObj.Color.Opponent1:
-            case DB_StageObj.Color.Opponent2:
-            case DB_StageObj.Color.Opponent3:
-            case DB_StageObj.Color.Opponent4:
-            case DB_StageObj.Color.Opponent5:
+            case DB_StageObj.Color.TransparentBoss:
+            case DB_StageObj.Color.TransparentMonster:
+            case DB_StageObj.Color.Monster:
+            case DB_StageObj.Color.TransparentPlayer:
+            case DB_StageObj.Color.NormalPlayer:
+            case DB_StageObj.Color.StonePlayer:
                 if (obj.aid == GData.g_PlayerData.GetAccountData.aid)
                     return m_Self;
                 else
@@ -2010,7 +2009,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
     public void SetData(B2C_UpdateBattle protocol)
     {
         State = (B2C_UpdateBattle.State)protocol.state;
-        if (State != B2C_UpdateBattle.State.Normal)
+        if (State != B2C_UpdateBattle.State.Keep)
             ReviveWnd.DestroyWnd();
         foreach (long aid in protocol.invisible)
         {
@@ -2059,7 +2058,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
             if (o.IsBoss()) bossObj = o as CharacterObj;
         }
         RefreshUI(protocol.updated_ui, bossObj);
-        if (State == B2C_UpdateBattle.State.KillingBossFinish || State == B2C_UpdateBattle.State.KillingBossBattle)
+        if (State == B2C_UpdateBattle.State.MVP || State == B2C_UpdateBattle.State.KillBoss)
         {
             // KillingBoss stops the sequence from starting again on each later update.
             if (!KillingBoss)

@@ -214,7 +214,7 @@ public class BossInfoObj : GeneralObj, IDragHandler
             return;
         }
         // The stage is picked at random among SINGLE-mode stages the player can play.
-        StartCoroutine(UI_SingleBattleCo(charXml, Utility.GetRandomItem(XmlData<uint, _STAGE_>.All, data => data.m_Mode == B2C_CreateBattle.Mode.SINGLE && GData.g_PlayerData.CanPlayStage(data))));
+        StartCoroutine(UI_SingleBattleCo(charXml, Utility.GetRandomItem(XmlData<uint, _STAGE_>.All, data => data.m_Mode == B2C_CreateBattle.Mode.Single && GData.g_PlayerData.CanPlayStage(data))));
     }
     protected IEnumerator UI_SingleBattleCo(_CHARACTER_ charXml, _STAGE_ stagedata)
     {
@@ -242,7 +242,7 @@ public class BossInfoObj : GeneralObj, IDragHandler
         {
             LoadingWnd.g_Self.DestroySelf();
         }
-        if (netResult.state == NetworkResult.State.ERROR)
+        if (netResult.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(TalvoviaTool.GetString(7));
             yield break;
@@ -261,7 +261,7 @@ public class BossInfoObj : GeneralObj, IDragHandler
         YesNoWnd.Create(TalvoviaTool.GetString(239),
             () =>
             {
-                StartCoroutine(UI_SingleBattleCo_Ad(charXml, Utility.GetRandomItem(XmlData<uint, _STAGE_>.All, data => data.m_Mode == B2C_CreateBattle.Mode.SINGLE && GData.g_PlayerData.CanPlayStage(data))));
+                StartCoroutine(UI_SingleBattleCo_Ad(charXml, Utility.GetRandomItem(XmlData<uint, _STAGE_>.All, data => data.m_Mode == B2C_CreateBattle.Mode.Single && GData.g_PlayerData.CanPlayStage(data))));
             });
     }
     protected IEnumerator UI_SingleBattleCo_Ad(_CHARACTER_ charXml, _STAGE_ stagedata)
@@ -309,7 +309,7 @@ public class BossInfoObj : GeneralObj, IDragHandler
                     NetworkResult netResult = NetworkTask.ConnBypass.Send(packet);
                     var e = netResult.WaitTime();
                     while (e.MoveNext()) yield return e.Current;
-                    if (netResult.state == NetworkResult.State.ERROR)
+                    if (netResult.state == NetworkResult.State.Failed)
                     {
                         TipWnd.Create(TalvoviaTool.GetString(7));
                     }

@@ -130,7 +130,7 @@ public class BuyCoinObj : GeneralObj
         }
 
         // Coin purchases share the ad tile's caption text.
-        if (StoreXml.type == _STORE_.TYPE.ADRETURN || StoreXml.type == _STORE_.TYPE.BUY_COIN)
+        if (StoreXml.type == _STORE_.TYPE.Ad || StoreXml.type == _STORE_.TYPE.Coin)
         {
             //看廣告獲得代幣
             BantimeTool.GetString(m_BuyText1, 69);
@@ -138,7 +138,7 @@ public class BuyCoinObj : GeneralObj
         }
 
 
-        if (StoreXml.type == _STORE_.TYPE.BUY_FREE_TICKET)
+        if (StoreXml.type == _STORE_.TYPE.Ticket)
         {
             //免費代幣
             BantimeTool.GetString(m_BuyText1, 268);
@@ -181,7 +181,7 @@ public class BuyCoinObj : GeneralObj
         switch (data.type)
         {
             //看廣告
-            case _STORE_.TYPE.ADRETURN:
+            case _STORE_.TYPE.Ad:
                 m_AdObj.SetActive(true);
                 m_BuyObj.SetActive(false);
                 m_AdCoin.text = data.coin.ToString();
@@ -190,7 +190,7 @@ public class BuyCoinObj : GeneralObj
                 NeedCheckAdTime = true;
                 break;
                 
-            case _STORE_.TYPE.BUY_COIN:
+            case _STORE_.TYPE.Coin:
                 m_AdObj.SetActive(false);
                 m_BuyObj.SetActive(true);
                 
@@ -209,7 +209,7 @@ public class BuyCoinObj : GeneralObj
             
 
             //免費代幣       
-            case _STORE_.TYPE.BUY_FREE_TICKET:
+            case _STORE_.TYPE.Ticket:
                 m_AdObj.SetActive(false);
                 m_BuyObj.SetActive(true);
                 

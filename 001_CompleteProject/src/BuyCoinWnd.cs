@@ -54,7 +54,7 @@ public class BuyCoinWnd : GeneralWnd<BuyCoinWnd>
     {
         // One tile is created per frame to spread the instantiate cost; m_Objs fills gradually, so
         // Refresh and SelectObj before it ends only reach tiles made so far.
-        foreach (var store in GData.g_StoreXmlData.indexs)
+        foreach (var store in XmlData<uint, _STORE_>.All)
         {
             var amgr = Instantiate(m_PreBuyCoinObj);
             amgr.transform.SetParent(m_Content.transform, false);
@@ -94,7 +94,7 @@ public class BuyCoinWnd : GeneralWnd<BuyCoinWnd>
 
         //如果是廣告 顯示建立免費
         var xml = XmlData<uint, _STORE_>.GetData(NowStoreXid);
-        if (xml != null && xml.type == _STORE_.TYPE.ADRETURN)
+        if (xml != null && xml.type == _STORE_.TYPE.Ad)
         {
             //建立免費
             BantimeTool.GetString(m_BuyText, 140);
@@ -182,14 +182,14 @@ public class BuyCoinWnd : GeneralWnd<BuyCoinWnd>
         }
         
         //廣告
-        if (xml.type == _STORE_.TYPE.ADRETURN)
+        if (xml.type == _STORE_.TYPE.Ad)
         {
             StartCoroutine(AdStoreCo());
             return;
         }
 
         //購買金錢
-        if (xml.type == _STORE_.TYPE.BUY_COIN || xml.type == _STORE_.TYPE.BUY_FREE_TICKET)
+        if (xml.type == _STORE_.TYPE.Coin || xml.type == _STORE_.TYPE.Ticket)
         {
             // The store id, as text, is used as the in-app product id.
             GameMainObj.g_Purchaser.BuyProductID(NowStoreXid.ToString());
@@ -264,13 +264,13 @@ public class BuyCoinWnd : GeneralWnd<BuyCoinWnd>
 
 
         var network = NetworkTask.ConnBypass.Send(send);
-        while (network.state == NetworkResult.State.NONE)
+        while (network.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
         //網路不穩定
-        if (network.state == NetworkResult.State.ERROR)
+        if (network.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(BantimeTool.GetString(7));
         }
@@ -311,13 +311,13 @@ public class BuyCoinWnd : GeneralWnd<BuyCoinWnd>
 
 
         var network = NetworkTask.ConnBypass.Send(send);
-        while (network.state == NetworkResult.State.NONE)
+        while (network.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
         //網路不穩定
-        if (network.state == NetworkResult.State.ERROR)
+        if (network.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
             TipWnd.Create(BantimeTool.GetString(7));

@@ -233,7 +233,7 @@ public class CharInfoObj : GeneralObj, IDragHandler
 
         // The stage is drawn at random from single-mode stages the player can play; the coroutine
         // reads stagedata.id without a null check, so at least one such stage must exist.
-        _STAGE_ stagedata = XmlData<uint, _STAGE_>.All.GetRandomItem(data => (B2C_CreateBattle.Mode.SINGLEMODE == data.m_Mode && GData.g_PlayerData.CanPlayStage(data)));
+        _STAGE_ stagedata = XmlData<uint, _STAGE_>.All.GetRandomItem(data => (B2C_CreateBattle.Mode.Single == data.m_Mode && GData.g_PlayerData.CanPlayStage(data)));
 
         StartCoroutine(UI_SingleBattleCo(charXml, stagedata));
     }
@@ -256,7 +256,7 @@ public class CharInfoObj : GeneralObj, IDragHandler
             //강제로 로딩창 만들기
             if (null == GeneralWnd<LoadingWnd>.g_Self)
             {
-                GeneralWnd<LoadingWnd>.Create(GameMainObj.GetCanvas.transform);
+                GeneralWnd<LoadingWnd>.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
             }
             // The loading window is shown, created first if absent, so input is covered while the
             // request is pending.
@@ -266,7 +266,7 @@ public class CharInfoObj : GeneralObj, IDragHandler
 
             // Waits one frame at a time until the send leaves the NONE state; a state that never
             // changes keeps the coroutine and loading window alive.
-            while (NetworkResult.State.NONE == networkResult.state)
+            while (NetworkResult.State.Processing == networkResult.state)
                 yield return null;
 
             if (null != GeneralWnd<LoadingWnd>.g_Self)
@@ -276,7 +276,7 @@ public class CharInfoObj : GeneralObj, IDragHandler
 
             // Only ERROR shows a tip; success needs nothing here, as the battle result is handled
             // elsewhere.
-            if (NetworkResult.State.ERROR == networkResult.state)
+            if (NetworkResult.State.Failed == networkResult.state)
             {
                 TipWnd.Create(BantimeTool.GetString(7u), null);
             }
@@ -295,7 +295,7 @@ public class CharInfoObj : GeneralObj, IDragHandler
         // The stage is drawn only after the player confirms, so cancelling draws nothing.
         YesNoWnd.Create(BantimeTool.GetString(239u), () =>
         {
-            _STAGE_ stagedata = XmlData<uint, _STAGE_>.All.GetRandomItem(data => (B2C_CreateBattle.Mode.SINGLEMODE == data.m_Mode && GData.g_PlayerData.CanPlayStage(data)));
+            _STAGE_ stagedata = XmlData<uint, _STAGE_>.All.GetRandomItem(data => (B2C_CreateBattle.Mode.Single == data.m_Mode && GData.g_PlayerData.CanPlayStage(data)));
             StartCoroutine(UI_SingleBattleCo_Ad(charXml, stagedata));
         }, null);
     }
@@ -350,16 +350,16 @@ public class CharInfoObj : GeneralObj, IDragHandler
                     //강제로 로딩창 만들기
                     if (null == GeneralWnd<LoadingWnd>.g_Self)
                     {
-                        GeneralWnd<LoadingWnd>.g_Self = GeneralWnd<LoadingWnd>.Create(GameMainObj.GetCanvas.transform);
+                        GeneralWnd<LoadingWnd>.g_Self = GeneralWnd<LoadingWnd>.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
                     }
                     GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
                     NetworkResult networkResult = NetworkTask.ConnBypass.Send(protocol);
 
-                    while (NetworkResult.State.NONE == networkResult.state)
+                    while (NetworkResult.State.Processing == networkResult.state)
                         yield return null;
 
-                    if (NetworkResult.State.ERROR == networkResult.state)
+                    if (NetworkResult.State.Failed == networkResult.state)
                     {
                         TipWnd.Create(BantimeTool.GetString(7u), null);
                     }

@@ -126,7 +126,7 @@ public class CharObj : GeneralObj
 		{
 			m_WaitBtn.SetActive(true);
 		}
-		else if(data.getType == _CHARACTER_.CHAR_GET_TYPE.GOLD)
+		else if(data.getType == _CHARACTER_.CHAR_GET_TYPE.Gold)
 		{
 			m_CoinNum.text = data.getValue.ToString();
 			m_CoinBtn.SetActive(true);
@@ -138,7 +138,7 @@ public class CharObj : GeneralObj
 			m_RefreshAdNum = true;
 			m_ADBtn.SetActive(true);
 		}
-		else if(data.getType == _CHARACTER_.CHAR_GET_TYPE.ACHIEVE)
+		else if(data.getType == _CHARACTER_.CHAR_GET_TYPE.Achieve)
 		{
 			m_AchieveBtn.SetActive(true);
 		}
@@ -261,11 +261,11 @@ public class CharObj : GeneralObj
 				// while the request is running, and destroyed afterwards.
 				NetworkResult r = NetworkTask.ConnBypass.Send(send);
 
-				while(r.state == NetworkResult.State.RUNNING) yield return null;
+				while(r.state == NetworkResult.State.Processing) yield return null;
 
 				GeneralWnd<LoadingWnd>.DestroyWnd();
 
-				if(r.state == NetworkResult.State.FAILURE)
+				if(r.state == NetworkResult.State.Failed)
 					TipWnd.Create(TalvoviaTool.GetString(7));
 				break;
 			case ShowResult.Skipped:
@@ -292,11 +292,11 @@ public class CharObj : GeneralObj
 		GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 		NetworkResult r = NetworkTask.ConnBypass.Send(send);
 
-		while(r.state == NetworkResult.State.RUNNING) yield return null;
+		while(r.state == NetworkResult.State.Processing) yield return null;
 
 		GeneralWnd<LoadingWnd>.DestroyWnd();
 
-		if(r.state == NetworkResult.State.FAILURE)
+		if(r.state == NetworkResult.State.Failed)
 			TipWnd.Create(TalvoviaTool.GetString(7));
 	}
 
@@ -347,11 +347,11 @@ public class CharObj : GeneralObj
 		GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 		NetworkResult r = NetworkTask.ConnBypass.Send(send);
 
-		while(r.state == NetworkResult.State.RUNNING) yield return null;
+		while(r.state == NetworkResult.State.Processing) yield return null;
 
 		GeneralWnd<LoadingWnd>.DestroyWnd();
 
-		if(r.state == NetworkResult.State.FAILURE)
+		if(r.state == NetworkResult.State.Failed)
 			TipWnd.Create(TalvoviaTool.GetString(7));
 	}
 	 
@@ -369,11 +369,11 @@ public class CharObj : GeneralObj
 		GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 		NetworkResult r = NetworkTask.ConnBypass.Send(send);
 
-		while(r.state == NetworkResult.State.RUNNING) yield return null;
+		while(r.state == NetworkResult.State.Processing) yield return null;
 		
 		GeneralWnd<LoadingWnd>.DestroyWnd();
 
-		if(r.state == NetworkResult.State.FAILURE)
+		if(r.state == NetworkResult.State.Failed)
 			TipWnd.Create(TalvoviaTool.GetString(7));
 	}
 	#endregion
@@ -413,13 +413,13 @@ public class CharObj : GeneralObj
 	{
 		GeneralWnd<AudioManager>.g_Self.PlaySound("ResDATA/SOUND/OK");
 		_CHARACTER_ data = XmlData<uint, _CHARACTER_>.GetData(Xid);
-		if(data != null && data.getType == _CHARACTER_.CHAR_GET_TYPE.ACHIEVE)
+		if(data != null && data.getType == _CHARACTER_.CHAR_GET_TYPE.Achieve)
 		{
 			// Finds the achievement that unlocks this character. If none is found, a general tip
 			// is shown instead.
 			foreach(_ACHIEVE_ achieveData in XmlData<Tuple<_ACHIEVE_.Type, int>, _ACHIEVE_>.All)
 			{
-				if(achieveData.getType == _ACHIEVE_.Get_Type.CHARACTER &&
+				if(achieveData.getType == _ACHIEVE_.Get_Type.Character &&
 					achieveData.getValue == data.id)
 				{
 					TipWnd.Create(string.Format(TalvoviaTool.GetString(156),

@@ -528,7 +528,7 @@ public class CharWnd : GeneralWnd<CharWnd>
             {
                 case Jalbevo._CHARACTER_.CHAR_GET_TYPE.None:
                     break;
-                case Jalbevo._CHARACTER_.CHAR_GET_TYPE.Coin:
+                case Jalbevo._CHARACTER_.CHAR_GET_TYPE.Gold:
                     CoinList.Add(data);
                     break;
                 case Jalbevo._CHARACTER_.CHAR_GET_TYPE.AD:
@@ -585,9 +585,9 @@ public class CharWnd : GeneralWnd<CharWnd>
         {
             case CharWnd_Order.All:
             case CharWnd_Order.Other:
-                return XmlData<uint,Jalbevo._STAGE_>.All.Where((data) => data.m_Mode == Jalbevo.B2C_CreateBattle.Mode.stage).OrderBy((data) => data.m_Class).ToArray();
+                return XmlData<uint,Jalbevo._STAGE_>.All.Where((data) => data.m_Mode == Jalbevo.B2C_CreateBattle.Mode.Single).OrderBy((data) => data.m_Class).ToArray();
             case CharWnd_Order.Get:
-                return XmlData<uint,Jalbevo._STAGE_>.All.Where((data) => data.m_Mode == Jalbevo.B2C_CreateBattle.Mode.stage && GData.g_PlayerData.CanPlayStage(data)).OrderBy((data) => data.m_Class).ToArray();
+                return XmlData<uint,Jalbevo._STAGE_>.All.Where((data) => data.m_Mode == Jalbevo.B2C_CreateBattle.Mode.Single && GData.g_PlayerData.CanPlayStage(data)).OrderBy((data) => data.m_Class).ToArray();
         }
         return new Jalbevo._STAGE_[0];
     }

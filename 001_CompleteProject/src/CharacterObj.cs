@@ -158,7 +158,7 @@ public class CharacterObj : BattleObj
 
 		// The loop effect is created once while the colour is Transparent1. The else branch fades
 		// it on any update where it already exists, but the field is not cleared.
-		if (m_ParTransparent == null && m_Data.color == (uint)DB_StageObj.Color.Transparent1)
+		if (m_ParTransparent == null && m_Data.color == (uint)DB_StageObj.Color.TransparentMonster)
 		{
 			m_ParTransparent = Instantiate(Resources.Load<ParticleSystem>("Partical/1022/1022"));
 			m_ParTransparent.gameObject.layer = Transform.gameObject.layer;
@@ -190,13 +190,13 @@ public class CharacterObj : BattleObj
 			return m_Animation.GetComponent<WaitAnimation>().m_TransparentMaterial;
 		switch ((DB_StageObj.Color)m_Data.color)
 		{
-		case DB_StageObj.Color.Normal0:
-		case DB_StageObj.Color.Normal1:
-		case DB_StageObj.Color.Normal2:
+		case DB_StageObj.Color.Boss:
+		case DB_StageObj.Color.Monster:
+		case DB_StageObj.Color.NormalPlayer:
 			return m_Animation.GetComponent<WaitAnimation>().m_NormalMaterial;
-		case DB_StageObj.Color.Transparent0:
-		case DB_StageObj.Color.Transparent1:
-		case DB_StageObj.Color.Transparent2:
+		case DB_StageObj.Color.TransparentBoss:
+		case DB_StageObj.Color.TransparentMonster:
+		case DB_StageObj.Color.TransparentPlayer:
 			return m_Animation.GetComponent<WaitAnimation>().m_TransparentMaterial;
 		default:
 			return base.GetMaterial();
@@ -217,11 +217,11 @@ public class CharacterObj : BattleObj
 	protected override ParticleSystem InstantiateMatter(DB_StageObj.Color matter)
 	{
 		ParticleSystem par = null;
-		if (matter == DB_StageObj.Color.Transport)
+		if (matter == DB_StageObj.Color.Fire)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1016/1016"));
-		else if (matter == DB_StageObj.Color.Fly)
+		else if (matter == DB_StageObj.Color.Water)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1015/1015"));
-		else if (matter == DB_StageObj.Color.Revive)
+		else if (matter == DB_StageObj.Color.Leaf)
 			par = Instantiate(Resources.Load<ParticleSystem>("Partical/1019/1019"));
 		if (par != null)
 		{
@@ -231,7 +231,7 @@ public class CharacterObj : BattleObj
 		}
 		// For Fly, two named child systems are sized to the character's revive_range so the effect
 		// matches that range.
-		if (par != null && matter == DB_StageObj.Color.Fly)
+		if (par != null && matter == DB_StageObj.Color.Water)
 		{
 			foreach (ParticleSystem chd in par.GetComponentsInChildren<ParticleSystem>())
 				if (chd.name == "1015_5" || chd.name == "1015_6")
@@ -547,13 +547,13 @@ public class CharacterObj : BattleObj
 		// highlight, intercept self, then white.
 		if (IsHelp() && !m_BattleWnd.m_Self.IsBoss())
 			m_Label.color = Color.green;
-		else if (IsStone() && m_BattleWnd.m_Self.m_CharacterData.all_stone_visible && m_BattleWnd.m_Self.HaveMatter(DB_StageObj.Color.Fly))
+		else if (IsStone() && m_BattleWnd.m_Self.m_CharacterData.all_stone_visible && m_BattleWnd.m_Self.HaveMatter(DB_StageObj.Color.Water))
 			m_Label.color = Color.green;
 		else if (IsStone())
 			m_Label.color = Color.gray;
 		else if (IsHighlighted())
 			m_Label.color = Color.red;
-		else if (m_BattleWnd.Mode == B2C_CreateBattle.Mode.Intercept && this is SelfObj)
+		else if (m_BattleWnd.Mode == B2C_CreateBattle.Mode.Single && this is SelfObj)
 			m_Label.color = Color.green;
 		else
 			m_Label.color = Color.white;

@@ -28,7 +28,7 @@ public class CountryWnd : GeneralWnd<CountryWnd>
 	/// </summary>
 	IEnumerator CreateCountryObjs ()
 	{
-		foreach (var i in Jalbevo._COUNTRY_.getAllData<uint,Jalbevo._COUNTRY_>()) {
+		foreach (var i in Jalbevo.XmlData<uint,Jalbevo._COUNTRY_>.All) {
 			CreateObj<CountryObj>(m_Grid.transform, m_PreCountryObj).SetData(i.id);
 			yield return null;
 		}

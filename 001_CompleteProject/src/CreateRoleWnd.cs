@@ -174,7 +174,7 @@ public class CreateRoleWnd : GeneralWnd<CreateRoleWnd>
             {
                 switch ((LOGIN_TYPE)PlayerPrefs.GetInt(LoginWnd.Prefs_LoginType))
                 {
-                    case LOGIN_TYPE.SERVER:
+                    case LOGIN_TYPE.GUEST:
                         StartCoroutine(CreateRole(m_InputName.text));
                         break;
                     case LOGIN_TYPE.FACEBOOK:
@@ -284,12 +284,12 @@ public class CreateRoleWnd : GeneralWnd<CreateRoleWnd>
         var result = NetworkTask.ConnMain.Send(GeneralWnd<LoginWnd>.g_Self.m_Conn.pIP, GeneralWnd<LoginWnd>.g_Self.m_Conn.nPort, send);
         // Waits one frame per pass until the send leaves the SENDING state. Only a timeout is
         // handled here.
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
-        if (result.state == NetworkResult.State.TIMEOUT)
+        if (result.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(TalvoviaTool.GetString(7), null);
             if (GeneralWnd<LoadingWnd>.g_Self != null)
@@ -320,12 +320,12 @@ public class CreateRoleWnd : GeneralWnd<CreateRoleWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnMain.Send(GeneralWnd<LoginWnd>.g_Self.m_Conn.pIP, GeneralWnd<LoginWnd>.g_Self.m_Conn.nPort, send);
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
-        if (result.state == NetworkResult.State.TIMEOUT)
+        if (result.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(TalvoviaTool.GetString(7), null);
             if (GeneralWnd<LoadingWnd>.g_Self != null)
@@ -358,12 +358,12 @@ public class CreateRoleWnd : GeneralWnd<CreateRoleWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnMain.Send(GeneralWnd<LoginWnd>.g_Self.m_Conn.pIP, GeneralWnd<LoginWnd>.g_Self.m_Conn.nPort, send);
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
-        if (result.state == NetworkResult.State.TIMEOUT)
+        if (result.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(TalvoviaTool.GetString(7), null);
             if (GeneralWnd<LoadingWnd>.g_Self != null)

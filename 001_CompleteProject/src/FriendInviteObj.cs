@@ -154,9 +154,9 @@ public class FriendInviteObj : GeneralObj
         }
         GeneralWnd < LoadingWnd>.g_Self.ObjShow(true);
         NetworkResult result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.WAIT)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
-        if (result.state == NetworkResult.State.ERROR)
+        if (result.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
             TipWnd.Create(BantimeTool.GetString(7));
@@ -181,9 +181,9 @@ public class FriendInviteObj : GeneralObj
         }
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
         NetworkResult result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.WAIT)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
-        if (result.state == NetworkResult.State.ERROR)
+        if (result.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
             TipWnd.Create(BantimeTool.GetString(7));

@@ -450,7 +450,7 @@ public class FriendWnd : GeneralWnd<FriendWnd>
 
         // The access token is attached only when the social-network session is live and the stored
         // login type is the social network. Otherwise the request goes out without it.
-        if (FB.IsLoggedIn && PlayerPrefs.GetInt(LoginWnd.Prefs_LoginType) == (Int32)Jalbevo.CLOUD_LOGIN_TYPE.FB)
+        if (FB.IsLoggedIn && PlayerPrefs.GetInt(LoginWnd.Prefs_LoginType) == (Int32)Jalbevo.LOGIN_TYPE.FACEBOOK)
         {
             send.FBToken = AccessToken.CurrentAccessToken.TokenString;
         }
@@ -475,10 +475,10 @@ public class FriendWnd : GeneralWnd<FriendWnd>
 
         var result = NetworkTask.ConnBypass.Send(send);
         // Polls once per frame until the network result leaves the Waiting state.
-        while (result.state == NetworkResult.State.Waiting)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
 
-        if (result.state == NetworkResult.State.Error)
+        if (result.state == NetworkResult.State.Failed)
         {
             m_UpdateFriend = true;
 
@@ -510,10 +510,10 @@ public class FriendWnd : GeneralWnd<FriendWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.Waiting)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
 
-        if (result.state == NetworkResult.State.Error)
+        if (result.state == NetworkResult.State.Failed)
         {
             m_UpdateInvite = true;
 
@@ -688,12 +688,12 @@ public class FriendWnd : GeneralWnd<FriendWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.Waiting)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
 
         GeneralWnd<LoadingWnd>.DestroyWnd();
 
-        if (result.state == NetworkResult.State.Error)
+        if (result.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(TalvoviaTool.GetString(_STRING_.連線失敗), null);
             yield break;
@@ -719,10 +719,10 @@ public class FriendWnd : GeneralWnd<FriendWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         NetworkResult result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.Waiting)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
 
-        if(result.state == NetworkResult.State.Error)
+        if(result.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
 
@@ -768,10 +768,10 @@ public class FriendWnd : GeneralWnd<FriendWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.Waiting)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
 
-        if (result.state == NetworkResult.State.Error)
+        if (result.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
             
@@ -800,10 +800,10 @@ public class FriendWnd : GeneralWnd<FriendWnd>
     {
         GeneralWnd<AudioManager>.g_Self.PlaySound("ResDATA/SOUND/OK");
         // Invitations need both a live social-network session and the social-network login type.
-        if (!FB.IsLoggedIn || PlayerPrefs.GetInt(LoginWnd.Prefs_LoginType) != (Int32)Jalbevo.CLOUD_LOGIN_TYPE.FB)
+        if (!FB.IsLoggedIn || PlayerPrefs.GetInt(LoginWnd.Prefs_LoginType) != (Int32)Jalbevo.LOGIN_TYPE.FACEBOOK)
         {
             //設定FB登入
-            TalvoviaTool.SendNote(Jalbevo.RESULT.錯誤_請先設定FB登入);
+            TalvoviaTool.SendNote(Jalbevo.RESULT.LOGIN_TYPE_NOT_FB);
             return;
         }
 
@@ -827,7 +827,7 @@ public class FriendWnd : GeneralWnd<FriendWnd>
                 if (!String.IsNullOrEmpty(r.Error) || r.Cancelled)
                 {
                     //沒有完成發送
-                    TalvoviaTool.SendNote(Jalbevo.RESULT.錯誤_沒有完成發送FB邀請);
+                    TalvoviaTool.SendNote(Jalbevo.RESULT.FB_INVITE_FAIL);
                     return;
                 }
 

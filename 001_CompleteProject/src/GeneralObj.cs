@@ -83,7 +83,7 @@ public class GeneralObj : MonoBehaviour
         DestroyImmediate(gameObject);
     }
 
-    public virtual void ObjShow(bool bShow)
+    public virtual void ObjShow(bool bShow = true)
     {
         if (bShow)
         {

@@ -189,10 +189,10 @@ public class GiftObj : GeneralObj
         if (LoadingWnd.g_Self == null)
             LoadingWnd.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
         LoadingWnd.g_Self.ObjShow();
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
 
-        if (result.state == NetworkResult.State.DISCONNET)
+        if (result.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(BantimeTool.GetString(7), null);
             LoadingWnd.DestroyWnd();

@@ -71,11 +71,11 @@ public class GiftWnd : GeneralWnd<GiftWnd>
         if (LoadingWnd.g_Self == null)
             LoadingWnd.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
         LoadingWnd.g_Self.ObjShow();
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
 
         // As with a single claim, the loading screen is cleared here only on disconnect.
-        if (result.state == NetworkResult.State.DISCONNET)
+        if (result.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(BantimeTool.GetString(7), null);
             LoadingWnd.DestroyWnd();

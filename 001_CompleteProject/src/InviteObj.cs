@@ -91,13 +91,13 @@ public class InviteObj : GeneralObj
             LoadingWnd.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
         LoadingWnd.g_Self.ObjShow();
         var result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
 
         if (LoadingWnd.g_Self != null)
             LoadingWnd.g_Self.DestroySelf();
 
-        if (result.state == NetworkResult.State.DISCONNET)
+        if (result.state == NetworkResult.State.Failed)
             TipWnd.Create(BantimeTool.GetString(7), null);
     }
 }

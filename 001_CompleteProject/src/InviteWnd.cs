@@ -96,10 +96,10 @@ public class InviteWnd : GeneralWnd<InviteWnd>
         }
 
         var result = NetworkTask.ConnBypass.Send(send);
-        while (result.state == NetworkResult.State.SENDING)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
 
-        if (result.state == NetworkResult.State.DISCONNET)
+        if (result.state == NetworkResult.State.Failed)
             TipWnd.Create(BantimeTool.GetString(7), null);
     }
 

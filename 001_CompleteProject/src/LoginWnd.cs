@@ -73,7 +73,7 @@ public class LoginWnd : GeneralWnd<LoginWnd> {
                     }
                 }
 			break;
-		case LOGIN_TYPE.FB:
+		case LOGIN_TYPE.FACEBOOK:
 			StartCoroutine (FBLogin ());
 			break;
 		case LOGIN_TYPE.TWITTER:
@@ -165,10 +165,10 @@ public class LoginWnd : GeneralWnd<LoginWnd> {
         NetworkResult r = NetworkTask.ConnMain.Send(m_Conn.pIP, m_Conn.nPort, send);
 
         // Waits while the request is pending; on success the overlay stays open.
-        while (r.state == NetworkResult.State.READY)
+        while (r.state == NetworkResult.State.Processing)
             yield return null;
 
-        if (r.state == NetworkResult.State.ERROR)
+        if (r.state == NetworkResult.State.Failed)
         {
             GeneralWnd<LoadingWnd>.DestroyWnd();
             TipWnd.Create(BantimeTool.GetString(7), null);
@@ -220,17 +220,17 @@ public class LoginWnd : GeneralWnd<LoginWnd> {
 		}
 		FB.ActivateApp ();
 
-		PlayerPrefs.SetInt (Prefs_LoginType, (int)LOGIN_TYPE.FB);
+		PlayerPrefs.SetInt (Prefs_LoginType, (int)LOGIN_TYPE.FACEBOOK);
 		C2M_FBLogin send = new C2M_FBLogin();
 		send.token = AccessToken.CurrentAccessToken.TokenString;
 		send.version = "1.0";
 
 		NetworkResult r = NetworkTask.ConnMain.Send(m_Conn.pIP, m_Conn.nPort, send);
 
-		while (r.state == NetworkResult.State.READY)
+		while (r.state == NetworkResult.State.Processing)
 			yield return null;
 
-		if (r.state == NetworkResult.State.ERROR)
+		if (r.state == NetworkResult.State.Failed)
 		{
 			GeneralWnd<LoadingWnd>.DestroyWnd();
 			TipWnd.Create(BantimeTool.GetString(7), null);
@@ -253,11 +253,11 @@ public class LoginWnd : GeneralWnd<LoginWnd> {
 		NetworkResult r;
 		r = NetworkTask.ConnMain.Send(conn.pIP, conn.nPort, send);
 
-		while (r.state == NetworkResult.State.READY) {
+		while (r.state == NetworkResult.State.Processing) {
 			yield return null;
         }
 
-        if (r.state == NetworkResult.State.ERROR)
+        if (r.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(BantimeTool.GetString(7), null);
             // The overlay may already have closed itself after its 60 s limit.

@@ -33,7 +33,7 @@ public class MainScreen : GeneralWnd<MainScreen>
 	/// <summary>
 	/// Fades back from black over 0.5 s, then sets input to canvas_raycast.
 	/// </summary>
-	public static IEnumerable OpeningCo(bool canvas_raycast)
+	public static IEnumerable OpeningCo(bool canvas_raycast = true)
 	{
 		GameMainObj.CanvasRaycast = false;
 		

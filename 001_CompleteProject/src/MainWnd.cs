@@ -327,7 +327,7 @@ public partial class MainWnd : GeneralWnd<MainWnd>
             }
 
             // Party_Class with no done record is looked up from index 0 instead of -1.
-            if (achie_xml.type == _ACHIEVE_.Type.Party_Class && xml_index == -1)
+            if (achie_xml.type == _ACHIEVE_.Type.Score && xml_index == -1)
             {
                 xml_index = 0;
             }
@@ -366,7 +366,7 @@ public partial class MainWnd : GeneralWnd<MainWnd>
 
             // This matches the achievement rule, where Party_Class with no done record starts at
             // index 0.
-            if (quest_xml.type == _QUEST_.Type.Party_Class && xml_index == -1)
+            if (quest_xml.type == _QUEST_.Type.Score && xml_index == -1)
             {
                 xml_index = 0;
             }
@@ -539,12 +539,12 @@ public partial class MainWnd : GeneralWnd<MainWnd>
                 // show a tip.
                 NetworkResult conn_rr = NetworkTask.ConnBypass.Send(send);
 
-                while (conn_rr.state == NetworkResult.State.Doing)
+                while (conn_rr.state == NetworkResult.State.Processing)
                 {
                     yield return null;
                 }
 
-                if (conn_rr.state == NetworkResult.State.Fail)
+                if (conn_rr.state == NetworkResult.State.Failed)
                 {
                     TipWnd.Create(TalvoviaTool.GetString(7), null);
                 }
@@ -595,7 +595,7 @@ public partial class MainWnd : GeneralWnd<MainWnd>
 
         NetworkResult result = NetworkTask.ConnBypass.Send(send);
 
-        while (result.state == NetworkResult.State.Doing)
+        while (result.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
@@ -607,7 +607,7 @@ public partial class MainWnd : GeneralWnd<MainWnd>
             GeneralWnd<LoadingWnd>.g_Self.DestroySelf();
         }
 
-        if (result.state == NetworkResult.State.Fail)
+        if (result.state == NetworkResult.State.Failed)
         {
             TipWnd.Create(TalvoviaTool.GetString(7), null);
         }
@@ -709,7 +709,7 @@ public partial class MainWnd : GeneralWnd<MainWnd>
     {
         if (GameMainObj.CanvasRaycast)
         {
-            GameMainObj.g_Self.StartCoroutine(UI_ModeCo3());
+            GameMainObj.g_Self.StartCoroutine(UI_ModeCo1());
         }
     }
 
@@ -834,13 +834,13 @@ public partial class MainWnd : GeneralWnd<MainWnd>
 
         NetworkResult r = NetworkTask.ConnMain.Send(send);
 
-        while (r.state == NetworkResult.State.Doing)
+        while (r.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
         // 發送失敗
-        if (r.state == NetworkResult.State.Fail)
+        if (r.state == NetworkResult.State.Failed)
         {
             // 關閉載入畫面
             GeneralWnd<LoadingWnd>.DestroyWnd();
@@ -923,13 +923,13 @@ public partial class MainWnd : GeneralWnd<MainWnd>
 
         NetworkResult r = NetworkTask.ConnMain.Send(send);
 
-        while (r.state == NetworkResult.State.Doing)
+        while (r.state == NetworkResult.State.Processing)
         {
             yield return null;
         }
 
         // 發送失敗
-        if (r.state == NetworkResult.State.Fail)
+        if (r.state == NetworkResult.State.Failed)
         {
             // 關閉載入畫面
             GeneralWnd<LoadingWnd>.DestroyWnd();

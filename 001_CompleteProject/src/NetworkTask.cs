@@ -16,6 +16,19 @@ using UnityEngine.SceneManagement;
 public class NetworkTask : ProtocolHandler
 {
 	/// <summary>
+	/// Battle-flow values that B2C_UpdateParty.stage and B2C_CreateBattle.stage carry in place of a
+	/// stage id. 0 is never a stage id (the tables drop key 0); the others sit at the top of uint,
+	/// above any table id, with BOSS_DEATH to DEFEAT adjacent for the range test below.
+	/// </summary>
+	private enum _STAGE_ : uint
+	{
+		RESULT = 0,
+		BOSS_DEATH = uint.MaxValue - 2,
+		DEFEAT = uint.MaxValue - 1,
+		REPORT = uint.MaxValue,
+	}
+
+	/// <summary>
 	/// One socket per NetworkTask. It remembers the last address that connected so that a failed
 	/// send can reconnect to the same server.
 	/// </summary>
@@ -45,7 +58,7 @@ public class NetworkTask : ProtocolHandler
 			    Send(protocol, m_Packer);
 
 			if (res)
-				result.state = NetworkResult.State.OK;
+				result.state = NetworkResult.State.Success;
 			else
 				m_Handler.StartCoroutine(Send(m_IP,m_Port, protocol, m_Handler, result, m_Handler == ConnBypass));
 			
@@ -62,7 +75,7 @@ public class NetworkTask : ProtocolHandler
 
             // NONE tells pollers the attempt is still running. The worker thread overwrites it
             // with OK or ERROR.
-            result.state = NetworkResult.State.NONE;
+            result.state = NetworkResult.State.Processing;
             // Connect and the first sends block, so they run on a background thread to keep frames
             // going. The coroutine below only polls until the thread ends.
             Thread thread = new Thread(new ThreadStart(delegate ()
@@ -79,9 +92,9 @@ public class NetworkTask : ProtocolHandler
                     res = Send(protocol, m_Packer);
 
                 if (res)
-                    result.state = NetworkResult.State.OK;
+                    result.state = NetworkResult.State.Success;
                 else
-                    result.state = NetworkResult.State.ERROR;
+                    result.state = NetworkResult.State.Failed;
             }));
             // Background, so a hung connect does not keep the process alive on quit.
             thread.IsBackground = true;
@@ -94,7 +107,7 @@ public class NetworkTask : ProtocolHandler
             // Init and the receive loop start on the main thread, and only after success. The
             // address is stored only on success, so later retries reuse the last server that
             // worked.
-            if (result.state == NetworkResult.State.OK)
+            if (result.state == NetworkResult.State.Success)
             {
                 m_IP = ip;
                 m_Port = port;
@@ -297,12 +310,12 @@ public class NetworkTask : ProtocolHandler
 			// The handover goes over ConnBypass. The wait ends when the connect thread reports OK
 			// or ERROR.
 			NetworkResult result = ConnBypass.Send(protocol.ip, protocol.port, send);
-		    while (result.state == NetworkResult.State.NONE)
+		    while (result.state == NetworkResult.State.Processing)
 				yield return null;
 
 			// The next step happens in OnB2C_Login when the game server answers. Only a failed
 			// connect is handled here.
-			if (result.state == NetworkResult.State.ERROR)
+			if (result.state == NetworkResult.State.Failed)
 			{
 				TipWnd.Create(TalvoviaTool.GetString(7), null);
 				if (GeneralWnd<LoadingWnd>.g_Self != null)
@@ -377,7 +390,7 @@ public class NetworkTask : ProtocolHandler
         // closing ConnMain.
         while (ConnMain.m_Comm.Connected &&
                networkResult != null &&
-               networkResult.state == NetworkResult.State.NONE)
+               networkResult.state == NetworkResult.State.Processing)
         {
             yield return null;
 		}
@@ -501,12 +514,12 @@ public class NetworkTask : ProtocolHandler
 			}
 			GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
-            while (result.state == NetworkResult.State.NONE)
+            while (result.state == NetworkResult.State.Processing)
 				yield return null;
 
             GeneralWnd<LoadingWnd>.DestroyWnd();
 
-            if (result.state == NetworkResult.State.ERROR)
+            if (result.state == NetworkResult.State.Failed)
 				TipWnd.Create(TalvoviaTool.GetString(7), null);
 		}
 		else
@@ -529,10 +542,10 @@ public class NetworkTask : ProtocolHandler
 			// the other server.
 			StartCoroutine(conn.Send(protocol.ip, protocol.port, send, this, result, false));
 
-            while (result.state == NetworkResult.State.NONE)
+            while (result.state == NetworkResult.State.Processing)
 				yield return null;
 
-            if (result.state == NetworkResult.State.ERROR)
+            if (result.state == NetworkResult.State.Failed)
 			{
 				GeneralWnd<LoadingWnd>.DestroyWnd();
 				TipWnd.Create(TalvoviaTool.GetString(7), null);
@@ -572,10 +585,10 @@ public class NetworkTask : ProtocolHandler
 		    GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
         }
 
-        while (result2.state == NetworkResult.State.NONE)
+        while (result2.state == NetworkResult.State.Processing)
 			yield return null;
 
-        if (result2.state == NetworkResult.State.ERROR)
+        if (result2.state == NetworkResult.State.Failed)
 		{
 			TipWnd.Create(TalvoviaTool.GetString(7), null);
 			GeneralWnd<LoadingWnd>.DestroyWnd();
@@ -687,7 +700,7 @@ public class NetworkTask : ProtocolHandler
 			if (GeneralWnd<ReportWnd>.g_Self == null)
 				GeneralWnd<ReportWnd>.Create(transform, "ResGUI/ReportWnd/ReportWnd");
 			
-			GeneralWnd<ReportWnd>.g_Self.SetData(protocol);
+			GeneralWnd<ReportWnd>.g_Self.SetData();
 			foreach (object step in MainScreen.ClosingCo())
 				yield return null;
 			GeneralWnd<ReportWnd>.g_Self.ObjShow(true);
@@ -716,9 +729,9 @@ public class NetworkTask : ProtocolHandler
 			if (GeneralWnd<BattleWnd>.g_Self != null)
 				Destroy(GeneralWnd<BattleWnd>.g_Self.gameObject);
 			
-			GeneralWnd<BattleWnd>.Destroy();
+			GeneralWnd<BattleWnd>.DestroyWnd();
 			
-			GeneralWnd<ReportWnd>.g_Self.AfterBattle();
+			GeneralWnd<ReportWnd>.g_Self.SetData();
 		}
 		else
 		{

@@ -132,13 +132,13 @@ public class PartyWnd : GeneralWnd<PartyWnd> {
 		var result = NetworkTask.ConnBypass.Send(send);
 		// The coroutine polls each frame until the send leaves AWAIT. The loading window is then
 		// removed whether it succeeded or failed.
-		while (result.state == NetworkResult.State.AWAIT)
+		while (result.state == NetworkResult.State.Processing)
 		{ yield return null; }
 		if (LoadingWnd.g_Self != null)
 		{
 			LoadingWnd.g_Self.DestroySelf();
 		}
-		if (result.state == NetworkResult.State.FAILED)
+		if (result.state == NetworkResult.State.Failed)
 		{
 			TipWnd.Create(BantimeTool.GetString(7), null);
 			yield break;
@@ -166,13 +166,13 @@ public class PartyWnd : GeneralWnd<PartyWnd> {
 		}
 		LoadingWnd.g_Self.ObjShow(true);
 		var result = NetworkTask.ConnBypass.Send(send);
-		while (result.state == NetworkResult.State.AWAIT)
+		while (result.state == NetworkResult.State.Processing)
 		{ yield return null; }
 		if (LoadingWnd.g_Self != null)
 		{
 			LoadingWnd.g_Self.DestroySelf();
 		}
-		if (result.state == NetworkResult.State.FAILED)
+		if (result.state == NetworkResult.State.Failed)
 		{
 			TipWnd.Create(BantimeTool.GetString(7), null);
 			yield break;
@@ -236,13 +236,13 @@ public class PartyWnd : GeneralWnd<PartyWnd> {
 		}
 		LoadingWnd.g_Self.ObjShow(true);
 		var result = NetworkTask.ConnBypass.Send(send);
-		while (result.state == NetworkResult.State.AWAIT)
+		while (result.state == NetworkResult.State.Processing)
 		{ yield return null; }
 		if (LoadingWnd.g_Self != null)
 		{
 			LoadingWnd.g_Self.DestroySelf();
 		}
-		if (result.state == NetworkResult.State.FAILED)
+		if (result.state == NetworkResult.State.Failed)
 		{
 			TipWnd.Create(BantimeTool.GetString(7), null);
 			yield break;
@@ -258,13 +258,13 @@ public class PartyWnd : GeneralWnd<PartyWnd> {
 		}
 		LoadingWnd.g_Self.ObjShow(true);
 		var result = NetworkTask.ConnBypass.Send(send);
-		while (result.state == NetworkResult.State.AWAIT)
+		while (result.state == NetworkResult.State.Processing)
 		{ yield return null; }
 		if (LoadingWnd.g_Self != null)
 		{
 			LoadingWnd.g_Self.DestroySelf();
 		}
-		if (result.state == NetworkResult.State.FAILED)
+		if (result.state == NetworkResult.State.Failed)
 		{
 			TipWnd.Create(BantimeTool.GetString(7), null);
 			yield break;

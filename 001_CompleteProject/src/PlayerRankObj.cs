@@ -78,7 +78,7 @@ public class PlayerRankObj : GeneralWnd<PlayerRankObj> {
 		Sprite spr = null;
 		// Facebook pictures are used only on the Facebook page and only for rows that have an
 		// fb_uid. Other rows use the game head icon.
-		if (GeneralWnd<RankWnd>.g_Self.m_Page != RankWnd.Page.FACEBOOK)
+		if (GeneralWnd<RankWnd>.g_Self.m_Page != RankWnd.Page.Friend)
 		{
 			BantimeTool.GetHead(m_Head, data.play_character);
 		}

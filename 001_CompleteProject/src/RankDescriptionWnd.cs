@@ -30,7 +30,7 @@ public class RankDescriptionWnd : GeneralWnd<RankDescriptionWnd> {
 		m_ScoreRate.text = GData.g_PlayerData.Score + "/" + achieveXml.need;
 		// The fill is score over need, for example 300/1200 gives 0.25.
 		m_Bar.fillAmount = (float)GData.g_PlayerData.Score / (float)achieveXml.need;
-		foreach (var xml in XmlData<Jalbevo.Tuple<_ACHIEVE_.Type, int>, _ACHIEVE_>.All.Where(d => d.type == _ACHIEVE_.Type.CLASS).OrderBy(d => d.need))
+		foreach (var xml in XmlData<Jalbevo.Tuple<_ACHIEVE_.Type, int>, _ACHIEVE_>.All.Where(d => d.type == _ACHIEVE_.Type.Score).OrderBy(d => d.need))
 		{
 			var obj = GeneralObj.CreateObj<RankDescriptionObj>(m_Content.transform, m_PreObj);
 			obj.SetData(xml);

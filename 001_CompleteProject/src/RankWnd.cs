@@ -508,11 +508,11 @@ public class RankWnd : GeneralWnd<RankWnd>
             GeneralWnd<LoadingWnd>.g_Self = GeneralWnd<LoadingWnd>.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
         // Waits for the send itself to finish. After that, the reply still has to fill the slot.
-        while (result.state == NetworkResult.State.REQUESTING)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
         // When sending fails, the list is emptied, the loading window is closed and a tip is
         // shown.
-        if (result.state == NetworkResult.State.FAILURE)
+        if (result.state == NetworkResult.State.Failed)
         {
             if (page == Page.Country)
                 SetData(new M2C_RankCountry());
@@ -622,9 +622,9 @@ public class RankWnd : GeneralWnd<RankWnd>
         if (GeneralWnd<LoadingWnd>.g_Self == null)
             GeneralWnd<LoadingWnd>.g_Self = GeneralWnd<LoadingWnd>.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
-        while (result.state == NetworkResult.State.REQUESTING)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
-        if (result.state == NetworkResult.State.FAILURE)
+        if (result.state == NetworkResult.State.Failed)
         {
             SetData(GData.g_PlayerData.m_RankIrairabou ?? new M2C_RankIrairabou());
             GeneralWnd<LoadingWnd>.DestroyWnd();
@@ -662,9 +662,9 @@ public class RankWnd : GeneralWnd<RankWnd>
         if (GeneralWnd<LoadingWnd>.g_Self == null)
             GeneralWnd<LoadingWnd>.g_Self = GeneralWnd<LoadingWnd>.Create(GameMainObj.GetCanvas.transform, "ResGUI/LoadingWnd/LoadingWnd");
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
-        while (result.state == NetworkResult.State.REQUESTING)
+        while (result.state == NetworkResult.State.Processing)
             yield return null;
-        if (result.state == NetworkResult.State.FAILURE)
+        if (result.state == NetworkResult.State.Failed)
         {
             SetData(GData.g_PlayerData.m_RankCollectCoin ?? new M2C_RankCollectCoin());
             GeneralWnd<LoadingWnd>.DestroyWnd();

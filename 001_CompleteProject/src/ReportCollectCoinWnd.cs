@@ -42,7 +42,7 @@ public class ReportCollectCoinWnd : GeneralWnd<ReportCollectCoinWnd>
 	{
 		// A positive old_record means a new personal best was set this match, so the reward is
 		// looked up from the previous record rather than the new best_coin.
-		_ACHIEVE_ reward = _ACHIEVE_.FindNextOrCurrent(_ACHIEVE_.Type.COLLECT_COIN, m_Protocol.old_record>0?m_Protocol.old_record:m_Protocol.best_coin);
+		_ACHIEVE_ reward = _ACHIEVE_.FindNextOrCurrent(_ACHIEVE_.Type.BestCollectCoin, m_Protocol.old_record>0?m_Protocol.old_record:m_Protocol.best_coin);
 
 		m_RewardText1.text = TalvoviaTool.GetString(260u, reward.need);
 
@@ -52,19 +52,19 @@ public class ReportCollectCoinWnd : GeneralWnd<ReportCollectCoinWnd>
 		{
 			switch (reward.getType)
 			{
-			case _ACHIEVE_.Get_Type.COIN:
+			case _ACHIEVE_.Get_Type.Coin:
 				m_PreCoinObj.text = reward.getValue.ToString();
 				m_RewardObj1 = Instantiate( m_PreCoinObj.transform.parent.gameObject ) as GameObject;
 				m_RewardObj1.transform.position = new Vector3(m_PreCoinObj.transform.parent.position.x, m_RewardText1.transform.position.y, m_PreCoinObj.transform.parent.position.z);
 				break;
 				
-			case _ACHIEVE_.Get_Type.TICKET:
+			case _ACHIEVE_.Get_Type.Ticket:
 				m_PreTicketObj.text = reward.getValue.ToString();
 				m_RewardObj1 = Instantiate( m_PreTicketObj.transform.parent.gameObject ) as GameObject;
 				m_RewardObj1.transform.position = new Vector3(m_PreCoinObj.transform.parent.position.x, m_RewardText1.transform.position.y, m_PreCoinObj.transform.parent.position.z);
 				break;
 				
-			case _ACHIEVE_.Get_Type.CHARACTER:
+			case _ACHIEVE_.Get_Type.Character:
 				m_PreCharObj.GetHead((uint)reward.getValue);
 				m_RewardObj1 = Instantiate( m_PreCharObj.transform.parent.gameObject ) as GameObject;
 				m_RewardObj1.transform.position = new Vector3(m_PreCoinObj.transform.parent.position.x, m_RewardText1.transform.position.y, m_PreCoinObj.transform.parent.position.z);

@@ -32,7 +32,7 @@ public class ReportInfoObj : GeneralObj
 		m_Flag.GetCountry(country);
 		// With no rank achieved for this score, FindCurrent gives null and the rank icon falls
 		// back to index 0.
-		_ACHIEVE_ achieve = _ACHIEVE_.FindCurrent(_ACHIEVE_.Type.CLASS, score);
+		_ACHIEVE_ achieve = _ACHIEVE_.FindCurrent(_ACHIEVE_.Type.Score, score);
 		m_Class.GetClass(achieve==null?0:achieve.index);
 		m_Coin.text = addCoin.ToString();
 		m_Score.text = addScore.ToString();

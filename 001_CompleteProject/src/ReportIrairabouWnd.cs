@@ -42,14 +42,14 @@ public class ReportIrairabouWnd : GeneralWnd<ReportIrairabouWnd> {
     }
 
     protected void RefreshReward() {
-        var total = Jalbevo._ACHIEVE_.FindNextOrCurrent(Jalbevo._ACHIEVE_.Type.TOTAL_IRAIRABOU,
+        var total = Jalbevo._ACHIEVE_.FindNextOrCurrent(Jalbevo._ACHIEVE_.Type.Irairabou,
             m_Protocol.win ? m_Protocol.total_irairabou - 1 : m_Protocol.total_irairabou);
         m_RewardText1.GetString(256, total.need);
         // Reward icons and particles are built only once; RefreshReward also runs from
         // RefreshTextSelf, so these null checks keep repeat calls from duplicating objects.
         if (m_RewardObj1 == null) {
             switch (total.getType) {
-                case Jalbevo._ACHIEVE_.Get_Type.COIN:
+                case Jalbevo._ACHIEVE_.Get_Type.Coin:
                     m_PreCoinObj.text = total.getValue.ToString();
                     // The prefab's parent is cloned with the reward value already written into it,
                     // then placed at the reward text's height.
@@ -59,7 +59,7 @@ public class ReportIrairabouWnd : GeneralWnd<ReportIrairabouWnd> {
                         m_RewardText1.transform.position.y,
                         m_PreCoinObj.transform.parent.position.z);
                     break;
-                case Jalbevo._ACHIEVE_.Get_Type.TICKET:
+                case Jalbevo._ACHIEVE_.Get_Type.Ticket:
                     m_PreTicketObj.text = total.getValue.ToString();
                     m_RewardObj1 = Instantiate(m_PreTicketObj.transform.parent.gameObject);
                     m_RewardObj1.transform.position = new Vector3(
@@ -67,7 +67,7 @@ public class ReportIrairabouWnd : GeneralWnd<ReportIrairabouWnd> {
                         m_RewardText1.transform.position.y,
                         m_PreTicketObj.transform.parent.position.z);
                     break;
-                case Jalbevo._ACHIEVE_.Get_Type.CHARACTER:
+                case Jalbevo._ACHIEVE_.Get_Type.Character:
                     m_PreCharObj.GetHead((uint)total.getValue);
                     m_RewardObj1 = Instantiate(m_PreCharObj.transform.parent.gameObject);
                     m_RewardObj1.transform.position = new Vector3(
@@ -98,12 +98,12 @@ public class ReportIrairabouWnd : GeneralWnd<ReportIrairabouWnd> {
             m_RewardPar1.transform.localPosition = new Vector3(352f, 0, -200f);
         }
 
-        var best = Jalbevo._ACHIEVE_.FindNextOrCurrent(Jalbevo._ACHIEVE_.Type.BEST_IRAIRABOU,
+        var best = Jalbevo._ACHIEVE_.FindNextOrCurrent(Jalbevo._ACHIEVE_.Type.BestIrairabou,
             m_Protocol.old_record > 0 ? m_Protocol.old_record : m_Protocol.best_irairabou);
         m_RewardText2.text = TalvoviaTool.BestIrairabouToString(257, best.need);
         if (m_RewardObj2 == null) {
             switch (best.getType) {
-                case Jalbevo._ACHIEVE_.Get_Type.COIN:
+                case Jalbevo._ACHIEVE_.Get_Type.Coin:
                     m_PreCoinObj.text = best.getValue.ToString();
                     m_RewardObj2 = Instantiate(m_PreCoinObj.transform.parent.gameObject);
                     m_RewardObj2.transform.position = new Vector3(
@@ -111,7 +111,7 @@ public class ReportIrairabouWnd : GeneralWnd<ReportIrairabouWnd> {
                         m_RewardText2.transform.position.y,
                         m_PreCoinObj.transform.parent.position.z);
                     break;
-                case Jalbevo._ACHIEVE_.Get_Type.TICKET:
+                case Jalbevo._ACHIEVE_.Get_Type.Ticket:
                     m_PreTicketObj.text = best.getValue.ToString();
                     m_RewardObj2 = Instantiate(m_PreTicketObj.transform.parent.gameObject);
                     m_RewardObj2.transform.position = new Vector3(
@@ -119,7 +119,7 @@ public class ReportIrairabouWnd : GeneralWnd<ReportIrairabouWnd> {
                         m_RewardText2.transform.position.y,
                         m_PreCoinObj.transform.parent.position.z);
                     break;
-                    case Jalbevo._ACHIEVE_.Get_Type.CHARACTER:
+                    case Jalbevo._ACHIEVE_.Get_Type.Character:
                         m_PreCharObj.GetHead((uint)best.getValue);
                         m_RewardObj2 = Instantiate(m_PreCharObj.transform.parent.gameObject);
                         m_RewardObj2.transform.position = new Vector3(

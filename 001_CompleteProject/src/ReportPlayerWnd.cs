@@ -68,7 +68,7 @@ public class ReportPlayerWnd : GeneralWnd<ReportPlayerWnd> {
             model.SetLayerRecursively(m_CharTransform.gameObject.layer);
         }
         m_Score_Num.text = score.ToString();
-        var crntClass = Jalbevo._ACHIEVE_.FindCurrent(Jalbevo._ACHIEVE_.Type.REWARD_SCORE, score);
+        var crntClass = Jalbevo._ACHIEVE_.FindCurrent(Jalbevo._ACHIEVE_.Type.Score, score);
         // A score below every class threshold shows class 0.
         m_Class.GetClass(crntClass == null ? 0 : crntClass.index);
         // Zero means unranked and shows "--".
@@ -104,11 +104,11 @@ public class ReportPlayerWnd : GeneralWnd<ReportPlayerWnd> {
         LoadingWnd.g_Self.ObjShow(true);
         var result = NetworkTask.ConnBypass.Send(send);
         // Waits on the request each frame while the loading window is shown.
-        while (result.state == Jalbevo.NetworkResult.State.PENDING) {
+        while (result.state == Jalbevo.NetworkResult.State.Processing) {
             yield return null;
         }
         // The loading window is removed here only on failure.
-        if (result.state == Jalbevo.NetworkResult.State.FAILED) {
+        if (result.state == Jalbevo.NetworkResult.State.Failed) {
             LoadingWnd.DestroyWnd();
             TipWnd.Create(TalvoviaTool.GetString(7), null);
         }

@@ -521,11 +521,11 @@ public class ReportWnd : GeneralWnd<ReportWnd> // 完成戰鬥結算
 		NetworkResult result = NetworkTask.ConnBypass.Send(send);
 		// Polls once per frame until the request leaves the WAIT state. The loading window covers
 		// that time.
-		while (result.state == NetworkResult.State.WAIT)
+		while (result.state == NetworkResult.State.Processing)
 			yield return null;
 
 		GeneralWnd<LoadingWnd>.DestroyWnd();
-		if (result.state == NetworkResult.State.TIPMSG)
+		if (result.state == NetworkResult.State.Failed)
 			TipWnd.Create(TalvoviaTool.GetString(7), null);
 	}
 

@@ -32,7 +32,7 @@ public class ReviveWnd : GeneralWnd<ReviveWnd>
 	{
 		base.RefreshTextSelf();
 		// In this mode the title shows the whole seconds left until the revive deadline.
-		if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_COMMUNICATEBOSS)
+		if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Irairabou)
 		{
 			TalvoviaTool.GetString(this.m_Title, 10u, new object[]
 			{
@@ -43,11 +43,11 @@ public class ReviveWnd : GeneralWnd<ReviveWnd>
 		{
 			TalvoviaTool.GetString(this.m_Title, 142u);
 		}
-		if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_GUILDRAID || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_TIMEATTACK)
+		if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Single || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Tutorial1)
 		{
 			TalvoviaTool.GetString(this.m_Text2, 143u);
 		}
-		else if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_COMMUNICATEBOSS || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_COMMUNICATE)
+		else if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Irairabou || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Multiple)
 		{
 			TalvoviaTool.GetString(this.m_Text2, 12u);
 		}
@@ -64,7 +64,7 @@ public class ReviveWnd : GeneralWnd<ReviveWnd>
 		base.Ini();
 		// These modes offer only the coin button, so the ad elements are hidden and the coin
 		// button is centred and moved down 50.
-		if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_GUILDRAID || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_TIMEATTACK)
+		if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Single || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Tutorial1)
 		{
 			this.m_ADBtn.gameObject.SetActive(false);
 			this.m_Text1.gameObject.SetActive(false);
@@ -74,7 +74,7 @@ public class ReviveWnd : GeneralWnd<ReviveWnd>
 			this.m_Image.gameObject.SetActive(false);
 			this.m_CoinBtn.transform.localPosition = new Vector3(0f, this.m_CoinBtn.transform.localPosition.y - 50f, this.m_CoinBtn.transform.localPosition.z);
 		}
-		else if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_COMMUNICATEBOSS || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_COMMUNICATE)
+		else if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Irairabou || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Multiple)
 		{
 			this.m_ADBtn.gameObject.SetActive(true);
 			this.m_Text1.gameObject.SetActive(true);
@@ -90,7 +90,7 @@ public class ReviveWnd : GeneralWnd<ReviveWnd>
 	protected override void Update()
 	{
 		// Only this mode has a countdown; other modes keep the window open until it is closed.
-		if (GeneralWnd<BattleWnd>.g_Self.Mode != B2C_CreateBattle.Mode.MODE_COMMUNICATEBOSS)
+		if (GeneralWnd<BattleWnd>.g_Self.Mode != B2C_CreateBattle.Mode.Irairabou)
 		{
 			return;
 		}
@@ -128,7 +128,7 @@ public class ReviveWnd : GeneralWnd<ReviveWnd>
 		GeneralWnd<AudioManager>.g_Self.PlaySound("ResDATA/SOUND/OK");
 		ProtocolData data;
 		// Single-revive modes send a different request type than the coin revive.
-		if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_GUILDRAID || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.MODE_TIMEATTACK)
+		if (GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Single || GeneralWnd<BattleWnd>.g_Self.Mode == B2C_CreateBattle.Mode.Tutorial1)
 		{
 			data = new C2B_ReviveSingle();
 		}

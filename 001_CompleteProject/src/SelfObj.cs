@@ -56,10 +56,10 @@ public class SelfObj : CharacterObj
 			}
 			this.m_BattleWnd.SetGrayImage(true, this.m_BattleWnd.GrayImgs);
 			// Gray is kept off during the begin and end countdowns even while petrified.
-			this.m_BattleWnd.m_SceneMask.Gray = (this.m_BattleWnd.State != B2C_UpdateBattle.State.STATE_BEGINCOUNTDOWN && this.m_BattleWnd.State != B2C_UpdateBattle.State.STATE_ENDCOUNTDOWN);
+			this.m_BattleWnd.m_SceneMask.Gray = (this.m_BattleWnd.State != B2C_UpdateBattle.State.KillBoss && this.m_BattleWnd.State != B2C_UpdateBattle.State.MVP);
 			this.m_BattleWnd.m_SceneMask.Noise = false;
 			// A PROPS-coloured character cannot be revived and does not vibrate.
-			if (dB_StageCharacter.color != DB_StageObj.Color.PROPS && this.m_BattleWnd.CanRevive())
+			if (dB_StageCharacter.color != (byte)DB_StageObj.Color.StonePlayer && this.m_BattleWnd.CanRevive())
 			{
 				if (GeneralWnd<YesNoWnd>.g_Self != null)
 				{
@@ -72,9 +72,9 @@ public class SelfObj : CharacterObj
 				// Revive is offered for 20 seconds from now.
 				this.m_BattleWnd.ReviveDeadline = Time.realtimeSinceStartup + 20f;
 				this.m_BattleWnd.m_ReviveBtn.gameObject.SetActive(true);
-				this.m_BattleWnd.m_ReviveBtnText.gameObject.SetActive(this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.MODE_COMMUNICATEBOSS);
+				this.m_BattleWnd.m_ReviveBtnText.gameObject.SetActive(this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.Irairabou);
 			}
-			if (dB_StageCharacter.color != DB_StageObj.Color.PROPS)
+			if (dB_StageCharacter.color != (byte)DB_StageObj.Color.StonePlayer)
 			{
 				this.SetVibrate();
 			}
@@ -84,7 +84,7 @@ public class SelfObj : CharacterObj
 		}
 		else
 		{
-			if (this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.MODE_GUILDRAID || this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.MODE_TIMEATTACK)
+			if (this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.Single || this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.Tutorial1)
 			{
 				this.m_BattleWnd.Hilighting = false;
 			}
@@ -122,7 +122,7 @@ public class SelfObj : CharacterObj
 			GeneralWnd<AudioManager>.g_Self.PlaySound("ResDATA/SOUND/speed");
 		}
 		// In battle royale the same electric flag onset also shakes the camera.
-		if (this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.MODE_BATTLEROYAL && dB_StageCharacter != null && !Utility.IsFlag(dB_StageCharacter.buff_flag, 1024u) && Utility.IsFlag((this.m_Data as DB_StageCharacter).buff_flag, 1024u))
+		if (this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.Irairabou && dB_StageCharacter != null && !Utility.IsFlag(dB_StageCharacter.buff_flag, 1024u) && Utility.IsFlag((this.m_Data as DB_StageCharacter).buff_flag, 1024u))
 		{
 			this.SetVibrate();
 		}
@@ -145,7 +145,7 @@ public class SelfObj : CharacterObj
 	{
 		float num = near;
 		float num2 = far;
-		if (this.m_BattleWnd.State == B2C_UpdateBattle.State.STATE_BEGINCOUNTDOWN || this.m_BattleWnd.State == B2C_UpdateBattle.State.STATE_ENDCOUNTDOWN)
+		if (this.m_BattleWnd.State == B2C_UpdateBattle.State.KillBoss || this.m_BattleWnd.State == B2C_UpdateBattle.State.MVP)
 		{
 			near = 1.2f;
 			far = 1.2f;
@@ -221,7 +221,7 @@ public class SelfObj : CharacterObj
 
 	protected override ParticleSystem InstantiateMatter(DB_StageObj.Color matter)
 	{
-		if (this.m_CharacterData.all_stone_visible && this.HaveMatter(DB_StageObj.Color.RESIST))
+		if (this.m_CharacterData.all_stone_visible && this.HaveMatter(DB_StageObj.Color.Water))
 		{
 			foreach (BattleObj battleObj in this.m_BattleWnd.m_Objects.Values)
 			{
@@ -354,17 +354,17 @@ public class SelfObj : CharacterObj
 	public bool IsVibrating()
 	{
 		// Shake lasts 0.1 seconds and only while the battle is running.
-		return this.m_BattleWnd.State == B2C_UpdateBattle.State.STATE_START && Time.realtimeSinceStartup < this.m_StartVibrate + 0.1f;
+		return this.m_BattleWnd.State == B2C_UpdateBattle.State.Keep && Time.realtimeSinceStartup < this.m_StartVibrate + 0.1f;
 	}
 
 	protected void CalcCamera()
 	{
 		// The camera is left untouched outside the running state.
-		if (this.m_BattleWnd.State != B2C_UpdateBattle.State.STATE_START)
+		if (this.m_BattleWnd.State != B2C_UpdateBattle.State.Keep)
 		{
 			return;
 		}
-		if (this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.MODE_BATTLEROYAL)
+		if (this.m_BattleWnd.Mode == B2C_CreateBattle.Mode.Irairabou)
 		{
 			this.m_BattleWnd.m_SceneCamera.orthographicSize = 6500f;
 			if (this.m_Upwards == Vector3.zero)

@@ -61,19 +61,19 @@ public class ServerObj : GeneralObj {
 		// Each state picks its own background, indicator sprite and status text.
 		switch(aConnection.eState)
 		{
-		case _CONNECTION_.STATE.FREE:
+		case _CONNECTION_.STATE.GOOD:
 			m_Bg.spriteName = "227";
 			m_Ball.spriteName = "229";
 			m_State.text = BantimeTool.GetString(m_State, 254);
 			break;
 		
-		case _CONNECTION_.STATE.BUSY:
+		case _CONNECTION_.STATE.NORMAL:
 			m_Bg.spriteName = "226";
 			m_Ball.spriteName = "231";
 			m_State.text = BantimeTool.GetString(m_State, 253);
 			break;
 		
-		case _CONNECTION_.STATE.OFF:
+		case _CONNECTION_.STATE.FULL:
 			m_Bg.spriteName = "228";
 			m_Ball.spriteName = "230";
 			m_State.text = BantimeTool.GetString(m_State, 252);

@@ -91,7 +91,7 @@ public class StageInfoObj : GeneralObj, IDragHandler
 		var ns = NetworkTask.ConnBypass.Send (cmd);
 		// Polls once per frame until the server answers; the loading window stays up the whole
 		// time.
-		while (ns.state == Jalbevo.NetworkResult.State.PENDING) {
+		while (ns.state == Jalbevo.NetworkResult.State.Processing) {
 			yield return null;
 		}
 		
@@ -100,7 +100,7 @@ public class StageInfoObj : GeneralObj, IDragHandler
 		if (LoadingWnd.g_Self != null)
 			LoadingWnd.g_Self.DestroySelf ();
 		//result handle
-		if (ns.state == Jalbevo.NetworkResult.State.FAILED) {
+		if (ns.state == Jalbevo.NetworkResult.State.Failed) {
 			TipWnd.Create (TalvoviaTool.GetString(7), null);
 		}
 	}

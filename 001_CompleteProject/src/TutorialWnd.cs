@@ -612,7 +612,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			m_Fire.tangent.Normalize();
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[] { m_Fire };
@@ -668,7 +668,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 
 			// Send
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -712,7 +712,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		m_Stone.buff_flag = 0;
 		
 		B2C_UpdateBattle send = new B2C_UpdateBattle();
-		send.state = (int)B2C_UpdateBattle.State.WAIT;
+		send.state = (int)B2C_UpdateBattle.State.Keep;
 		send.invisible = new long[0];
 		send.removed = new long[0];
 		send.updated = new DB_StageObj[0];
@@ -759,7 +759,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 				m_Monster.animation = 2;
 
 				send = new B2C_UpdateBattle();
-				send.state = (int)B2C_UpdateBattle.State.WAIT;
+				send.state = (int)B2C_UpdateBattle.State.Keep;
 				send.invisible = new long[0];
 				send.removed = new long[0];
 				send.updated = new DB_StageObj[0];
@@ -784,7 +784,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		m_Stone.color = 21;
 
 		send = new B2C_UpdateBattle();
-		send.state = (int)B2C_UpdateBattle.State.WAIT;
+		send.state = (int)B2C_UpdateBattle.State.Keep;
 		send.invisible = new long[0];
 		send.removed = new long[0];
 		send.updated = new DB_StageObj[0];
@@ -817,7 +817,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			}
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -856,7 +856,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		UI_EndDragPad2(null);
 
 		B2C_UpdateBattle send = new B2C_UpdateBattle();
-		send.state = (int)B2C_UpdateBattle.State.WAIT;
+		send.state = (int)B2C_UpdateBattle.State.Keep;
 		send.invisible = new long[0];
 		send.removed = new long[0];
 		// Clearing the fire lets a later CreateFire spawn a fresh one.
@@ -893,7 +893,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			m_Water.tangent.Normalize();
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[] { m_Water };
@@ -929,7 +929,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			}
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -963,7 +963,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			m_Stone.animation = 0;
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -981,7 +981,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			m_Stone.t0 = 0.0f;
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -1027,7 +1027,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		}
 
 		B2C_UpdateBattle send = new B2C_UpdateBattle();
-		send.state = (int)B2C_UpdateBattle.State.WAIT;
+		send.state = (int)B2C_UpdateBattle.State.Keep;
 		send.invisible = new long[0];
 		send.removed = new long[0];
 		send.updated = new DB_StageObj[0];
@@ -1072,7 +1072,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 				m_Stone.animation = 2;
 
 				B2C_UpdateBattle send = new B2C_UpdateBattle();
-				send.state = (int)B2C_UpdateBattle.State.WAIT;
+				send.state = (int)B2C_UpdateBattle.State.Keep;
 				send.invisible = new long[0];
 				send.removed = new long[0];
 				send.updated = new DB_StageObj[0];
@@ -1087,7 +1087,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 
 		AudioManager.g_Self.PlaySound("ResDATA/SOUND/grass");
 		B2C_UpdateBattle send1 = new B2C_UpdateBattle();
-		send1.state = (int)B2C_UpdateBattle.State.WAIT;
+		send1.state = (int)B2C_UpdateBattle.State.Keep;
 		send1.invisible = new long[0];
 		// The stone is removed from the battle. The field is cleared before GetRealPlayer so the
 		// list no longer includes it.
@@ -1162,7 +1162,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			m_Leaf.tangent.Normalize();
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[] { m_Leaf };
@@ -1199,7 +1199,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			}
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -1234,7 +1234,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			m_Boss.animation = 0;
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -1273,7 +1273,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			m_Self.t0 = 0.0f;
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -1295,7 +1295,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		m_StageUI.matterCount1 = 0;
 
 		B2C_UpdateBattle send = new B2C_UpdateBattle();
-		send.state = (int)B2C_UpdateBattle.State.WAIT;
+		send.state = (int)B2C_UpdateBattle.State.Keep;
 		send.invisible = new long[0];
 		send.removed = new long[0];
 		send.updated = new DB_StageObj[0];
@@ -1423,7 +1423,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 	public IEnumerable		PartySinglePlayer()
 	{
 		B2C_UpdateParty send = new B2C_UpdateParty();
-		send.stage = XmlData<uint, _STAGE_>.All.First(data => { return data.m_Mode == B2C_CreateBattle.Mode.SINGLE; }).id;
+		send.stage = XmlData<uint, _STAGE_>.All.First(data => { return data.m_Mode == B2C_CreateBattle.Mode.Single; }).id;
 		send.aid = 0;
 		send.slot = 1;
 		send.characters = new DB_PartyObj[1];
@@ -1487,7 +1487,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		// The tutorial canvas stays hidden during the real battle's countdown and returns only
 		// after the state leaves WAIT.
 		GetComponent<Canvas>().enabled = false;
-		while (GeneralWnd<BattleWnd>.g_Self.State == B2C_UpdateBattle.State.WAIT)
+		while (GeneralWnd<BattleWnd>.g_Self.State == B2C_UpdateBattle.State.Keep)
 		{
 			yield return null;
 		}
@@ -1581,12 +1581,12 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		}
 
 		// The ready countdown is not restarted if it is already running or has failed.
-		if (GeneralWnd<BattleWnd>.g_Self.State != B2C_UpdateBattle.State.READY_COUNT_FAIL &&
-			GeneralWnd<BattleWnd>.g_Self.State != B2C_UpdateBattle.State.READY_COUNT_START)
+		if (GeneralWnd<BattleWnd>.g_Self.State != B2C_UpdateBattle.State.KillBoss &&
+			GeneralWnd<BattleWnd>.g_Self.State != B2C_UpdateBattle.State.MVP)
 		{
 			m_Boss.animation = 4;
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.READY_COUNT_START;
+			send.state = (int)B2C_UpdateBattle.State.MVP;
 			send.updated_players = new DB_StageCharacter[] { m_Boss };
 			GeneralWnd<BattleWnd>.g_Self.SetData(send);
 		}
@@ -1664,7 +1664,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		{
 			case LOGIN_TYPE.TALVOVIA:
 			case LOGIN_TYPE.GOOGLE:
-			case LOGIN_TYPE.FB:
+			case LOGIN_TYPE.FACEBOOK:
 			case LOGIN_TYPE.GUEST:
 			default:
 				foreach (object _obj in GeneralWnd<BattleWnd>.g_Self.ShareScreenShotCo())
@@ -1672,7 +1672,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 					yield return null;
 				}
 				break;
-			case LOGIN_TYPE.TWIT:
+			case LOGIN_TYPE.TWITTER:
 				foreach (object _obj in GeneralWnd<BattleWnd>.g_Self.ShareScreenShotCo_Twitter())
 				{
 					yield return null;
@@ -1694,7 +1694,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 	public IEnumerable		PartyPlayer()
 	{
 		B2C_UpdateParty send = new B2C_UpdateParty();
-		send.stage = XmlData<uint, _STAGE_>.All.First(data => { return data.m_Mode == B2C_CreateBattle.Mode.MVP; }).id;
+		send.stage = XmlData<uint, _STAGE_>.All.First(data => { return data.m_Mode == B2C_CreateBattle.Mode.Multiple; }).id;
 		send.aid = Utility.lUnique;
 		send.slot = 6;
 		send.characters = new DB_PartyObj[1];
@@ -1717,7 +1717,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 	public IEnumerable		AniPartyBoss()
 	{
 		B2C_UpdateParty send = new B2C_UpdateParty();
-		send.stage = XmlData<uint, _STAGE_>.All.First(data => { return data.m_Mode == B2C_CreateBattle.Mode.MVP; }).id;
+		send.stage = XmlData<uint, _STAGE_>.All.First(data => { return data.m_Mode == B2C_CreateBattle.Mode.Multiple; }).id;
 		send.aid = Utility.lUnique;
 		send.slot = 6;
 		send.characters = new DB_PartyObj[1];
@@ -1743,7 +1743,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 	public IEnumerable		PartyBoss()
 	{
 		B2C_UpdateParty send = new B2C_UpdateParty();
-		send.stage = XmlData<uint, _STAGE_>.All.First(data => { return data.m_Mode == B2C_CreateBattle.Mode.MVP; }).id;
+		send.stage = XmlData<uint, _STAGE_>.All.First(data => { return data.m_Mode == B2C_CreateBattle.Mode.Multiple; }).id;
 		send.aid = Utility.lUnique;
 		send.slot = 6;
 		send.characters = new DB_PartyObj[1];
@@ -1782,7 +1782,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			}
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[] { m_Bullets[i].aid };
 			send.updated = new DB_StageObj[0];
@@ -1870,7 +1870,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		m_Self.buff_flag = FLAG;
 
 		B2C_UpdateBattle send = new B2C_UpdateBattle();
-		send.state = (int)B2C_UpdateBattle.State.WAIT;
+		send.state = (int)B2C_UpdateBattle.State.Keep;
 		send.invisible = new long[0];
 		send.removed = new long[0];
 		send.updated = new DB_StageObj[0];
@@ -1925,7 +1925,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		m_Self.cast_angle = (sbyte)CalcCastkAngle(m_Self, protocol.binormal);
 
 		B2C_UpdateBattle send = new B2C_UpdateBattle();
-		send.state = (int)B2C_UpdateBattle.State.WAIT;
+		send.state = (int)B2C_UpdateBattle.State.Keep;
 		send.invisible = new long[0];
 		send.removed = new long[0];
 		send.updated = new DB_StageObj[] { bullet };
@@ -1989,7 +1989,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 				m_Bullets.Add(bullet);
 
 				B2C_UpdateBattle send = new B2C_UpdateBattle();
-				send.state = (int)B2C_UpdateBattle.State.WAIT;
+				send.state = (int)B2C_UpdateBattle.State.Keep;
 				send.invisible = new long[0];
 				send.removed = new long[0];
 				send.updated = new DB_StageObj[] { bullet };
@@ -2011,7 +2011,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		Utility.ClampDistance(10.0f, ref m_Self.tangent);
 
 		B2C_UpdateBattle send1 = new B2C_UpdateBattle();
-		send1.state = (int)B2C_UpdateBattle.State.WAIT;
+		send1.state = (int)B2C_UpdateBattle.State.Keep;
 		send1.invisible = new long[0];
 		send1.removed = new long[0];
 		send1.updated = new DB_StageObj[0];
@@ -2039,7 +2039,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		m_Self.buff_flag = 128;
 
 		B2C_UpdateBattle send1 = new B2C_UpdateBattle();
-		send1.state = (int)B2C_UpdateBattle.State.WAIT;
+		send1.state = (int)B2C_UpdateBattle.State.Keep;
 		send1.invisible = new long[0];
 		send1.removed = new long[0];
 		send1.updated = new DB_StageObj[0];
@@ -2082,7 +2082,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			m_Stone.matter1 = 0;
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -2102,7 +2102,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 			m_Stone.matter1 = 0;
 
 			B2C_UpdateBattle send = new B2C_UpdateBattle();
-			send.state = (int)B2C_UpdateBattle.State.WAIT;
+			send.state = (int)B2C_UpdateBattle.State.Keep;
 			send.invisible = new long[0];
 			send.removed = new long[0];
 			send.updated = new DB_StageObj[0];
@@ -2153,7 +2153,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 				m_Stone.animation = 2;
 
 				B2C_UpdateBattle send = new B2C_UpdateBattle();
-				send.state = (int)B2C_UpdateBattle.State.WAIT;
+				send.state = (int)B2C_UpdateBattle.State.Keep;
 				send.invisible = new long[0];
 				send.removed = new long[0];
 				send.updated = new DB_StageObj[0];
@@ -2181,7 +2181,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		m_Stone.matter1 = 0;
 
 		B2C_UpdateBattle send1 = new B2C_UpdateBattle();
-		send1.state = (int)B2C_UpdateBattle.State.WAIT;
+		send1.state = (int)B2C_UpdateBattle.State.Keep;
 		send1.invisible = new long[0];
 		send1.removed = new long[0];
 		send1.updated = new DB_StageObj[0];
@@ -2211,7 +2211,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 				m_Stone.animation = 2;
 
 				B2C_UpdateBattle send = new B2C_UpdateBattle();
-				send.state = (int)B2C_UpdateBattle.State.WAIT;
+				send.state = (int)B2C_UpdateBattle.State.Keep;
 				send.invisible = new long[0];
 				send.removed = new long[0];
 				send.updated = new DB_StageObj[0];
@@ -2226,7 +2226,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 
 		AudioManager.g_Self.PlaySound("ResDATA/SOUND/grass");
 		B2C_UpdateBattle send2 = new B2C_UpdateBattle();
-		send2.state = (int)B2C_UpdateBattle.State.WAIT;
+		send2.state = (int)B2C_UpdateBattle.State.Keep;
 		send2.invisible = new long[0];
 		send2.removed = new long[] { m_Stone.aid };
 		m_Stone = null;
@@ -2246,7 +2246,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		m_Self.animation = 0;
 
 		B2C_UpdateBattle send1 = new B2C_UpdateBattle();
-		send1.state = (int)B2C_UpdateBattle.State.WAIT;
+		send1.state = (int)B2C_UpdateBattle.State.Keep;
 		send1.invisible = new long[0];
 		send1.removed = new long[0];
 		send1.updated = new DB_StageObj[0];
@@ -2288,7 +2288,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		DB_StageCharacter temp = m_Self;
 		m_Self = new DB_StageCharacter(m_Self.ToString());
 		B2C_UpdateBattle send = new B2C_UpdateBattle();
-		send.state = (int)B2C_UpdateBattle.State.WAIT;
+		send.state = (int)B2C_UpdateBattle.State.Keep;
 		send.invisible = new long[0];
 		send.removed = new long[0];
 		send.updated = new DB_StageObj[0];
@@ -2313,7 +2313,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		m_Self.cast_skill = (int)chardata.skills[0];
 
 		B2C_UpdateBattle send = new B2C_UpdateBattle();
-		send.state = (int)B2C_UpdateBattle.State.WAIT;
+		send.state = (int)B2C_UpdateBattle.State.Keep;
 		send.invisible = new long[0];
 		send.removed = new long[0];
 		send.updated = new DB_StageObj[0];

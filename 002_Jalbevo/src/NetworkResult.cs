@@ -15,5 +15,14 @@ namespace Jalbevo
             Failed,     // エラーが発生
         }
         public State state = State.Processing;
+
+        /// <summary>
+        /// A coroutine step that lasts while the send is in progress.
+        /// </summary>
+        public System.Collections.IEnumerator WaitTime()
+        {
+            while (state == State.Processing)
+                yield return null;
+        }
     }
 }

@@ -183,7 +183,7 @@ namespace Jalbevo
             flags &= ~flag;
         }
 
-        public static bool IsFlag(int flags, int flag)
+        public static bool IsFlag(long flags, long flag)
         {
             return (flags & flag) == flag;
         }

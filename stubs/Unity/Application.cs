@@ -77,3 +77,88 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool isPlaying { get { return true; } }
+        public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
+        public static string version { get { return "1.0"; } }
+
+        /// <summary>
+        /// Set when the game asks to quit; the Player then ends.
+        /// </summary>
+        public static bool QuitRequested { get; private set; }
+        public static void Quit() { QuitRequested = true; }
+
+        /// <summary>
+        /// No browser here: the address is printed.
+        /// </summary>
+        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+        public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; private set; } = 1280;
+        public static int height { get; private set; } = 720;
+        public static int sleepTimeout { get; set; }
+        public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class SystemInfo
+    {
+        public static Rendering.GraphicsDeviceType graphicsDeviceType { get { return Rendering.GraphicsDeviceType.Null; } }
+    }
+
+    public static class QualitySettings
+    {
+        public static int antiAliasing { get; set; }
+        public static int pixelLightCount { get; set; }
+        public static float shadowDistance { get; set; }
+    }
+
+    public static class Caching
+    {
+        public static bool CleanCache() { return true; }
+    }
+
+    public static class Handheld
+    {
+        public static void Vibrate() { }
+    }
+
+    /// <summary>
+    /// No Android here: calls on a Java object do nothing and return the default.
+    /// </summary>
+    public class AndroidJavaObject : IDisposable
+    {
+        public void Dispose() { }
+        public AndroidJavaObject(string className, params object[] args) { }
+        public void Call(string methodName, params object[] args) { }
+        public T Call<T>(string methodName, params object[] args) { return default(T); }
+        public T GetStatic<T>(string fieldName) { return default(T); }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum GraphicsDeviceType { OpenGL2 = 0, OpenGLES2 = 8, OpenGLES3 = 11, Null = 4, Vulkan = 21 }
+}

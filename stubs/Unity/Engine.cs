@@ -366,6 +366,12 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// A blank GameObject in the scene that gains whatever component code asks of it, as an
+        /// object of a scene file would hold it.
+        /// </summary>
+        public static GameObject Placeholder(string name) { return NewPlaceholder(name, true); }
+
+        /// <summary>
         /// A blank GameObject that stands for a prefab or art the project lacks.
         /// </summary>
         internal static GameObject NewPlaceholder(string name, bool inScene)

@@ -108,7 +108,7 @@ namespace UnityEngine
         {
             for (Transform t = transform; t != null; t = t.parent)
             {
-                var c = t.gameObject.Find(typeof(T), t == transform);
+                var c = t.gameObject.Find(typeof(T), false);
                 if (c != null && t.gameObject.activeInHierarchy) return (T)(object)c;
             }
             return default(T);

@@ -48,7 +48,7 @@ namespace CompleteProject
             // by numeric id.
             foreach (var xInfo in Jalbevo.XmlData<uint,Jalbevo._STORE_>.All)
             {
-                if (xInfo.type == Jalbevo._STORE_.TYPE.DIT || xInfo.type == Jalbevo._STORE_.TYPE.TIT)
+                if (xInfo.type == Jalbevo._STORE_.TYPE.Coin || xInfo.type == Jalbevo._STORE_.TYPE.Ticket)
                 {
                     builder.AddProduct(xInfo.id.ToString(), ProductType.Consumable);
                 }
