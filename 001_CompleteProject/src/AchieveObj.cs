@@ -222,7 +222,7 @@ public class AchieveObj : GeneralObj
 			GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 			NetworkResult result = NetworkTask.ConnBypass.Send(send);
 			while (result.state == NetworkResult.State.Processing) yield return null;
-			// Only TIMEOUT closes the loading window and shows a tip here.
+			// Only a failure closes the loading window and shows a tip here.
 			if(result.state == NetworkResult.State.Failed)
 			{
 				GeneralWnd<LoadingWnd>.DestroyWnd();

@@ -1039,7 +1039,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
         m_ScreenShotText1.text = BantimeTool.GetString(Utility.GetRandomItem(m_Self.IsBoss() ? m_StageData.photo_boss : m_StageData.photo_player), GData.g_PlayerData.GetAccountData.name);
         if (Mode == B2C_CreateBattle.Mode.Irairabou)
         {
-            // For Endless mode param is taken away from the value 219 and shown as seconds.
+            // For Irairabou mode param is taken away from the value 219 and shown as seconds.
             BantimeTool.GetString(m_ScreenShotText3, 251u, new TimeSpan(Jalbevo._VALUE_.GetValue(219) - (m_Self.m_Data as DB_StageCharacter).param).TotalSeconds);
         }
         else
@@ -1549,7 +1549,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
     public bool ReviveAD { get; protected set; }
     public bool CanRevive()
     {
-        // Revive is only offered in normal play; Endless allows one, and never during rush.
+        // Revive is only offered in normal play; Irairabou allows one, and never during rush.
         if (State != B2C_UpdateBattle.State.Keep) return false;
         if (Mode == B2C_CreateBattle.Mode.Tutorial1 || Mode == B2C_CreateBattle.Mode.Single) return true;
         if (Mode == B2C_CreateBattle.Mode.Multiple) return true;

@@ -49,7 +49,7 @@ public class CharacterObj : BattleObj
 		DB_StageObj.Color new_color1 = (data is DB_StageCharacter) ? (DB_StageObj.Color)(data as DB_StageCharacter).matter1 : DB_StageObj.Color.None;
 		// When the item held in slot 0 reappears in slot 1 and slot 0 now holds something else,
 		// the existing slot 0 effect is moved to slot 1 instead of being faded and recreated.
-		// Example: old (Fly, None), new (Revive, Fly) keeps the Fly effect and only Revive is
+		// Example: old (Water, None), new (Leaf, Water) keeps the Water effect and only Leaf is
 		// spawned later.
 		if (color0 != DB_StageObj.Color.None && color0 == new_color1 && color0 != new_color0)
 		{
@@ -156,7 +156,7 @@ public class CharacterObj : BattleObj
 			FadeParticle(mote);
 		}
 
-		// The loop effect is created once while the colour is Transparent1. The else branch fades
+		// The loop effect is created once while the colour is TransparentMonster. The else branch fades
 		// it on any update where it already exists, but the field is not cleared.
 		if (m_ParTransparent == null && m_Data.color == (uint)DB_StageObj.Color.TransparentMonster)
 		{
@@ -211,7 +211,7 @@ public class CharacterObj : BattleObj
 	}
 
 	/// <summary>
-	/// Only Transport, Fly and Revive have effects; any other colour returns null, which leaves
+	/// Only Fire, Water and Leaf have effects; any other colour returns null, which leaves
 	/// that slot empty.
 	/// </summary>
 	protected override ParticleSystem InstantiateMatter(DB_StageObj.Color matter)
@@ -229,7 +229,7 @@ public class CharacterObj : BattleObj
 			par.gameObject.layer = Transform.gameObject.layer;
 			par.transform.parent = transform;
 		}
-		// For Fly, two named child systems are sized to the character's revive_range so the effect
+		// For Water, two named child systems are sized to the character's revive_range so the effect
 		// matches that range.
 		if (par != null && matter == DB_StageObj.Color.Water)
 		{

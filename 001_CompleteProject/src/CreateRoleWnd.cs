@@ -282,7 +282,7 @@ public class CreateRoleWnd : GeneralWnd<CreateRoleWnd>
         // The address comes from the live LoginWnd instance, so that window's g_Self must still
         // exist while this one is open.
         var result = NetworkTask.ConnMain.Send(GeneralWnd<LoginWnd>.g_Self.m_Conn.pIP, GeneralWnd<LoginWnd>.g_Self.m_Conn.nPort, send);
-        // Waits one frame per pass until the send leaves the SENDING state. Only a timeout is
+        // Waits one frame per pass until the send leaves the Processing state. Only a failure is
         // handled here.
         while (result.state == NetworkResult.State.Processing)
         {

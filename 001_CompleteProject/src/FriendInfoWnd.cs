@@ -168,7 +168,7 @@ public class FriendInfoWnd : GeneralWnd<FriendInfoWnd>
         }
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
         NetworkResult result = NetworkTask.ConnBypass.Send(send);
-        // Polls once per frame until the request leaves WAIT.
+        // Polls once per frame until the request leaves Processing.
         while (result.state == NetworkResult.State.Processing)
             yield return null;
         

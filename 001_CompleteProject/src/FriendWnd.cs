@@ -474,7 +474,7 @@ public class FriendWnd : GeneralWnd<FriendWnd>
         GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 
         var result = NetworkTask.ConnBypass.Send(send);
-        // Polls once per frame until the network result leaves the Waiting state.
+        // Polls once per frame until the network result leaves the Processing state.
         while (result.state == NetworkResult.State.Processing)
             yield return null;
 

@@ -326,7 +326,7 @@ public partial class MainWnd : GeneralWnd<MainWnd>
                 xml_index = achie_data.xml_index;
             }
 
-            // Party_Class with no done record is looked up from index 0 instead of -1.
+            // Score with no done record is looked up from index 0 instead of -1.
             if (achie_xml.type == _ACHIEVE_.Type.Score && xml_index == -1)
             {
                 xml_index = 0;
@@ -364,7 +364,7 @@ public partial class MainWnd : GeneralWnd<MainWnd>
                 xml_index = quest_data.xml_index;
             }
 
-            // This matches the achievement rule, where Party_Class with no done record starts at
+            // This matches the achievement rule, where Score with no done record starts at
             // index 0.
             if (quest_xml.type == _QUEST_.Type.Score && xml_index == -1)
             {

@@ -130,7 +130,7 @@ public class PartyWnd : GeneralWnd<PartyWnd> {
 		}
 		LoadingWnd.g_Self.ObjShow(true);
 		var result = NetworkTask.ConnBypass.Send(send);
-		// The coroutine polls each frame until the send leaves AWAIT. The loading window is then
+		// The coroutine polls each frame until the send leaves Processing. The loading window is then
 		// removed whether it succeeded or failed.
 		while (result.state == NetworkResult.State.Processing)
 		{ yield return null; }

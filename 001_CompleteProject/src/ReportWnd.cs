@@ -519,7 +519,7 @@ public class ReportWnd : GeneralWnd<ReportWnd> // 完成戰鬥結算
 		
 		GeneralWnd<LoadingWnd>.g_Self.ObjShow(true);
 		NetworkResult result = NetworkTask.ConnBypass.Send(send);
-		// Polls once per frame until the request leaves the WAIT state. The loading window covers
+		// Polls once per frame until the request leaves the Processing state. The loading window covers
 		// that time.
 		while (result.state == NetworkResult.State.Processing)
 			yield return null;

@@ -58,7 +58,7 @@ public class SelfObj : CharacterObj
 			// Gray is kept off during the begin and end countdowns even while petrified.
 			this.m_BattleWnd.m_SceneMask.Gray = (this.m_BattleWnd.State != B2C_UpdateBattle.State.KillBoss && this.m_BattleWnd.State != B2C_UpdateBattle.State.MVP);
 			this.m_BattleWnd.m_SceneMask.Noise = false;
-			// A PROPS-coloured character cannot be revived and does not vibrate.
+			// A character that was already stone cannot be revived and does not vibrate again.
 			if (dB_StageCharacter.color != (byte)DB_StageObj.Color.StonePlayer && this.m_BattleWnd.CanRevive())
 			{
 				if (GeneralWnd<YesNoWnd>.g_Self != null)

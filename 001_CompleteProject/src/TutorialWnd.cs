@@ -1485,7 +1485,7 @@ public class TutorialWnd : GeneralWnd<TutorialWnd>
 		}
 
 		// The tutorial canvas stays hidden during the real battle's countdown and returns only
-		// after the state leaves WAIT.
+		// after the state leaves Keep.
 		GetComponent<Canvas>().enabled = false;
 		while (GeneralWnd<BattleWnd>.g_Self.State == B2C_UpdateBattle.State.Keep)
 		{
