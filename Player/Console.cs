@@ -77,6 +77,21 @@ public class PlayerConsole
         return null;
     }
 
+    /// <summary>
+    /// A window: a GeneralObj, or a scene's own window script (StageEditorWnd).
+    /// </summary>
+    static bool IsWindow(Component c) { return c is GeneralObj || c.GetType().Name.EndsWith("Wnd"); }
+
+    static Component Window(Component c)
+    {
+        for (var t = c.transform; t != null; t = t.parent)
+        {
+            var found = t.GetComponents<MonoBehaviour>().FirstOrDefault(IsWindow);
+            if (found != null) return found;
+        }
+        return null;
+    }
+
     static string TextOf(Component c)
     {
         var text = c.GetComponentsInChildren<Text>().Select(t => t.text).Concat(c.GetComponentsInChildren<TMP_Text>().Select(t => t.text))
@@ -86,12 +101,12 @@ public class PlayerConsole
 
     void Look()
     {
-        foreach (var wnd in Roots().SelectMany(r => r.GetComponentsInChildren<GeneralObj>()))
+        foreach (var wnd in Roots().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()).Where(IsWindow))
         {
             m_Out.WriteLine("[" + wnd.GetType().Name + "]");
             foreach (var part in wnd.GetComponentsInChildren<Component>())
             {
-                if (Up<GeneralObj>(part) != wnd) continue;
+                if (Window(part) != wnd) continue;
                 if (part is InputField input) m_Out.WriteLine("  input " + input.name + ": " + input.text);
                 else if (part is Toggle toggle) m_Out.WriteLine("  toggle " + toggle.name + ": " + (toggle.isOn ? "on" : "off"));
                 else if (part is Text text && text.text != string.Empty && Up<InputField>(text) == null) m_Out.WriteLine("  " + text.text.Replace("\n", " / "));

@@ -32,7 +32,6 @@ namespace UnityEngine
         {
             this.name = name;
             m_Components.Add(new Transform { m_GameObject = this });
-            m_InScene = inScene;
             if (inScene) Engine.AddToScene(this);
         }
 
@@ -191,6 +190,7 @@ namespace UnityEngine
                 hideFlags = hideFlags,
             };
             map[this] = copy;
+            if (transform.GetType() != typeof(Transform)) Engine.NewComponent(transform.GetType(), copy);
             copy.transform.m_Parent = parent;
             if (parent != null) parent.m_Children.Add(copy.transform);
             map[transform] = copy.transform;
