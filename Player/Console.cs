@@ -131,6 +131,18 @@ public class PlayerConsole
         return found;
     }
 
+    /// <summary>
+    /// A tap reaches nothing while the canvas's raycaster is off (the game turns it off during its
+    /// screen changes).
+    /// </summary>
+    static void CheckInput(Component target)
+    {
+        var raycaster = Up<GraphicRaycaster>(target);
+        if (raycaster != null && !raycaster.enabled) throw new InvalidOperationException(Blocked);
+    }
+
+    public const string Blocked = "input is blocked";
+
     void Tap(string[] words)
     {
         if (words[1].StartsWith("Button#"))
@@ -138,10 +150,12 @@ public class PlayerConsole
             var buttons = Buttons();
             int n = int.Parse(words[1].Substring("Button#".Length));
             if (n < 1 || n > buttons.Count) throw new ArgumentException("no Button#" + n);
+            CheckInput(buttons[n - 1]);
             buttons[n - 1].onClick.Invoke();
             return;
         }
         var target = Find(words[1]);
+        CheckInput(target);
         var args = words.Skip(3).ToArray();
         var method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             .FirstOrDefault(m => m.Name == words[2] && m.GetParameters().Length == args.Length);
@@ -160,6 +174,7 @@ public class PlayerConsole
     void Type(string[] words, string line)
     {
         var target = Find(words[1]);
+        CheckInput(target);
         var field = target.GetType().GetField(words[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         if (field == null || !(field.GetValue(target) is InputField input)) throw new ArgumentException(words[1] + " has no InputField " + words[2]);
         int start = line.IndexOf(words[2], line.IndexOf(words[1]) + words[1].Length) + words[2].Length;

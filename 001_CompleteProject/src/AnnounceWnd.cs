@@ -25,6 +25,7 @@ public class AnnounceWnd : GeneralWnd<AnnounceWnd>
 		{
 			var obj = CreateObj<AnnounceObj>(m_VerLayout.transform, m_PreAnnounceObj);
 			obj.SetData(item);
+			obj.ObjShow(true);
 			yield return null;
 		}
 		// The template row is used for cloning and is destroyed only after every row is built.

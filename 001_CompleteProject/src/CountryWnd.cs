@@ -29,7 +29,9 @@ public class CountryWnd : GeneralWnd<CountryWnd>
 	IEnumerator CreateCountryObjs ()
 	{
 		foreach (var i in Jalbevo.XmlData<uint,Jalbevo._COUNTRY_>.All) {
-			CreateObj<CountryObj>(m_Grid.transform, m_PreCountryObj).SetData(i.id);
+			var obj = CreateObj<CountryObj>(m_Grid.transform, m_PreCountryObj);
+			obj.SetData(i.id);
+			obj.ObjShow(true);
 			yield return null;
 		}
 		m_Grid.Reposition ();

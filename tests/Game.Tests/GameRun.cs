@@ -27,24 +27,40 @@ static class GameRun
         PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
         if (fresh) File.Delete(PlayerPrefs.FilePath);
         PlayerPrefs.Reload();
+        GData.g_PlayerData = null;
         Scenes.Register(stageEditor);
         SceneManager.Open("dcm");
     }
 
     /// <summary>
-    /// Runs frames until the condition holds (true) or the seconds pass (false); real time passes
-    /// too, for the network.
+    /// Runs frames, at most as fast as real time (as the Player does, so the network keeps up),
+    /// until the condition holds (true) or the seconds pass (false).
     /// </summary>
     public static bool RunUntil(Func<bool> done, float seconds)
     {
-        var until = DateTime.Now.AddSeconds(seconds);
-        while (DateTime.Now < until)
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int frame = 1; frame <= seconds * 60; ++frame)
         {
-            Engine.Frame(Program.FrameTime);
+            Engine.Frame(1f / 60);
             if (done()) return true;
-            System.Threading.Thread.Sleep(1);
+            int ahead = (int)(frame * 1000 / 60 - clock.ElapsedMilliseconds);
+            if (ahead > 0) System.Threading.Thread.Sleep(ahead);
         }
         return false;
+    }
+
+    static GameServer g_Server;
+
+    /// <summary>
+    /// The game-server stand-in, in this process, on the address of the shipped server list.
+    /// </summary>
+    public static GameServer Server
+    {
+        get
+        {
+            if (g_Server == null) g_Server = GameServer.Start();
+            return g_Server;
+        }
     }
 
     public static string Look()
@@ -54,10 +70,17 @@ static class GameRun
         return output.ToString();
     }
 
+    /// <summary>
+    /// A typed line; a tap while input is blocked waits (up to 5 s) as the user would.
+    /// </summary>
     public static string Do(string line)
     {
-        var output = new StringWriter();
-        new PlayerConsole(output).Run(line);
-        return output.ToString();
+        for (int tries = 0; ; ++tries)
+        {
+            var output = new StringWriter();
+            new PlayerConsole(output).Run(line);
+            if (!output.ToString().Contains(PlayerConsole.Blocked) || tries == 50) return output.ToString();
+            RunUntil(() => false, 0.1f);
+        }
     }
 }

@@ -1,0 +1,268 @@
+// Stand-in for the game's servers, master (C2M_*) and game (C2B_*) traffic alike, on one address.
+// It reuses the project's own protocol code: the message classes, BinaryPacker/BinaryUnpacker and
+// CommunicationBase for the connections, ProtocolHandler's dispatch (the request handlers are
+// overridden here), the data tables, a PlayerDataCache for each account and CheckActionTask for
+// each request that has a check. Accounts live in memory only. Each request gets the reply the
+// client's handler reads, built from the request, the account and the tables; a refused check is
+// answered with its RESULT. It holds no game rules beyond that.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Xml;
+using Jalbevo;
+using UnityEngine;
+
+public class GameServer : ProtocolHandler
+{
+    /// <summary>
+    /// One client's connection; it knows the account once the client has named it.
+    /// </summary>
+    public class Connection : CommunicationBase
+    {
+        readonly BinaryPacker m_Packer = new BinaryPacker();
+        readonly byte[] m_Buffer = new byte[0x10000];
+        public PlayerDataCache m_Player;
+
+        public override NetworkResult Send(ProtocolData protocol)
+        {
+            return new NetworkResult { state = Send(protocol, m_Packer) ? NetworkResult.State.Success : NetworkResult.State.Failed };
+        }
+
+        public void Receive() { m_Handler.StartCoroutine(ReceiveCo(m_Buffer)); }
+    }
+
+    public string m_IP;
+    public int m_Port;
+    TcpListener m_Listener;
+    readonly Dictionary<long, PlayerDataCache> m_Players = new Dictionary<long, PlayerDataCache>();
+    long m_LastAid;
+
+    /// <summary>
+    /// Loads the data tables and listens on the first row of version/connection.xml.
+    /// </summary>
+    public static GameServer Start()
+    {
+        XmlData.ReadXmlData(name => Table("setting/" + name));
+        XmlData<_CONNECTION_>.Reader(Table("version/connection"));
+        var connection = XmlData<uint, _CONNECTION_>.ElementAt(0);
+
+        var go = new GameObject("GameServer");
+        DontDestroyOnLoad(go);
+        var server = go.AddComponent<GameServer>();
+        server.m_IP = connection.pIP;
+        server.m_Port = connection.nPort;
+        server.m_Listener = new TcpListener(IPAddress.Parse(server.m_IP), server.m_Port);
+        server.m_Listener.Start();
+        return server;
+    }
+
+    static XmlTextReader Table(string path)
+    {
+        return new XmlTextReader(new StringReader(Resources.Load<TextAsset>(path).text));
+    }
+
+    public void Stop()
+    {
+        m_Listener.Stop();
+        Destroy(gameObject);
+    }
+
+    protected void Update()
+    {
+        while (m_Listener.Pending())
+        {
+            var connection = new Connection();
+            connection.Init(m_Listener.AcceptTcpClient(), this);
+            connection.Receive();
+        }
+    }
+
+    static void Reply(CommunicationBase e, ProtocolData reply) { e.Send(reply); }
+
+    IEnumerable<PlayerDataCache> Players { get { return m_Players.Values; } }
+
+    #region master: sign-in and roles
+
+    /// <summary>
+    /// Sends the client to the game connection (this same address) for the account.
+    /// </summary>
+    void LoginOk(CommunicationBase e, PlayerDataCache player)
+    {
+        Reply(e, new M2C_Login { result = (uint)RESULT.OK, account = player.GetAccountData.account, aid = player.GetAccountData.aid, ip = m_IP, port = m_Port });
+    }
+
+    void LoginAs(CommunicationBase e, PlayerDataCache player, string account)
+    {
+        if (player == null) Reply(e, new M2C_Login { result = (uint)RESULT.ERROR_NOT_EXIST_ACCOUNT, account = account });
+        else LoginOk(e, player);
+    }
+
+    protected override IEnumerator OnC2M_Login(CommunicationBase e, C2M_Login protocol)
+    {
+        LoginAs(e, Players.FirstOrDefault(p => p.GetAccountData.account == protocol.account), protocol.account);
+        yield break;
+    }
+
+    protected override IEnumerator OnC2M_FBLogin(CommunicationBase e, C2M_FBLogin protocol)
+    {
+        LoginAs(e, Players.FirstOrDefault(p => p.GetAccountData.fb_uid == protocol.token), string.Empty);
+        yield break;
+    }
+
+    protected override IEnumerator OnC2M_TwitterLogin(CommunicationBase e, C2M_TwitterLogin protocol)
+    {
+        LoginAs(e, Players.FirstOrDefault(p => p.GetAccountData.twitter_uid == protocol.token), string.Empty);
+        yield break;
+    }
+
+    /// <summary>
+    /// A new account with the chosen character and the starting boss; a guest without an account
+    /// name gets one.
+    /// </summary>
+    void CreateRole(CommunicationBase e, RESULT check, string account, string fb_uid, string twitter_uid, string name, uint charXid, uint countryXid)
+    {
+        if (check != RESULT.OK)
+        {
+            Reply(e, new M2C_Login { result = (uint)check, account = account });
+            return;
+        }
+        long aid = ++m_LastAid;
+        var data = new DB_ACCOUNT_DATA
+        {
+            aid = aid,
+            account = account == string.Empty && fb_uid == string.Empty && twitter_uid == string.Empty ? "guest" + aid : account,
+            fb_uid = fb_uid,
+            twitter_uid = twitter_uid,
+            name = name,
+            country = countryXid,
+            play_character = charXid,
+            play_boss = (uint)_VALUE_.GetValue(ALL_DEFINE.CREATE_ROLE_BOSS),
+            login_time = DateTime.Now,
+        };
+        var player = new PlayerDataCache();
+        player.UpdateData(data);
+        player.LoadData(new[] { data.play_character, data.play_boss }.Select(xid => new DB_CHARACTER_DATA { uid = aid * 1000 + xid, aid = aid, xid = xid }));
+        m_Players.Add(aid, player);
+        LoginOk(e, player);
+    }
+
+    protected override IEnumerator OnC2M_CreateRole(CommunicationBase e, C2M_CreateRole protocol)
+    {
+        CreateRole(e, CheckActionTask.Check(protocol), protocol.account, string.Empty, string.Empty, protocol.name, protocol.charXid, protocol.countryXid);
+        yield break;
+    }
+
+    protected override IEnumerator OnC2M_FBCreateRole(CommunicationBase e, C2M_FBCreateRole protocol)
+    {
+        CreateRole(e, CheckActionTask.Check(protocol), string.Empty, protocol.token, string.Empty, protocol.name, protocol.charXid, protocol.countryXid);
+        yield break;
+    }
+
+    protected override IEnumerator OnC2M_TwitterCreateRole(CommunicationBase e, C2M_TwitterCreateRole protocol)
+    {
+        CreateRole(e, CheckActionTask.Check(protocol), string.Empty, string.Empty, protocol.token, protocol.name, protocol.charXid, protocol.countryXid);
+        yield break;
+    }
+
+    /// <summary>
+    /// Binds the signed-in Facebook user to the account, unless another account holds it.
+    /// </summary>
+    protected override IEnumerator OnC2M_FBBind(CommunicationBase e, C2M_FBBind protocol)
+    {
+        PlayerDataCache player;
+        m_Players.TryGetValue(protocol.aid, out player);
+        if (player == null || Players.Any(p => p.GetAccountData.fb_uid == protocol.token))
+            Reply(e, new M2C_FBBind { result = (uint)RESULT.DATA_ERROR });
+        else
+        {
+            player.GetAccountData.fb_uid = protocol.token;
+            Reply(e, new M2C_FBBind { result = (uint)RESULT.OK, fb_uid = protocol.token });
+        }
+        yield break;
+    }
+
+    protected override IEnumerator OnC2M_TwitterBind(CommunicationBase e, C2M_TwitterBind protocol)
+    {
+        PlayerDataCache player;
+        m_Players.TryGetValue(protocol.aid, out player);
+        if (player == null || Players.Any(p => p.GetAccountData.twitter_uid == protocol.token))
+            Reply(e, new M2C_TwitterBind { result = (uint)RESULT.DATA_ERROR });
+        else
+        {
+            player.GetAccountData.twitter_uid = protocol.token;
+            Reply(e, new M2C_TwitterBind { result = (uint)RESULT.OK, twitter_uid = protocol.token });
+        }
+        yield break;
+    }
+
+    protected override IEnumerator OnC2M_Disconnect(CommunicationBase e, C2M_Disconnect protocol)
+    {
+        e.Disconnect();
+        yield break;
+    }
+
+    #endregion
+
+    #region game: the player's data
+
+    /// <summary>
+    /// The three countries whose players have the highest total score.
+    /// </summary>
+    B2C_LeadCountry LeadCountry()
+    {
+        var lead = Players.GroupBy(p => p.GetAccountData.country)
+            .OrderByDescending(g => g.Sum(p => p.Score)).ThenByDescending(g => g.Count()).Select(g => g.Key).ToArray();
+        return new B2C_LeadCountry
+        {
+            _1st = lead.ElementAtOrDefault(0),
+            _2nd = lead.ElementAtOrDefault(1),
+            _3rd = lead.ElementAtOrDefault(2),
+        };
+    }
+
+    protected override IEnumerator OnC2B_Login(CommunicationBase e, C2B_Login protocol)
+    {
+        PlayerDataCache player;
+        if (!m_Players.TryGetValue(protocol.aid, out player))
+        {
+            Reply(e, new B2C_Disconnect());
+            yield break;
+        }
+        ((Connection)e).m_Player = player;
+        player.UpdateLoginTime(DateTime.Now);
+        Reply(e, new B2C_Login
+        {
+            server_time = DateTime.Now,
+            lead_country = LeadCountry(),
+            account = player.GetAccountData,
+            data1 = player.GetCharacterDatas(),
+            data2 = player.GetCharacterAdDatas(),
+            data3 = player.GetAchieveDoneDatas(),
+            data4 = player.GetGiftDatas(),
+            data5 = player.GetFriendDatas(),
+            data6 = player.GetFriendInviteDatas(),
+            data7 = player.GetQuestDoneDatas(),
+        });
+    }
+
+    /// <summary>
+    /// A client that lost its game connection names its account again; the session goes on.
+    /// </summary>
+    protected override IEnumerator OnC2B_Reconnect(CommunicationBase e, C2B_Reconnect protocol)
+    {
+        PlayerDataCache player;
+        if (!m_Players.TryGetValue(protocol.aid, out player))
+        {
+            Reply(e, new B2C_Reconnect { result = (uint)RESULT.ERROR_INCORRECT_CONN });
+            yield break;
+        }
+        ((Connection)e).m_Player = player;
+        Reply(e, new B2C_Reconnect { result = (uint)RESULT.OK, server_time = DateTime.Now, lead_country = LeadCountry(), giftData = player.GetGiftDatas() });
+    }
+
+    #endregion
+}
