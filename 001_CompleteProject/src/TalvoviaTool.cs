@@ -139,15 +139,12 @@ namespace TalvoviaSystem
         }
 
         /// <summary>
-        /// Sizes a grid to hold its active cells, one line after another.
+        /// Sizes a grid to hold its active cells, one under another.
         /// </summary>
         public static void SetSizeDelta(UIGrid grid)
         {
             int count = grid.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
-            var rect = grid.GetComponent<RectTransform>();
-            rect.sizeDelta = grid.arrangement == UIGrid.Arrangement.Horizontal
-                ? new Vector2(count * grid.cellWidth, grid.cellHeight)
-                : new Vector2(grid.cellWidth, count * grid.cellHeight);
+            grid.GetComponent<RectTransform>().sizeDelta = new Vector2(grid.cellWidth, count * grid.cellHeight);
         }
 
         /// <summary>

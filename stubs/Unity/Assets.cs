@@ -13,7 +13,6 @@ namespace UnityEngine
         internal Material() { }
         public Shader shader { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get; set; }
         public int renderQueue { get; set; }
         public void CopyPropertiesFromMaterial(Material mat) { foreach (var p in mat.m_Values) m_Values[p.Key] = p.Value; }
         public bool HasProperty(string n) { return m_Values.ContainsKey(n); }
@@ -21,7 +20,6 @@ namespace UnityEngine
         public Color GetColor(string n) { return m_Values.TryGetValue(n, out var v) && v is Color c ? c : Color.white; }
         public void SetFloat(string n, float value) { m_Values[n] = value; }
         public float GetFloat(string n) { return m_Values.TryGetValue(n, out var v) && v is float f ? f : 0; }
-        public void SetVector(string n, Vector4 value) { m_Values[n] = value; }
         public void SetTexture(string n, Texture value) { m_Values[n] = value; }
         public void SetTextureOffset(string n, Vector2 offset) { m_Values[n + "_ST"] = offset; }
         readonly HashSet<string> m_Keywords = new HashSet<string>();
@@ -43,16 +41,12 @@ namespace UnityEngine
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
-    public enum TextureWrapMode { Repeat, Clamp }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         internal Texture2D() { }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
@@ -95,13 +89,10 @@ namespace UnityEngine
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public int[] triangles { get; set; } = new int[0];
         public Vector3[] normals { get; set; } = new Vector3[0];
-        public Vector2[] uv { get; set; } = new Vector2[0];
         public Color[] colors { get; set; } = new Color[0];
         public Bounds bounds { get; set; }
         public int vertexCount { get { return vertices.Length; } }
         public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; }
-        public void RecalculateNormals() { }
-        public void RecalculateBounds() { }
     }
 
     public struct Bounds

@@ -23,10 +23,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
-        public bool CompareTag(string t) { return m_GameObject.CompareTag(t); }
-        public void SendMessage(string methodName, object value = null) { m_GameObject.SendMessage(methodName, value); }
-        public void BroadcastMessage(string methodName, object value = null) { m_GameObject.BroadcastMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -64,7 +60,6 @@ namespace UnityEngine
     {
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; } = true;
 
         /// <summary>
         /// Runs the routine at once up to its first yield, then on with the frames, while this
@@ -84,11 +79,6 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            return StartCoroutine((IEnumerator)Engine.Call(this, methodName, value));
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null) Engine.Stop(routine);
@@ -100,35 +90,11 @@ namespace UnityEngine
                 if (co.m_Routine == routine) Engine.Stop(co);
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var co in m_Coroutines.ToArray())
-                if (co.m_Routine.GetType().Name.Contains("<" + methodName + ">")) Engine.Stop(co);
-        }
-
         public void StopAllCoroutines()
         {
             foreach (var co in m_Coroutines.ToArray()) Engine.Stop(co);
         }
 
-        public void Invoke(string methodName, float time)
-        {
-            StartCoroutine(InvokeCo(methodName, time));
-        }
-
-        IEnumerator InvokeCo(string methodName, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Engine.Call(this, methodName, null);
-        }
-
-        public void CancelInvoke()
-        {
-            foreach (var co in m_Coroutines.ToArray())
-                if (co.m_Routine.GetType().Name.Contains("InvokeCo")) Engine.Stop(co);
-        }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -140,7 +106,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -150,13 +115,6 @@ namespace UnityEngine
         public void Reset() { }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_Until;
-        public WaitForSecondsRealtime(float time) { m_Until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
-    }
-
     public sealed class WaitUntil : CustomYieldInstruction
     {
         readonly Func<bool> m_Predicate;
@@ -164,10 +122,4 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !m_Predicate(); } }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
 }

@@ -13,8 +13,6 @@ namespace Facebook.Unity
     {
         string Error { get; }
         bool Cancelled { get; }
-        string RawResult { get; }
-        IDictionary<string, object> ResultDictionary { get; }
     }
 
     public interface ILoginResult : IResult
@@ -37,8 +35,6 @@ namespace Facebook.Unity
     {
         public string Error { get; set; }
         public bool Cancelled { get; set; }
-        public string RawResult { get { return "{}"; } }
-        public IDictionary<string, object> ResultDictionary { get { return new Dictionary<string, object>(); } }
         public AccessToken AccessToken { get { return AccessToken.CurrentAccessToken; } }
         public Texture2D Texture { get { return null; } }
         public string RequestID { get { return null; } }
@@ -49,7 +45,6 @@ namespace Facebook.Unity
     {
         public static AccessToken CurrentAccessToken { get; internal set; }
         public string TokenString { get; internal set; }
-        public string UserId { get; internal set; }
         public IEnumerable<string> Permissions { get; internal set; }
     }
 
@@ -83,7 +78,7 @@ namespace Facebook.Unity
         {
             var granted = new List<string>(permissions);
             if (AccessToken.CurrentAccessToken != null) granted.AddRange(AccessToken.CurrentAccessToken.Permissions);
-            AccessToken.CurrentAccessToken = new AccessToken { TokenString = "facebook-token-" + TestUser, UserId = TestUser, Permissions = granted };
+            AccessToken.CurrentAccessToken = new AccessToken { TokenString = "facebook-token-" + TestUser, Permissions = granted };
             if (callback != null) callback(new Result());
         }
 

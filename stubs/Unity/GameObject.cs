@@ -39,8 +39,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
-        public bool isStatic { get; set; }
-        public bool CompareTag(string t) { return tag == t; }
 
         public bool activeSelf { get { return m_ActiveSelf; } }
 
@@ -80,9 +78,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type) { return Find(type, true); }
-        public Component GetComponent(string type) { return m_Components.FirstOrDefault(c => !c.m_Destroyed && c.GetType().Name == type); }
         public T[] GetComponents<T>() { return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray(); }
-        public Component[] GetComponents(Type type) { return m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
@@ -113,14 +109,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (Transform t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
-        }
-
         /// <summary>
         /// This object and those below it, depth first; inactive ones only when asked for.
         /// </summary>
@@ -131,38 +119,6 @@ namespace UnityEngine
             foreach (var child in transform.m_Children.ToArray())
                 foreach (var go in child.gameObject.Tree(includeInactive))
                     yield return go;
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            foreach (var c in m_Components.OfType<MonoBehaviour>().ToArray())
-                Engine.Call(c, methodName, value);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null)
-        {
-            foreach (var go in Tree(false).ToArray()) go.SendMessage(methodName, value);
-        }
-
-        public static GameObject Find(string name)
-        {
-            if (name.Contains("/"))
-            {
-                string[] path = name.Trim('/').Split('/');
-                foreach (var root in Engine.LiveObjects().Where(g => g.transform.parent == null && g.name == path[0] && g.activeInHierarchy))
-                {
-                    var t = root.transform.Find(string.Join("/", path.Skip(1)));
-                    if (path.Length == 1) return root;
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
-            return Engine.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return Engine.LiveObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
 
         /// <summary>

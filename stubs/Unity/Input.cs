@@ -35,6 +35,5 @@ namespace UnityEngine
         public static bool touchSupported { get { return false; } }
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
-        public static Touch GetTouch(int index) { return touches[index]; }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
         public float distance { get; set; }
-        public int triangleIndex { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
@@ -24,7 +23,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
-        public bool isTrigger { get; set; }
 
         /// <summary>
         /// A collider that a ray hits says so here; the stand-in's colliders have no shape.

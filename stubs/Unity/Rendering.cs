@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")) ?? FindObjectOfType<Camera>(); } }
+        public static Camera main { get { return FindObjectsOfType<Camera>().OrderBy(c => c.tag != "MainCamera").FirstOrDefault(); } }
         public float orthographicSize { get; set; } = 5;
         public bool orthographic { get; set; }
         public float fieldOfView { get; set; } = 60;
@@ -21,7 +21,6 @@ namespace UnityEngine
         public float depth { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public RenderTexture targetTexture { get; set; }
-        public Color backgroundColor { get; set; }
         public void Render() { }
 
         public void CopyFrom(Camera other)
@@ -65,8 +64,6 @@ namespace UnityEngine
         public Material[] materials { get; set; } = new Material[0];
         public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
-        public int sortingOrder { get; set; }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -126,7 +123,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; time = 0; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
@@ -190,7 +186,6 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public bool loop { get; set; }
-        public float startDelay { get; set; }
         public float startSize { get; set; } = 1;
         public int particleCount { get { return 0; } }
         public EmissionModule emission { get { return new EmissionModule(); } }

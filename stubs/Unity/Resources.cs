@@ -62,7 +62,6 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         public T LoadAsset<T>(string n) where T : Object { return null; }
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     /// <summary>

@@ -13,7 +13,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public bool isLoaded { get { return name != null && SceneManager.g_Loaded.Contains(name); } }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
@@ -76,7 +75,6 @@ namespace UnityEngine.SceneManagement
         public static int sceneCount { get { return g_Loaded.Count; } }
         public static Scene GetSceneAt(int index) { return new Scene { name = g_Loaded[index] }; }
         public static Scene GetSceneByName(string name) { return new Scene { name = g_Loaded.Contains(name) ? name : null }; }
-        public static Scene GetActiveScene() { return new Scene { name = g_Active }; }
 
         public static bool SetActiveScene(Scene scene)
         {

@@ -15,8 +15,6 @@ namespace Fabric.Twitter
 
     public class TwitterSession
     {
-        public long id { get; internal set; }
-        public string userName { get; internal set; }
         public TwitterAuthToken authToken { get; internal set; }
     }
 
@@ -41,7 +39,6 @@ namespace Fabric.Twitter
         {
             Session = new TwitterSession
             {
-                userName = TestUser,
                 authToken = new TwitterAuthToken { token = "twitter-token-" + TestUser, secret = "twitter-secret-" + TestUser },
             };
             successCallback(Session);

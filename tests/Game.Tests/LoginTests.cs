@@ -77,6 +77,21 @@ public class LoginTests
     }
 
     [Fact]
+    public void SavedAccountUnknownToServerCreatesRoleUnderIt()
+    {
+        string account = Unique("ghost");
+        GameRun.Start(fresh: true);
+        PlayerPrefs.SetInt(GameMainObj.Prefs_Language, (int)SystemLanguage.English);
+        PlayerPrefs.SetInt(LoginWnd.Prefs_LoginType, (int)LOGIN_TYPE.GUEST);
+        PlayerPrefs.SetString(LoginWnd.Prefs_Account + 1, account);
+        StartAtLogin(fresh: false);
+        string name = Unique("N");
+        CreateRole(name);
+        AssertLobby(name);
+        Assert.Equal(account, GData.g_PlayerData.GetAccountData.account);
+    }
+
+    [Fact]
     public void BadNameIsRefusedBeforeSending()
     {
         StartAtLogin();

@@ -16,9 +16,7 @@ namespace UnityEngine.UI
         static readonly Material g_DefaultMaterial = new Material(Shader.Find("UI/Default"));
         public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
         public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-        public virtual void SetAllDirty() { }
         public virtual void SetNativeSize() { }
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color = new Color(color.r, color.g, color.b, alpha); }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -37,10 +35,7 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public Sprite overrideSprite;
-        public Type type;
         public float fillAmount = 1;
     }
 
@@ -55,13 +50,10 @@ namespace UnityEngine.UI
         {
             get
             {
-                return new ColorBlock { normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f), pressedColor = new Color(0.78f, 0.78f, 0.78f), disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f) };
+                return new ColorBlock { highlightedColor = new Color(0.96f, 0.96f, 0.96f) };
             }
         }
-        public Color normalColor { get; set; }
         public Color highlightedColor { get; set; }
-        public Color pressedColor { get; set; }
-        public Color disabledColor { get; set; }
     }
 
     public class Selectable : UIBehaviour
@@ -82,35 +74,16 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public class ToggleEvent : UnityEvent<bool> { }
-        public ToggleEvent onValueChanged = new ToggleEvent();
-        public ToggleGroup group;
-        public Graphic graphic;
         [SerializeField] bool m_IsOn;
 
-        public bool isOn
-        {
-            get { return m_IsOn; }
-            set
-            {
-                if (m_IsOn == value) return;
-                m_IsOn = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        public bool isOn { get { return m_IsOn; } set { m_IsOn = value; } }
     }
 
-    public class ToggleGroup : UIBehaviour { }
 
     public class InputField : Selectable
     {
-        public class SubmitEvent : UnityEvent<string> { }
-        public class OnChangeEvent : UnityEvent<string> { }
-        public SubmitEvent onEndEdit = new SubmitEvent();
-        public OnChangeEvent onValueChanged = new OnChangeEvent();
         public Text textComponent;
         public Graphic placeholder;
-        public int characterLimit;
         [SerializeField] string m_Text = string.Empty;
 
         public string text
@@ -120,7 +93,6 @@ namespace UnityEngine.UI
             {
                 m_Text = value ?? string.Empty;
                 if (textComponent != null) textComponent.text = m_Text;
-                onValueChanged.Invoke(m_Text);
             }
         }
     }
@@ -137,20 +109,14 @@ namespace UnityEngine.UI
         public RectTransform content;
         public RectTransform viewport;
         public bool horizontal = true;
-        public bool vertical = true;
         public MovementType movementType = MovementType.Elastic;
-        public Vector2 velocity;
-        public Scrollbar verticalScrollbar;
         public Vector2 normalizedPosition;
         public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition = new Vector2(value, normalizedPosition.y); } }
-        public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition = new Vector2(normalizedPosition.x, value); } }
-        public void StopMovement() { velocity = Vector2.zero; }
     }
 
     public class LayoutGroup : UIBehaviour
     {
         public RectOffset padding = new RectOffset();
-        public TextAnchor childAlignment;
     }
 
     public class HorizontalOrVerticalLayoutGroup : LayoutGroup
@@ -183,11 +149,7 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
-        public Vector2 cellSize = new Vector2(100, 100);
         public Vector2 spacing;
-        public Constraint constraint;
-        public int constraintCount = 2;
     }
 
     public class ContentSizeFitter : UIBehaviour { }
@@ -200,7 +162,6 @@ namespace UnityEngine.UI
     public class Shadow : BaseMeshEffect
     {
         public Color effectColor = new Color(0, 0, 0, 0.5f);
-        public Vector2 effectDistance = new Vector2(1, -1);
         public override void ModifyMesh(VertexHelper vh) { }
     }
 
@@ -208,25 +169,19 @@ namespace UnityEngine.UI
 
     public class Mask : UIBehaviour
     {
-        public bool showMaskGraphic = true;
     }
 
     public class VertexHelper
     {
         readonly List<UIVertex> m_Vertices = new List<UIVertex>();
         public int currentVertCount { get { return m_Vertices.Count; } }
-        public void AddVert(UIVertex v) { m_Vertices.Add(v); }
         public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Vertices[i]; }
         public void SetUIVertex(UIVertex vertex, int i) { m_Vertices[i] = vertex; }
     }
 
     public class CanvasScaler : UIBehaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public ScaleMode uiScaleMode;
         public Vector2 referenceResolution = new Vector2(800, 600);
-        public float matchWidthOrHeight;
-        public float scaleFactor = 1;
     }
 
     public class GraphicRaycaster : UIBehaviour { }
@@ -234,22 +189,17 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
     public class Canvas : Behaviour
     {
-        public RenderMode renderMode;
         public Camera worldCamera;
-        public int sortingOrder;
         public bool overrideSorting;
-        public float scaleFactor = 1;
     }
 
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1;
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     public class RectOffset
@@ -268,6 +218,5 @@ namespace UnityEngine
         public Vector3 position;
         public Vector3 normal;
         public Color32 color;
-        public Vector2 uv0;
     }
 }
