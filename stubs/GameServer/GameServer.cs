@@ -169,33 +169,28 @@ public class GameServer : ProtocolHandler
     }
 
     /// <summary>
-    /// Binds the signed-in Facebook user to the account, unless another account holds it.
+    /// Binds a signed-in user (the token names them) to the account, unless another account holds
+    /// that user.
     /// </summary>
-    protected override IEnumerator OnC2M_FBBind(CommunicationBase e, C2M_FBBind protocol)
+    bool Bind(long aid, string token, Func<DB_ACCOUNT_DATA, string> uid, Action<DB_ACCOUNT_DATA> bind)
     {
         PlayerDataCache player;
-        m_Players.TryGetValue(protocol.aid, out player);
-        if (player == null || Players.Any(p => p.GetAccountData.fb_uid == protocol.token))
-            Reply(e, new M2C_FBBind { result = (uint)RESULT.DATA_ERROR });
-        else
-        {
-            player.GetAccountData.fb_uid = protocol.token;
-            Reply(e, new M2C_FBBind { result = (uint)RESULT.OK, fb_uid = protocol.token });
-        }
+        if (!m_Players.TryGetValue(aid, out player) || Players.Any(p => uid(p.GetAccountData) == token)) return false;
+        bind(player.GetAccountData);
+        return true;
+    }
+
+    protected override IEnumerator OnC2M_FBBind(CommunicationBase e, C2M_FBBind protocol)
+    {
+        bool ok = Bind(protocol.aid, protocol.token, a => a.fb_uid, a => a.fb_uid = protocol.token);
+        Reply(e, new M2C_FBBind { result = (uint)(ok ? RESULT.OK : RESULT.DATA_ERROR), fb_uid = ok ? protocol.token : string.Empty });
         yield break;
     }
 
     protected override IEnumerator OnC2M_TwitterBind(CommunicationBase e, C2M_TwitterBind protocol)
     {
-        PlayerDataCache player;
-        m_Players.TryGetValue(protocol.aid, out player);
-        if (player == null || Players.Any(p => p.GetAccountData.twitter_uid == protocol.token))
-            Reply(e, new M2C_TwitterBind { result = (uint)RESULT.DATA_ERROR });
-        else
-        {
-            player.GetAccountData.twitter_uid = protocol.token;
-            Reply(e, new M2C_TwitterBind { result = (uint)RESULT.OK, twitter_uid = protocol.token });
-        }
+        bool ok = Bind(protocol.aid, protocol.token, a => a.twitter_uid, a => a.twitter_uid = protocol.token);
+        Reply(e, new M2C_TwitterBind { result = (uint)(ok ? RESULT.OK : RESULT.DATA_ERROR), twitter_uid = ok ? protocol.token : string.Empty });
         yield break;
     }
 
