@@ -102,8 +102,16 @@ namespace TalvoviaSystem
         /// </summary>
         public static void GetCountry(this Image image, uint countryXid)
         {
+            image.sprite = FlagSprite(countryXid);
+        }
+
+        /// <summary>
+        /// A country's flag, or null for an unknown country.
+        /// </summary>
+        public static Sprite FlagSprite(uint countryXid)
+        {
             var country = XmlData<uint, _COUNTRY_>.GetData(countryXid);
-            image.sprite = country != null ? LoadSprite("ResDATA/FLAG/" + country.flag) : null;
+            return country != null ? LoadSprite("ResDATA/FLAG/" + country.flag) : null;
         }
 
         /// <summary>

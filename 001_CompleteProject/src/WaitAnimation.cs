@@ -1,4 +1,3 @@
-using Jalbevo;
 using UnityEngine;
 
 /// <summary>
@@ -50,9 +49,7 @@ public class WaitAnimation : MonoBehaviour
     public void SetCountry(uint countryXid)
     {
         if (m_Flag == null) return;
-        var country = XmlData<uint, _COUNTRY_>.GetData(countryXid);
-        var render = country != null ? GameMainObj.Load<SpriteRenderer>("ResDATA/FLAG/" + country.flag) : null;
-        m_Flag.sprite = render != null ? render.sprite : null;
+        m_Flag.sprite = TalvoviaTool.FlagSprite(countryXid);
         m_Flag.enabled = m_Flag.sprite != null;
     }
 }
