@@ -16,7 +16,7 @@ using System.Xml;
 using Jalbevo;
 using UnityEngine;
 
-public class GameServer : ProtocolHandler
+public partial class GameServer : ProtocolHandler
 {
     /// <summary>
     /// One client's connection; it knows the account once the client has named it.
@@ -33,12 +33,34 @@ public class GameServer : ProtocolHandler
         }
 
         public void Receive() { m_Handler.StartCoroutine(ReceiveCo(m_Buffer)); }
+
+        /// <summary>
+        /// The client closed its end.
+        /// </summary>
+        public bool Closed { get { return Connected && m_client.Client.Poll(0, SelectMode.SelectRead) && m_client.Available == 0; } }
+
+        /// <summary>
+        /// The account's daily reset runs before each request, as the client runs it each frame.
+        /// </summary>
+        protected override void OnReceived(uint protocol_id, BinaryUnpacker unpacker)
+        {
+            if (m_Player != null)
+            {
+                var reset = ((GameServer)m_Handler).Reset(m_Player, new B2C_Reset());
+                if (reset != null) Send(reset);
+            }
+            base.OnReceived(protocol_id, unpacker);
+        }
     }
 
     public string m_IP;
     public int m_Port;
     TcpListener m_Listener;
     readonly Dictionary<long, PlayerDataCache> m_Players = new Dictionary<long, PlayerDataCache>();
+    /// <summary>
+    /// Each signed-in account's game connection, so that a reply or push can reach another player.
+    /// </summary>
+    readonly Dictionary<long, Connection> m_Connections = new Dictionary<long, Connection>();
     long m_LastAid;
 
     /// <summary>
@@ -79,9 +101,61 @@ public class GameServer : ProtocolHandler
             connection.Init(m_Listener.AcceptTcpClient(), this);
             connection.Receive();
         }
+        foreach (var connection in m_Connections.Values.Where(c => c.Closed).ToArray())
+            if (connection.Disconnect()) StartCoroutine(OnDisconnect(connection));
     }
 
     static void Reply(CommunicationBase e, ProtocolData reply) { e.Send(reply); }
+
+    /// <summary>
+    /// A refused request that has no reply of its own.
+    /// </summary>
+    static void Refuse(CommunicationBase e, RESULT result) { Reply(e, new B2C_Error { result = (uint)result }); }
+
+    /// <summary>
+    /// Sends to the account's game connection, when it is signed in.
+    /// </summary>
+    void Push(long aid, ProtocolData protocol)
+    {
+        Connection connection;
+        if (m_Connections.TryGetValue(aid, out connection)) connection.Send(protocol);
+    }
+
+    static PlayerDataCache PlayerOf(CommunicationBase e) { return ((Connection)e).m_Player; }
+
+    /// <summary>
+    /// The account's daily reset (PlayerDataCache.ResetCheck) with the expired gifts and
+    /// invitations removed; fills and returns the message that tells the client, or null when
+    /// nothing was reset.
+    /// </summary>
+    T Reset<T>(PlayerDataCache player, T reset) where T : B2C_Reset
+    {
+        HashSet<string> quest;
+        var now = DateTime.Now;
+        if (player.ResetCheck(now, out quest) == 0) return null;
+        reset.quest = quest.Count > 0;
+        reset.removed_gifts = player.m_GiftDatas.Where(g => now >= g.Value.time).Select(g => g.Key).ToArray();
+        reset.removed_friend_invites = player.m_FriendInviteDatas.Where(i => now >= i.Value.time).Select(i => i.Key).ToArray();
+        foreach (var uid in reset.removed_gifts) player.m_GiftDatas.Remove(uid);
+        foreach (var uid in reset.removed_friend_invites) player.m_FriendInviteDatas.Remove(uid);
+        reset.resetdata = player.AccountResetData;
+        return reset;
+    }
+
+    void Connect(CommunicationBase e, long aid, PlayerDataCache player)
+    {
+        ((Connection)e).m_Player = player;
+        m_Connections[aid] = (Connection)e;
+    }
+
+    public override IEnumerator OnDisconnect(CommunicationBase comm)
+    {
+        var player = PlayerOf(comm);
+        Connection connection;
+        if (player != null && m_Connections.TryGetValue(player.GetAccountData.aid, out connection) && connection == comm)
+            m_Connections.Remove(player.GetAccountData.aid);
+        yield break;
+    }
 
     IEnumerable<PlayerDataCache> Players { get { return m_Players.Values; } }
 
@@ -227,7 +301,8 @@ public class GameServer : ProtocolHandler
             Reply(e, new B2C_Disconnect());
             yield break;
         }
-        ((Connection)e).m_Player = player;
+        Connect(e, protocol.aid, player);
+        Reset(player, new B2C_Reset());
         player.UpdateLoginTime(DateTime.Now);
         Reply(e, new B2C_Login
         {
@@ -255,8 +330,13 @@ public class GameServer : ProtocolHandler
             Reply(e, new B2C_Reconnect { result = (uint)RESULT.ERROR_INCORRECT_CONN });
             yield break;
         }
-        ((Connection)e).m_Player = player;
-        Reply(e, new B2C_Reconnect { result = (uint)RESULT.OK, server_time = DateTime.Now, lead_country = LeadCountry(), giftData = player.GetGiftDatas() });
+        Connect(e, protocol.aid, player);
+        var reply = Reset(player, new B2C_Reconnect()) ?? new B2C_Reconnect { resetdata = player.AccountResetData };
+        reply.result = (uint)RESULT.OK;
+        reply.server_time = DateTime.Now;
+        reply.lead_country = LeadCountry();
+        reply.giftData = player.GetGiftDatas();
+        Reply(e, reply);
     }
 
     #endregion

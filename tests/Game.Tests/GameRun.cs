@@ -24,7 +24,7 @@ static class GameRun
     public static void Start(bool fresh, bool stageEditor = false)
     {
         Resources.Folder = Path.Combine(Root, "001_CompleteProject", "Resources");
-        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
+        PlayerPrefs.FilePath = Path.Combine(AppContext.BaseDirectory, "game-tests-prefs.txt");
         if (fresh) File.Delete(PlayerPrefs.FilePath);
         PlayerPrefs.Reload();
         GData.g_PlayerData = null;
