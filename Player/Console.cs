@@ -14,8 +14,11 @@ using UnityEngine.UI;
 ///                                     numbered buttons that code gave listeners
 ///   tap Button#n                      presses the n-th button that look listed
 ///   tap Class[#n] Method [args...]    calls a handler of the n-th live object of the class (from 1)
-///   type Class[#n] field text...      sets the text of an InputField field of that object
+///   type Class[#n] field text...      sets the text of an InputField (or Text) field of that object
+///   click x y                         a left click at that screen point
+///   key Name                          a key press (a KeyCode name)
 ///   wait seconds                      lets that many seconds of frames pass
+/// An argument "x,y" is the pointer at that screen point; "Class#n" is that live object.
 ///   quit                              ends
 /// </summary>
 public class PlayerConsole
@@ -39,9 +42,11 @@ public class PlayerConsole
                 case "look": Look(); break;
                 case "tap": Tap(words); break;
                 case "type": Type(words, line); break;
+                case "click": Input.Click(new Vector3(Number(words[1]), Number(words[2]))); break;
+                case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
                 case "wait": m_WaitUntil = Time.realtimeSinceStartup + float.Parse(words[1], CultureInfo.InvariantCulture); break;
                 case "quit": Quit = true; break;
-                default: m_Out.WriteLine("? look | tap Button#n | tap Class[#n] Method [args] | type Class[#n] field text | wait s | quit"); break;
+                default: m_Out.WriteLine("? look | tap Button#n | tap Class[#n] Method [args] | type Class[#n] field text | click x y | key Name | wait s | quit"); break;
             }
         }
         catch (Exception e)
@@ -165,9 +170,18 @@ public class PlayerConsole
         if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)target).StartCoroutine(routine);
     }
 
+    static float Number(string value) { return float.Parse(value, CultureInfo.InvariantCulture); }
+
     static object Convert(string value, Type type)
     {
         if (type.IsEnum) return Enum.Parse(type, value);
+        if (typeof(UnityEngine.EventSystems.BaseEventData).IsAssignableFrom(type))
+        {
+            string[] xy = value.Split(',');
+            var point = new Vector2(Number(xy[0]), Number(xy[1]));
+            return new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current) { position = point, pressPosition = point };
+        }
+        if (typeof(Component).IsAssignableFrom(type)) return Find(value);
         return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
     }
 
@@ -176,8 +190,10 @@ public class PlayerConsole
         var target = Find(words[1]);
         CheckInput(target);
         var field = target.GetType().GetField(words[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        if (field == null || !(field.GetValue(target) is InputField input)) throw new ArgumentException(words[1] + " has no InputField " + words[2]);
+        object part = field == null ? null : field.GetValue(target);
+        if (!(part is InputField) && !(part is Text)) throw new ArgumentException(words[1] + " has no InputField or Text " + words[2]);
         int start = line.IndexOf(words[2], line.IndexOf(words[1]) + words[1].Length) + words[2].Length;
-        input.text = line.Substring(start).Trim();
+        if (part is InputField input) input.text = line.Substring(start).Trim();
+        else ((Text)part).text = line.Substring(start).Trim();
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -10,6 +11,14 @@ public static class Scenes
 {
     public static void Register(bool stageEditor)
     {
+        // The prefabs' arrays that hold another number of parts than a blank array's 8: one per
+        // Facebook invite milestone (the tags with a 0 before them), one per ground flag with the
+        // "all" row first.
+        foreach (var field in new[] { "Title", "Reward", "Num", "Coin", "OK" })
+            Engine.ArrayLengths["FriendWnd.m_FBInvite" + field] = Jalbevo.FB_INVITE_DEFINE.TotalNum;
+        Engine.ArrayLengths["FriendWnd.m_FBInviteTagText"] = Jalbevo.FB_INVITE_DEFINE.TotalNum + 1;
+        foreach (var field in new[] { "StageEditorWnd.m_Views", "StageEditorWnd.m_Mixed", "StageEditorWnd.m_Editors", "StageEditorWnd.m_EditorsText", "StageEditorWnd.m_NumbersText", "StageEditorObj.m_Material" })
+            Engine.ArrayLengths[field] = System.Enum.GetValues(typeof(STAGE_GROUND_FLAG)).Length;
         SceneManager.Register("dcm", () => BuildMain(stageEditor));
         SceneManager.Register("StageEditor", BuildStageEditor);
     }
@@ -45,9 +54,11 @@ public static class Scenes
         main.m_Canvas.transform.SetParent(root.transform, false);
         main.m_MainCamera = NewCamera("MainCamera", root.transform);
         main.m_MainCamera.tag = "MainCamera";
+        main.m_MainCamera.orthographicSize = Screen.height / 2f;
         main.m_EdgeCamera = NewCamera("EdgeCamera", root.transform);
         new GameObject("MainScreen", typeof(MainScreen)).transform.SetParent(root.transform, false);
-        new GameObject("AudioManager", typeof(AudioManager)).transform.SetParent(root.transform, false);
+        new GameObject("AudioManager", typeof(AudioSource), typeof(AudioManager)).transform.SetParent(root.transform, false);
+        new GameObject("EventSystem", typeof(EventSystem));
         root.SetActive(true);
         return main;
     }

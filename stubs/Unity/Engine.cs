@@ -24,6 +24,11 @@ namespace UnityEngine
         /// </summary>
         public const int BlankArrayLength = 8;
         /// <summary>
+        /// The length of a blank array where a prefab wires another ("Class.field"; the Player
+        /// sets these).
+        /// </summary>
+        public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
+        /// <summary>
         /// Seconds from a placeholder's activation to the calls of its Ani_* clip events.
         /// </summary>
         public const float ClipLength = 1.0f;
@@ -155,6 +160,7 @@ namespace UnityEngine
         public static void Frame(float dt)
         {
             Time.Advance(dt);
+            Input.NextFrame();
             var behaviours = LiveObjects().SelectMany(g => g.m_Components.OfType<MonoBehaviour>()).ToArray();
             foreach (var b in behaviours)
                 if (b.m_EnabledNow && !b.m_Started && !b.m_Destroyed)
@@ -332,29 +338,53 @@ namespace UnityEngine
             for (var t = c.transform; t != null; t = t.m_Parent) ++depth;
             foreach (var f in Object.SerializedFields(c.GetType()))
             {
-                if (f.DeclaringType.Assembly == typeof(Engine).Assembly || f.GetValue(c) != null) continue;
+                if (f.DeclaringType.Assembly == typeof(Engine).Assembly) continue;
                 Type type = f.FieldType, element = type.IsArray ? type.GetElementType()
                     : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : type;
-                if (!typeof(Object).IsAssignableFrom(element) || depth > 12) continue;
+                if (!typeof(Object).IsAssignableFrom(element) || depth > 16) continue;
                 if (element == type)
-                    f.SetValue(c, Blank(element, c.transform, f.Name));
-                else
                 {
-                    var items = Array.CreateInstance(element, BlankArrayLength);
-                    for (int i = 0; i < items.Length; ++i) items.SetValue(Blank(element, c.transform, f.Name + i), i);
-                    f.SetValue(c, type.IsArray ? items : Activator.CreateInstance(type, items));
+                    if (f.GetValue(c) == null) f.SetValue(c, Blank(element, c.transform, f.Name));
+                    continue;
                 }
+                // An array that code made in the field's initialiser keeps its length; its empty
+                // slots are wired too.
+                if (f.GetValue(c) == null)
+                {
+                    int length;
+                    if (!ArrayLengths.TryGetValue(f.DeclaringType.Name + "." + f.Name, out length)) length = BlankArrayLength;
+                    var array = Array.CreateInstance(element, length);
+                    f.SetValue(c, type.IsArray ? array : Activator.CreateInstance(type, array));
+                }
+                var items = (IList)f.GetValue(c);
+                for (int i = 0; i < items.Count; ++i)
+                    if (items[i] == null) items[i] = Blank(element, c.transform, f.Name + i);
             }
+            if (c is UI.Selectable selectable && selectable.targetGraphic == null) selectable.targetGraphic = c.GetComponent<UI.Image>();
+            if (c is UI.InputField input && input.textComponent == null) input.textComponent = (UI.Text)Blank(typeof(UI.Text), c.transform, "Text");
         }
 
+        /// <summary>
+        /// The game's own behaviours (not the engine's).
+        /// </summary>
+        internal static bool IsProjectBehaviour(Type type) { return typeof(MonoBehaviour).IsAssignableFrom(type) && type.Assembly != typeof(Engine).Assembly; }
+
+        /// <summary>
+        /// A blank part as a prefab holds it: under a holder of its own, with one child. A part
+        /// that is one of the game's behaviours is a kept template, so it starts inactive.
+        /// </summary>
         static Object Blank(Type type, Transform parent, string name)
         {
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 if (type.IsAbstract) return null;
+                var holder = NewPlaceholder(name + "Holder", false);
+                holder.transform.SetParent(parent, false);
                 var go = NewPlaceholder(name, false);
-                go.transform.SetParent(parent, false);
-                if (parent.gameObject.m_InScene) AddToScene(go);
+                go.transform.SetParent(holder.transform, false);
+                NewPlaceholder(name + "Child", false).transform.SetParent(go.transform, false);
+                if (IsProjectBehaviour(type)) go.SetActive(false);
+                if (parent.gameObject.m_InScene) AddToScene(holder);
                 if (type == typeof(GameObject)) return go;
                 return go.GetComponent(type);
             }

@@ -65,13 +65,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A placeholder gains a missing component of a type that can be added.
+        /// A placeholder gains a missing component of a type that can be added; of the project's
+        /// own behaviours, only the first (the prefab's script).
         /// </summary>
         internal Component Find(Type type, bool add)
         {
             foreach (var c in m_Components)
                 if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
-            if (add && m_Placeholder && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type) && type != typeof(Transform))
+            if (add && m_Placeholder && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type) && type != typeof(Transform)
+                && !(Engine.IsProjectBehaviour(type) && m_Components.Any(c => !c.m_Destroyed && Engine.IsProjectBehaviour(c.GetType()))))
                 return AddComponent(type);
             return null;
         }
@@ -82,21 +84,34 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
+        /// <summary>
+        /// Searches this object and those below it; without includeInactive, an object that is
+        /// itself switched off is skipped with its children (whatever the parents above this one).
+        /// </summary>
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            foreach (var go in Tree(includeInactive))
+            foreach (var go in Below(includeInactive))
             {
                 var c = go.Find(typeof(T), false);
                 if (c != null) return (T)(object)c;
             }
-            return activeInHierarchy || includeInactive ? (T)(object)Find(typeof(T), true) : default(T);
+            return m_ActiveSelf || includeInactive ? (T)(object)Find(typeof(T), true) : default(T);
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            return Tree(includeInactive).SelectMany(go => go.GetComponents<T>()).ToArray();
+            return Below(includeInactive).SelectMany(go => go.GetComponents<T>()).ToArray();
+        }
+
+        IEnumerable<GameObject> Below(bool includeInactive)
+        {
+            if (m_Destroyed || (!includeInactive && !m_ActiveSelf)) yield break;
+            yield return this;
+            foreach (var child in transform.m_Children.ToArray())
+                foreach (var go in child.gameObject.Below(includeInactive))
+                    yield return go;
         }
 
         public T GetComponentInParent<T>()

@@ -1,6 +1,6 @@
 // Stand-ins for the engine's rendering, light, audio, animation and particle components: data
-// holders and no-ops, as nothing is drawn or played here. Animation and ParticleSystem keep a
-// playing flag.
+// holders and no-ops, as nothing is drawn or played here. A sound, animation or particle system
+// that is played counts as playing for its clip's length (unless it loops).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -119,10 +119,14 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1;
-        public float time { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip != null; time = 0; }
-        public void Stop() { isPlaying = false; }
+        float m_Start = -1;
+        /// <summary>
+        /// A clip plays for its length; a looping one until it is stopped.
+        /// </summary>
+        public float time { get { return m_Start < 0 ? 0 : Time.time - m_Start; } set { if (m_Start >= 0) m_Start = Time.time - value; } }
+        public bool isPlaying { get { return m_Start >= 0 && clip != null && (loop || time < clip.length); } }
+        public void Play() { m_Start = Time.time; }
+        public void Stop() { m_Start = -1; }
     }
 
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
@@ -151,11 +155,15 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
         string m_Playing;
+        float m_Until;
 
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool isPlaying { get { return m_Playing != null; } }
+        /// <summary>
+        /// A played clip ends after Engine.ClipLength seconds, unless it loops.
+        /// </summary>
+        public bool isPlaying { get { return IsPlaying(m_Playing); } }
 
         public AnimationState this[string n]
         {
@@ -169,11 +177,16 @@ namespace UnityEngine
 
         public void AddClip(AnimationClip c, string n) { m_States[n] = new AnimationState { name = n, clip = c }; }
         public AnimationClip GetClip(string n) { return this[n].clip; }
-        public bool Play() { m_Playing = clip != null ? clip.name : string.Empty; return true; }
-        public bool Play(string n) { m_Playing = n; return true; }
-        public void CrossFade(string n) { m_Playing = n; }
-        public void CrossFade(string n, float fadeLength) { m_Playing = n; }
-        public bool IsPlaying(string n) { return m_Playing == n; }
+        public bool Play() { return Play(clip != null ? clip.name : string.Empty); }
+        public bool Play(string n) { m_Playing = n; m_Until = Time.time + Engine.ClipLength; return true; }
+        public void CrossFade(string n) { Play(n); }
+        public void CrossFade(string n, float fadeLength) { Play(n); }
+
+        public bool IsPlaying(string n)
+        {
+            return n != null && m_Playing == n && (Time.time < m_Until || wrapMode == WrapMode.Loop || this[n].wrapMode == WrapMode.Loop);
+        }
+
         public void Stop() { m_Playing = null; }
         public void Stop(string n) { if (m_Playing == n) m_Playing = null; }
         public IEnumerator GetEnumerator() { return m_States.Values.ToList().GetEnumerator(); }
@@ -184,15 +197,19 @@ namespace UnityEngine
     /// </summary>
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
+        float m_Until = -1;
+        /// <summary>
+        /// A played system ends after Engine.ClipLength seconds, unless it loops.
+        /// </summary>
+        public bool isPlaying { get { return m_Until >= 0 && (loop || Time.time < m_Until); } }
         public bool loop { get; set; }
         public float startSize { get; set; } = 1;
         public int particleCount { get { return 0; } }
         public EmissionModule emission { get { return new EmissionModule(); } }
-        public void Play() { isPlaying = true; }
-        public void Play(bool withChildren) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Stop(bool withChildren) { isPlaying = false; }
+        public void Play() { m_Until = Time.time + Engine.ClipLength; }
+        public void Play(bool withChildren) { Play(); }
+        public void Stop() { m_Until = -1; }
+        public void Stop(bool withChildren) { Stop(); }
         public void Clear() { }
 
         public struct EmissionModule

@@ -35,8 +35,8 @@ public class LoginTests
         GameRun.Do("tap Button#2");
         GameRun.Do("tap CreateRoleWnd UI_DecideCharBtn");
         GameRun.Do("tap CreateRoleWnd UI_CountryBtn");
-        Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CountryObj>().Length > 1, 5));
-        GameRun.Do("tap CountryObj#2 UI_SelectCountry");
+        Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CountryObj>().Length > 0, 5));
+        GameRun.Do("tap CountryObj#1 UI_SelectCountry");
         GameRun.Do("type CreateRoleWnd m_InputName " + name);
         GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
         GameRun.Do("tap YesNoWnd UI_OK");
@@ -74,6 +74,9 @@ public class LoginTests
         Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10));
         Assert.True(GeneralWnd<CreateRoleWnd>.g_Self == null);
         Assert.Equal(aid, GData.g_PlayerData.GetAccountData.aid);
+        // The lobby takes taps.
+        Assert.DoesNotContain(PlayerConsole.Blocked, GameRun.Do("tap MainWnd UI_Character"));
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<CharWnd>.g_Self != null, 5));
     }
 
     [Fact]

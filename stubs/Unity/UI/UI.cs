@@ -74,9 +74,23 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
+        public class ToggleEvent : UnityEvent<bool> { }
+        public ToggleEvent onValueChanged = new ToggleEvent();
         [SerializeField] bool m_IsOn;
 
-        public bool isOn { get { return m_IsOn; } set { m_IsOn = value; } }
+        /// <summary>
+        /// A change raises onValueChanged.
+        /// </summary>
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn == value) return;
+                m_IsOn = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
 
