@@ -19,6 +19,9 @@ public static class Scenes
         Engine.ArrayLengths["FriendWnd.m_FBInviteTagText"] = Jalbevo.FB_INVITE_DEFINE.TotalNum + 1;
         foreach (var field in new[] { "StageEditorWnd.m_Views", "StageEditorWnd.m_Mixed", "StageEditorWnd.m_Editors", "StageEditorWnd.m_EditorsText", "StageEditorWnd.m_NumbersText", "StageEditorObj.m_Material" })
             Engine.ArrayLengths[field] = System.Enum.GetValues(typeof(STAGE_GROUND_FLAG)).Length;
+        // The confirmation prefab holds a canvas of its own, so it takes taps while the main
+        // canvas takes none (during the tutorial).
+        ((GameObject)Resources.Load("ResGUI/YesNoWnd/YesNoWnd")).GetComponent<GraphicRaycaster>();
         SceneManager.Register("dcm", () => BuildMain(stageEditor));
         SceneManager.Register("StageEditor", BuildStageEditor);
     }

@@ -14,7 +14,7 @@ public class LoginTests
     /// <summary>
     /// A first start with English chosen, at the login window.
     /// </summary>
-    static void StartAtLogin(bool fresh = true)
+    internal static void StartAtLogin(bool fresh = true)
     {
         GameRun.Start(fresh);
         var server = GameRun.Server;
@@ -29,7 +29,7 @@ public class LoginTests
     /// <summary>
     /// Picks the second character and the first country, types the name and confirms.
     /// </summary>
-    static void CreateRole(string name)
+    internal static void CreateRole(string name)
     {
         Assert.True(GameRun.RunUntil(() => GeneralWnd<CreateRoleWnd>.g_Self != null, 10));
         GameRun.Do("tap Button#2");
@@ -44,6 +44,7 @@ public class LoginTests
 
     static void AssertLobby(string name)
     {
+        TutorialTests.Skip();
         Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10), GameRun.Look());
         var account = GData.g_PlayerData.GetAccountData;
         Assert.Equal(name, account.name);
@@ -52,7 +53,7 @@ public class LoginTests
         Assert.Contains(name, GameRun.Look());
     }
 
-    static string Unique(string prefix) { return prefix + (++g_Run) + DateTime.Now.Ticks % 100000; }
+    internal static string Unique(string prefix) { return prefix + (++g_Run) + DateTime.Now.Ticks % 100000; }
 
     [Fact]
     public void GuestCreatesRoleThenResumes()
