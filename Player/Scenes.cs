@@ -53,14 +53,44 @@ public static class Scenes
     }
 
     /// <summary>
+    /// The labels of the stage editor's flag rows: the "all" row, then the stage table's attribute
+    /// of each STAGE_GROUND_FLAG in order.
+    /// </summary>
+    static readonly string[] g_FlagLabels = { "all", "grass", "swamp", "fixed_air", "fixed_matter", "teleport0", "teleport1", "teleport2", "burn", "electric", "smoke", "book" };
+
+    /// <summary>
     /// The stage editor's scene: its window on a canvas, wired as the scene file would wire it
-    /// (a placeholder fills its fields with blank parts).
+    /// (a placeholder fills its other fields with blank parts): the main camera high above the
+    /// ground (y = 0, x and z within ±2000) looking down at all of it, turning about its centre;
+    /// the triangle prefab (kept under an inactive holder, as no frame reaches a prefab) with a
+    /// material per flag; the flag rows' labels.
     /// </summary>
     static void BuildStageEditor()
     {
         var canvas = NewCanvas();
         var editor = Engine.Placeholder("StageEditorWnd");
         editor.transform.SetParent(canvas.transform, false);
-        editor.GetComponent<StageEditorWnd>();
+        var wnd = editor.GetComponent<StageEditorWnd>();
+        wnd.m_CamTransform = new GameObject("CamTransform").transform;
+        wnd.m_MainCamera = NewCamera("MainCamera", wnd.m_CamTransform);
+        wnd.m_MainCamera.tag = "MainCamera";
+        wnd.m_MainCamera.orthographic = true;
+        wnd.m_MainCamera.orthographicSize = 2200;
+        wnd.m_MainCamera.transform.localPosition = new Vector3(0, 10000, 0);
+        wnd.m_MainCamera.transform.localRotation = Quaternion.Euler(90, 0, 0);
+
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        wnd.m_StageEditorObj = new GameObject("StageEditorObj");
+        wnd.m_StageEditorObj.transform.SetParent(prefabs.transform, false);
+        var triangle = wnd.m_StageEditorObj.AddComponent<StageEditorObj>();
+        triangle.m_MeshCollider = wnd.m_StageEditorObj.AddComponent<MeshCollider>();
+        triangle.m_MeshFilter = wnd.m_StageEditorObj.AddComponent<MeshFilter>();
+        triangle.m_MeshRanderer = wnd.m_StageEditorObj.AddComponent<MeshRenderer>();
+        triangle.m_LineRenderer = wnd.m_StageEditorObj.AddComponent<LineRenderer>();
+        triangle.m_Material = System.Array.ConvertAll(g_FlagLabels, label => new Material(Shader.Find("Unlit/Color")) { name = label });
+
+        for (int i = 0; i < g_FlagLabels.Length; i++)
+            wnd.m_EditorsText[i].text = g_FlagLabels[i];
     }
 }

@@ -665,7 +665,7 @@ public class StageEditorWnd : MonoBehaviour
 
     public void UI_Export()
     {
-        string exportPath = @"\..\資料表格\stage.txt";
+        string exportPath = @"\..\資料表格\stage.txt".Replace('\\', System.IO.Path.DirectorySeparatorChar);
         string[] xmlStrs = new string[m_EditorsText.Length];
         // xmlStrs has one slot per flag, starting at 0. The label loop below starts at 1 because
         // label 0 is the "all" row, hence xmlStrs[i - 1].
@@ -706,6 +706,7 @@ public class StageEditorWnd : MonoBehaviour
         {
             // The path is relative to the working directory. Any IO or process failure is shown in
             // the tip instead of being thrown.
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Directory.GetCurrentDirectory() + exportPath));
             System.IO.File.WriteAllText(System.IO.Directory.GetCurrentDirectory() + exportPath, finish);
             OpenTip("成功輸出至 " + System.IO.Directory.GetCurrentDirectory() + exportPath);
             if (m_WriteStageExcel.isOn)

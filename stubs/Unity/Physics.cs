@@ -1,5 +1,5 @@
 // Stand-ins for the engine's physics: colliders are data holders; a raycast finds nothing unless a
-// collider says it is hit.
+// collider says it is hit (a mesh collider is, on its mesh's triangles).
 namespace UnityEngine
 {
     public struct Ray
@@ -43,6 +43,30 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
+
+        /// <summary>
+        /// The nearest of the mesh's triangles, in world space and from either side, that the ray
+        /// meets within maxDistance.
+        /// </summary>
+        public override bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = new RaycastHit();
+            bool found = false;
+            int[] tris = sharedMesh == null ? new int[0] : sharedMesh.triangles;
+            for (int i = 0; i + 2 < tris.Length; i += 3)
+            {
+                Vector3 a = transform.TransformPoint(sharedMesh.vertices[tris[i]]);
+                Vector3 ab = transform.TransformPoint(sharedMesh.vertices[tris[i + 1]]) - a, ac = transform.TransformPoint(sharedMesh.vertices[tris[i + 2]]) - a;
+                Vector3 p = Vector3.Cross(ray.direction, ac), s = ray.origin - a, q = Vector3.Cross(s, ab);
+                float det = Vector3.Dot(ab, p);
+                if (det == 0) continue;
+                float u = Vector3.Dot(s, p) / det, v = Vector3.Dot(ray.direction, q) / det, t = Vector3.Dot(ac, q) / det;
+                if (u < 0 || v < 0 || u + v > 1 || t < 0 || t > maxDistance || (found && t >= hitInfo.distance)) continue;
+                hitInfo = new RaycastHit { point = ray.GetPoint(t), normal = Vector3.Cross(ab, ac).normalized, distance = t, collider = this };
+                found = true;
+            }
+            return found;
+        }
     }
 
     public static class Physics
