@@ -74,7 +74,8 @@ public static class Scenes
     /// (a placeholder fills its other fields with blank parts): the main camera high above the
     /// ground (y = 0, x and z within ±2000) looking down at all of it, turning about its centre;
     /// the triangle prefab (kept under an inactive holder, as no frame reaches a prefab) with a
-    /// material per flag; the flag rows' labels.
+    /// material per flag; the flag rows' labels, every flag in view, and each toggle calling its
+    /// handler.
     /// </summary>
     static void BuildStageEditor()
     {
@@ -101,7 +102,19 @@ public static class Scenes
         triangle.m_LineRenderer = wnd.m_StageEditorObj.AddComponent<LineRenderer>();
         triangle.m_Material = System.Array.ConvertAll(g_FlagLabels, label => new Material(Shader.Find("Unlit/Color")) { name = label });
 
+        foreach (var view in wnd.m_Views)
+            view.isOn = true;
+        wnd.m_EditorMode.onValueChanged.AddListener(on => wnd.UI_EditorMode());
+        wnd.m_Views[0].onValueChanged.AddListener(on => wnd.UI_ViewSelectAll());
+        wnd.m_Mixed[0].onValueChanged.AddListener(on => wnd.UI_MixedSelectAll());
+        wnd.m_Editors[0].onValueChanged.AddListener(on => wnd.UI_EditorSelectAll());
         for (int i = 0; i < g_FlagLabels.Length; i++)
+        {
             wnd.m_EditorsText[i].text = g_FlagLabels[i];
+            if (i == 0) continue;
+            wnd.m_Views[i].onValueChanged.AddListener(on => wnd.UI_ViewSelect());
+            wnd.m_Mixed[i].onValueChanged.AddListener(on => wnd.UI_MixedSelect());
+            wnd.m_Editors[i].onValueChanged.AddListener(on => wnd.UI_EditorSelect());
+        }
     }
 }
