@@ -93,7 +93,7 @@ public class StageEditorTests
         Assert.True(GameRun.RunUntil(() => StageEditorWnd.g_Self != null && StageEditorWnd.g_Self != wnd, 5));
         Frames();
         Assert.Contains("90002 / Training Field", GameRun.Look());
-        Assert.Equal(512, Object.FindObjectsOfType<StageEditorObj>().Length);
+        Assert.Equal(Jalbevo.XmlData<uint, Jalbevo._GEOMETRY_>.GetData(90002).m_Triangles.Length / 3, Object.FindObjectsOfType<StageEditorObj>().Length);
 
         wnd = StageEditorWnd.g_Self;
         GameRun.Do("type StageEditorWnd m_StageInput 12345");
