@@ -66,6 +66,7 @@ public class BuyCoinWnd : GeneralWnd<BuyCoinWnd>
             yield return null;
         }
 
+        Ready = true;
         yield break;
     }
 

@@ -1,8 +1,12 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing): initialising gives the configured products;
-// nothing can be paid for here, so every purchase is answered as failed.
+// Stand-in for Unity IAP (UnityEngine.Purchasing): initialising gives the configured products,
+// priced as the store console would list them: the price_eng and currency_eng of the product's
+// row in the shipped setting/store table. Nothing can be paid for here, so every purchase is
+// answered as failed.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Xml.Linq;
 
 namespace UnityEngine.Purchasing
 {
@@ -20,8 +24,8 @@ namespace UnityEngine.Purchasing
 
     public class ProductMetadata
     {
-        public decimal localizedPrice { get { return 0; } }
-        public string isoCurrencyCode { get { return string.Empty; } }
+        public decimal localizedPrice { get; internal set; }
+        public string isoCurrencyCode { get; internal set; } = string.Empty;
     }
 
     public class Product
@@ -29,8 +33,8 @@ namespace UnityEngine.Purchasing
         public ProductDefinition definition { get; internal set; }
         public ProductMetadata metadata { get; } = new ProductMetadata();
         public bool availableToPurchase { get { return true; } }
-        public string transactionID { get { return null; } }
-        public string receipt { get { return null; } }
+        public string transactionID { get; internal set; }
+        public string receipt { get; internal set; }
     }
 
     public class ProductCollection
@@ -111,6 +115,14 @@ namespace UnityEngine.Purchasing
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
             var store = new Store { m_Listener = listener, products = builder.m_Products };
+            var rows = XElement.Parse(Resources.Load<TextAsset>("setting/store").text).Elements();
+            foreach (var product in store.products.m_Products)
+            {
+                var row = rows.FirstOrDefault(r => (string)r.Attribute("id") == product.definition.id);
+                if (row == null) continue;
+                product.metadata.localizedPrice = decimal.Parse((string)row.Attribute("price_eng") ?? "0", CultureInfo.InvariantCulture);
+                product.metadata.isoCurrencyCode = (string)row.Attribute("currency_eng") ?? string.Empty;
+            }
             listener.OnInitialized(store, store);
         }
     }
