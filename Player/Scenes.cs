@@ -19,6 +19,8 @@ public static class Scenes
         Engine.ArrayLengths["FriendWnd.m_FBInviteTagText"] = Jalbevo.FB_INVITE_DEFINE.TotalNum + 1;
         foreach (var field in new[] { "StageEditorWnd.m_Views", "StageEditorWnd.m_Mixed", "StageEditorWnd.m_Editors", "StageEditorWnd.m_EditorsText", "StageEditorWnd.m_NumbersText", "StageEditorObj.m_Material" })
             Engine.ArrayLengths[field] = System.Enum.GetValues(typeof(STAGE_GROUND_FLAG)).Length;
+        // BuyCoinWnd copies its tile prefab and shows the copies as they come (no SetActive).
+        Engine.PrefabFields.Add("BuyCoinWnd.m_PreBuyCoinObj");
         SceneManager.Register("dcm", () => BuildMain(stageEditor));
         SceneManager.Register("StageEditor", BuildStageEditor);
     }

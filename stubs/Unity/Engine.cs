@@ -29,6 +29,11 @@ namespace UnityEngine
         /// </summary>
         public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
         /// <summary>
+        /// The blank parts that a prefab wires to a prefab asset, not to a row template of its own
+        /// ("Class.field"; the Player sets these): active and outside the scene, as an asset is.
+        /// </summary>
+        public static readonly HashSet<string> PrefabFields = new HashSet<string>();
+        /// <summary>
         /// Seconds from a placeholder's activation to the calls of its Ani_* clip events.
         /// </summary>
         public const float ClipLength = 1.0f;
@@ -344,7 +349,7 @@ namespace UnityEngine
                 if (!typeof(Object).IsAssignableFrom(element) || depth > 16) continue;
                 if (element == type)
                 {
-                    if (f.GetValue(c) == null) f.SetValue(c, Blank(element, c.transform, f.Name));
+                    if (f.GetValue(c) == null) f.SetValue(c, Blank(element, PrefabFields.Contains(f.DeclaringType.Name + "." + f.Name) ? null : c.transform, f.Name));
                     continue;
                 }
                 // An array that code made in the field's initialiser keeps its length; its empty
@@ -371,7 +376,8 @@ namespace UnityEngine
 
         /// <summary>
         /// A blank part as a prefab holds it: under a holder of its own, with one child. A part
-        /// that is one of the game's behaviours is a kept template, so it starts inactive.
+        /// that is one of the game's behaviours is a kept template, so it starts inactive; with no
+        /// parent it is a prefab asset.
         /// </summary>
         static Object Blank(Type type, Transform parent, string name)
         {
@@ -383,8 +389,8 @@ namespace UnityEngine
                 var go = NewPlaceholder(name, false);
                 go.transform.SetParent(holder.transform, false);
                 NewPlaceholder(name + "Child", false).transform.SetParent(go.transform, false);
-                if (IsProjectBehaviour(type)) go.SetActive(false);
-                if (parent.gameObject.m_InScene) AddToScene(holder);
+                if (IsProjectBehaviour(type) && parent != null) go.SetActive(false);
+                if (parent != null && parent.gameObject.m_InScene) AddToScene(holder);
                 if (type == typeof(GameObject)) return go;
                 return go.GetComponent(type);
             }

@@ -63,6 +63,7 @@ public class CharacterTests
     static void OpenCharacters()
     {
         GameRun.Do("tap MainWnd UI_Character");
+        Card(1);
     }
 
     /// <summary>
