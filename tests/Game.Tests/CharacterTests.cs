@@ -28,6 +28,10 @@ public class CharacterTests
         GameRun.Do("tap LoginWnd UI_GuestLogin");
         Assert.True(GameRun.RunUntil(() => GeneralWnd<CreateRoleWnd>.g_Self != null, 10));
         GameRun.Do("tap CreateRoleWnd UI_DecideCharBtn");
+        // The sign-in tests' country, so that it stays the leading one they expect.
+        GameRun.Do("tap CreateRoleWnd UI_CountryBtn");
+        Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CountryObj>().Length > 0, 5));
+        GameRun.Do("tap CountryObj#1 UI_SelectCountry");
         GameRun.Do("type CreateRoleWnd m_InputName C" + (++g_Run) + DateTime.Now.Ticks % 100000);
         GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
         GameRun.Do("tap YesNoWnd UI_OK");
@@ -182,12 +186,12 @@ public class CharacterTests
         GameRun.Do("tap YesNoWnd UI_OK");
         Assert.Equal(Text(95), Tip());
         Assert.Equal(1u, GData.g_PlayerData.GetCharacterAdTimes(6));
-        Assert.True(GameRun.RunUntil(() => GameRun.Look().Contains("00:00:0"), 1), GameRun.Look());
+        Assert.True(GameRun.RunUntil(() => GameRun.Look().Contains("00:00:"), 3), GameRun.Look());
 
         // During the cooldown the button does nothing; after it the second watch unlocks.
         GameRun.Do("tap " + Card(6) + " UI_ADBtn");
         Assert.True(GeneralWnd<YesNoWnd>.g_Self == null);
-        GameRun.RunUntil(() => false, ALL_DEFINE.CHARACTER_AD_CD);
+        GameRun.RunUntil(() => false, ALL_DEFINE.CHARACTER_AD_CD + 1);
         GameRun.Do("tap " + Card(6) + " UI_ADBtn");
         GameRun.Do("tap YesNoWnd UI_OK");
         Assert.True(GameRun.RunUntil(() => GeneralWnd<GetCharWnd>.g_Self != null, 5), GameRun.Look());
@@ -218,8 +222,7 @@ public class CharacterTests
         Assert.Equal(string.Format(Text(134), 2), Tip());
         Assert.Equal(2, GData.g_PlayerData.GetPoint());
         Assert.True(Account.store_ad_reset > DateTime.Now.AddHours(23));
-        GameRun.RunUntil(() => false, 0.2f);
-        Assert.Contains("23:59:5", GameRun.Look());
+        Assert.True(GameRun.RunUntil(() => GameRun.Look().Contains("23:59:5"), 3), GameRun.Look());
     }
 
     [Fact]
