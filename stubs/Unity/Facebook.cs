@@ -1,6 +1,6 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): initialising and signing in succeed at once as a
 // local test user, whose access token names that user (the game-server stand-in keys the account
-// by it); graph and app-request calls answer with an empty result.
+// by it); graph calls answer with an empty result; an app request is sent at once.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,8 +37,8 @@ namespace Facebook.Unity
         public bool Cancelled { get; set; }
         public AccessToken AccessToken { get { return AccessToken.CurrentAccessToken; } }
         public Texture2D Texture { get { return null; } }
-        public string RequestID { get { return null; } }
-        public IEnumerable<string> To { get { return new string[0]; } }
+        public string RequestID { get; set; }
+        public IEnumerable<string> To { get; set; }
     }
 
     public class AccessToken
@@ -89,13 +89,18 @@ namespace Facebook.Unity
             if (callback != null) callback(new Result());
         }
 
+        static int g_Requests;
+
         /// <summary>
-        /// No one to invite here: the dialog is cancelled.
+        /// The dialog sends at once, to the users named, else to ten friends of the test user
+        /// (`<user>-friend-1` to `-10`); each request has an id of its own.
         /// </summary>
         public static void AppRequest(string message, IEnumerable<string> to, IEnumerable<object> filters, IEnumerable<string> excludeIds,
             int? maxRecipients, string data, string title, FacebookDelegate<IAppRequestResult> callback)
         {
-            if (callback != null) callback(new Result { Cancelled = true });
+            var recipients = new List<string>(to ?? new string[0]);
+            for (int i = 1; to == null && i <= 10; ++i) recipients.Add(TestUser + "-friend-" + i);
+            if (callback != null) callback(new Result { RequestID = "request-" + (++g_Requests), To = recipients });
         }
     }
 }
