@@ -39,9 +39,9 @@ public partial class GameServer
         return Players.Where(p => p != player && p.GetAccountData.fb_uid != string.Empty).Select(p => p.GetAccountData.aid).ToArray();
     }
 
-    static int Place(IEnumerable<PlayerDataCache> players, PlayerDataCache player, Func<DB_ACCOUNT_DATA, long> value)
+    int Place(PlayerDataCache player, Func<DB_ACCOUNT_DATA, long> value)
     {
-        return 1 + players.Count(p => value(p.GetAccountData) > value(player.GetAccountData));
+        return 1 + Players.Count(p => value(p.GetAccountData) > value(player.GetAccountData));
     }
 
     /// <summary>
@@ -51,16 +51,16 @@ public partial class GameServer
     DB_RANK_DATA RankData(PlayerDataCache player)
     {
         var a = player.GetAccountData;
-        a.this_rank = Place(Players, player, p => p.this_score);
-        a.last_rank = Place(Players, player, p => p.last_score);
+        a.this_rank = Place(player, p => p.this_score);
+        a.last_rank = Place(player, p => p.last_score);
         if (a.max_rank == 0 || a.this_rank < a.max_rank) a.max_rank = a.this_rank;
         return new DB_RANK_DATA
         {
             aid = a.aid, fb_uid = a.fb_uid, name = a.name, country = a.country, play_character = a.play_character, login_time = a.login_time,
             max_rank = a.max_rank, this_rank = a.this_rank, last_rank = a.last_rank,
             score = a.score, this_score = a.this_score, last_score = a.last_score,
-            best_irairabou = a.best_irairabou, irairabou_rank = Place(Players, player, p => p.best_irairabou),
-            best_collect_coin = a.best_collect_coin, collect_coin_rank = Place(Players, player, p => p.best_collect_coin),
+            best_irairabou = a.best_irairabou, irairabou_rank = Place(player, p => p.best_irairabou),
+            best_collect_coin = a.best_collect_coin, collect_coin_rank = Place(player, p => p.best_collect_coin),
         };
     }
 
