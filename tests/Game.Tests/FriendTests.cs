@@ -136,7 +136,8 @@ public class FriendTests
     static void AssertTip(string text)
     {
         Assert.True(GameRun.RunUntil(() => GeneralWnd<TipWnd>.g_Self != null, 10), GameRun.Look());
-        Assert.Contains(text, GameRun.Look());
+        var look = GameRun.Look();
+        Assert.True(look.Contains(text), look);
         Tap("tap TipWnd UI_OK", () => GeneralWnd<TipWnd>.g_Self == null);
     }
 
@@ -375,7 +376,7 @@ public class FriendTests
         using (var b = Peer.Create("B"))
         {
             a.Send(new C2B_Invite { name = b.Name });
-            a.Data.UpdateData(Enumerable.Range(1, 250).Select(i => new DB_FRIEND_DATA { uid = -i, aid = a.Aid, tar_aid = -i }));
+            a.Data.UpdateData(Enumerable.Range(1, 250).Select(i => new DB_FRIEND_DATA { uid = -i, aid = a.Aid, tar_aid = long.MaxValue - i }));
             SignIn(b);
             OpenInvitations(1);
             Tap("tap FriendInviteObj UI_OKBtn");
