@@ -22,6 +22,8 @@ public static class Scenes
         // The confirmation prefab holds a canvas of its own, so it takes taps while the main
         // canvas takes none (during the tutorial).
         ((GameObject)Resources.Load("ResGUI/YesNoWnd/YesNoWnd")).GetComponent<GraphicRaycaster>();
+        // BuyCoinWnd copies its tile prefab and shows the copies as they come (no SetActive).
+        Engine.PrefabFields.Add("BuyCoinWnd.m_PreBuyCoinObj");
         SceneManager.Register("dcm", () => BuildMain(stageEditor));
         SceneManager.Register("StageEditor", BuildStageEditor);
     }
