@@ -12,6 +12,16 @@ public static class Scenes
     {
         SceneManager.Register("dcm", () => BuildMain(stageEditor));
         SceneManager.Register("StageEditor", BuildStageEditor);
+        RegisterStages();
+    }
+
+    /// <summary>
+    /// The stage scenes that BattleWnd.SceneLoading adds: empty, their art is the engine's.
+    /// </summary>
+    static void RegisterStages()
+    {
+        foreach (var stage in new[] { "Map01", "Map02" })
+            SceneManager.Register(stage, () => { });
     }
 
     static GameObject NewCanvas()

@@ -91,6 +91,7 @@ public class ActivityObj : GeneralObj
         }
         else
         {
+            ReportWnd.SetLastWnd(ReportWnd.LastWnd.ActivityWnd);
             StartCoroutine(SendProtocolCo(send));
         }
     }

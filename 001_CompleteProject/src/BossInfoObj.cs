@@ -214,6 +214,7 @@ public class BossInfoObj : GeneralObj, IDragHandler
             return;
         }
         // The stage is picked at random among SINGLE-mode stages the player can play.
+        ReportWnd.SetLastWnd(ReportWnd.LastWnd.BossInfo, Xid);
         StartCoroutine(UI_SingleBattleCo(charXml, Utility.GetRandomItem(XmlData<uint, _STAGE_>.All, data => data.m_Mode == B2C_CreateBattle.Mode.Single && GData.g_PlayerData.CanPlayStage(data))));
     }
     protected IEnumerator UI_SingleBattleCo(_CHARACTER_ charXml, _STAGE_ stagedata)
@@ -261,6 +262,7 @@ public class BossInfoObj : GeneralObj, IDragHandler
         YesNoWnd.Create(TalvoviaTool.GetString(239),
             () =>
             {
+                ReportWnd.SetLastWnd(ReportWnd.LastWnd.BossInfo, Xid);
                 StartCoroutine(UI_SingleBattleCo_Ad(charXml, Utility.GetRandomItem(XmlData<uint, _STAGE_>.All, data => data.m_Mode == B2C_CreateBattle.Mode.Single && GData.g_PlayerData.CanPlayStage(data))));
             });
     }

@@ -235,6 +235,7 @@ public class CharInfoObj : GeneralObj, IDragHandler
         // reads stagedata.id without a null check, so at least one such stage must exist.
         _STAGE_ stagedata = XmlData<uint, _STAGE_>.All.GetRandomItem(data => (B2C_CreateBattle.Mode.Single == data.m_Mode && GData.g_PlayerData.CanPlayStage(data)));
 
+        ReportWnd.SetLastWnd(ReportWnd.LastWnd.CharInfo, Xid);
         StartCoroutine(UI_SingleBattleCo(charXml, stagedata));
     }
 
@@ -296,6 +297,7 @@ public class CharInfoObj : GeneralObj, IDragHandler
         YesNoWnd.Create(BantimeTool.GetString(239u), () =>
         {
             _STAGE_ stagedata = XmlData<uint, _STAGE_>.All.GetRandomItem(data => (B2C_CreateBattle.Mode.Single == data.m_Mode && GData.g_PlayerData.CanPlayStage(data)));
+            ReportWnd.SetLastWnd(ReportWnd.LastWnd.CharInfo, Xid);
             StartCoroutine(UI_SingleBattleCo_Ad(charXml, stagedata));
         }, null);
     }

@@ -741,6 +741,21 @@ public class NetworkTask : ProtocolHandler
 				GeneralWnd<Loading>.Create(GeneralWnd<GameMainObj>.g_Self.transform, "ResGUI/LoadingWnd/Loading");
 			GeneralWnd<Loading>.g_Self.Stage = protocol.stage;
 			GeneralWnd<Loading>.g_Self.ObjShow(true);
+
+			// The battle window that the stage scene holds, made here as TutorialWnd.CreateMVPBattle
+			// makes it.
+			var stage = XmlData<uint, Jalbevo._STAGE_>.GetData(protocol.stage);
+			if (stage != null && GeneralWnd<BattleWnd>.g_Self == null)
+			{
+				foreach (object step in MainScreen.ClosingCo())
+					yield return null;
+				MainScreen.CloseWnd();
+				foreach (object step in BattleWnd.SceneLoading(stage))
+					yield return null;
+				GeneralWnd<BattleWnd>.Create(GameMainObj.GetCanvas.transform, "ResGUI/BattleWnd/BattleWnd");
+				GeneralWnd<BattleWnd>.g_Self.SetData(protocol, XmlData<uint, _GEOMETRY_>.GetData(stage.m_Terrain));
+				GeneralWnd<BattleWnd>.g_Self.ObjShow(true);
+			}
 		}
 		
         // Same scene wait as OnB2C_PrepareStage, but only 10 seconds.

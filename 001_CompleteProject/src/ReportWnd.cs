@@ -28,6 +28,17 @@ public class ReportWnd : GeneralWnd<ReportWnd> // 完成戰鬥結算
 	public static uint g_LastWndXid = 0; // 只有進CharWnd和BossWnd才有用
 	public static CharWnd.CharWnd_Order g_LastCharWnd_order;
 
+	/// <summary>
+	/// Remembers the window a battle starts from, for UI_ReturnBtn.
+	/// </summary>
+	public static void SetLastWnd(LastWnd wnd, uint xid = 0)
+	{
+		g_LastWnd = wnd;
+		g_LastWndXid = xid;
+		if (GeneralWnd<CharWnd>.g_Self != null)
+			g_LastCharWnd_order = GeneralWnd<CharWnd>.g_Self.NowOrder;
+	}
+
 	public enum EFFECT_TYPE
 	{
 		WIN, // 勝利加成數值

@@ -66,6 +66,7 @@ public class StageInfoObj : GeneralObj, IDragHandler
 		if (stagedata == null)
 			return;
 		
+		ReportWnd.SetLastWnd (ReportWnd.LastWnd.StageInfo, Xid);
 		StartCoroutine (UI_SingleBattleCo(charXml, stagedata));
 	}
 
