@@ -336,6 +336,7 @@ public partial class GameServer : ProtocolHandler
         reply.server_time = DateTime.Now;
         reply.lead_country = LeadCountry();
         reply.giftData = player.GetGiftDatas();
+        ReconnectBattle(e, reply);
         Reply(e, reply);
     }
 

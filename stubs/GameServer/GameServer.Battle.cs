@@ -1,0 +1,565 @@
+// The server stand-in's plain single battle: it runs the battle on the stage's geometry and sends
+// the client what changed, on events only; the client draws it and extrapolates position +
+// tangent·t between updates. Values the code names nowhere, picked here:
+//   - a battle is ready 3 s after it is made and lasts the stage's param in seconds (60 without);
+//   - the stage's characters stand still; the boss walks to the nearest character every 0.5 s and
+//     turns a character it touches to stone;
+//   - the player picks up matter within its radius plus the bullet width (_VALUE_ 202), for 10
+//     points each; Gold gives the character's gold_count coins, Fire, Water and Leaf fill a matter
+//     slot with the character's count;
+//   - a bullet within the boss's radius plus the bullet width hurts the boss by its skill's first
+//     hit_param; skills that are no bullet only show their cast and cooldown;
+//   - the finish follows a boss's kill or an MVP 1 s later; a time-up is a win for a character
+//     that is not in stone; the battle's coins are free coins.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Jalbevo;
+using UnityEngine;
+using Color = Jalbevo.DB_StageObj.Color;
+
+public partial class GameServer
+{
+    const float ReadySeconds = 3, BattleSeconds = 60, ChaseInterval = 0.5f, FinishDelay = 1;
+    const int PickupScore = 10;
+
+    class Battle
+    {
+        public long m_Aid;
+        public _STAGE_ m_Stage;
+        public _GEOMETRY_ m_Geo;
+        public DateTime m_Ready, m_DeadLine;
+        public DB_StageCharacter m_Self;
+        public List<DB_StageCharacter> m_Players = new List<DB_StageCharacter>();
+        public List<DB_StageObj> m_Objs = new List<DB_StageObj>();
+        public Dictionary<long, float> m_Life = new Dictionary<long, float>();
+        public StageUIData m_UI = new StageUIData();
+        public B2C_UpdateBattle.State m_State;
+        public float m_Chase, m_NextMatter, m_FinishAt;
+        public bool m_Finished;
+        public B2C_CreateBattle.Mode m_Mode = B2C_CreateBattle.Mode.Single;
+
+        public DB_StageCharacter Boss { get { return m_Players.FirstOrDefault(p => p.color == (byte)Color.Boss); } }
+    }
+
+    readonly Dictionary<long, Battle> m_Battles = new Dictionary<long, Battle>();
+    readonly System.Random m_Random = new System.Random();
+    /// <summary>
+    /// The last id given to a battle's object; ids start above any account's aid.
+    /// </summary>
+    long m_LastObj = 1L << 40;
+
+    /// <summary>
+    /// The account's battle that is still running, if any.
+    /// </summary>
+    Battle BattleOf(CommunicationBase e)
+    {
+        Battle battle;
+        var player = PlayerOf(e);
+        return player != null && m_Battles.TryGetValue(player.GetAccountData.aid, out battle) && !battle.m_Finished ? battle : null;
+    }
+
+    static _CHARACTER_ CharOf(DB_StageCharacter c) { return XmlData<uint, _CHARACTER_>.GetData(c.character); }
+
+    int RandomTriangle(_GEOMETRY_ geo) { return m_Random.Next(geo.m_Centers.Length); }
+
+    DB_StageCharacter NewCharacter(_GEOMETRY_ geo, int triangle, long aid, uint xid, string name, uint country, Color color)
+    {
+        return new DB_StageCharacter
+        {
+            aid = aid, color = (byte)color, triangle = triangle, position = geo.m_Centers[triangle],
+            tangent = Vector3.Cross(geo.m_FaceNormals[triangle], Vector3.right).normalized,
+            character = xid, name = name, country = country, param = XmlData<uint, _CHARACTER_>.GetData(xid).max_hp,
+        };
+    }
+
+    /// <summary>
+    /// A matter of the stage's odds (Fire, Water, Leaf, Gold, Air) at a random place.
+    /// </summary>
+    DB_StageObj NewMatter(Battle b)
+    {
+        int[] probs = b.m_Stage.m_MatterProbs;
+        int roll = m_Random.Next(Math.Max(1, probs.Sum())), color = 0;
+        while (color < probs.Length - 1 && roll >= probs[color]) roll -= probs[color++];
+        int triangle = RandomTriangle(b.m_Geo);
+        return new DB_StageObj { aid = ++m_LastObj, color = (byte)(color + 1), triangle = triangle, position = b.m_Geo.m_Centers[triangle] };
+    }
+
+    /// <summary>
+    /// The player (as the character asked for, or as the boss for a boss), the stage's boss and
+    /// its characters, and the stage's first matter.
+    /// </summary>
+    void CreateBattle(CommunicationBase e, PlayerDataCache player, _STAGE_ stage, uint character)
+    {
+        var account = player.GetAccountData;
+        var geo = XmlData<uint, _GEOMETRY_>.GetData(stage.m_Terrain);
+        geo.Init();
+        var b = new Battle { m_Aid = account.aid, m_Stage = stage, m_Geo = geo };
+        b.m_Ready = DateTime.Now.AddSeconds(ReadySeconds);
+        b.m_DeadLine = b.m_Ready.AddSeconds(stage.m_Param.Length > 0 ? stage.m_Param[0] : BattleSeconds);
+        bool asBoss = XmlData<uint, _CHARACTER_>.GetData(character).isBoss;
+        // The player at the middle of the stage, the boss at its far end.
+        int middle = Enumerable.Range(0, geo.m_Centers.Length).OrderBy(t => (geo.m_Centers[t] - geo.m_Centers.Aggregate((s, c) => s + c) / geo.m_Centers.Length).sqrMagnitude).First();
+        int far = Enumerable.Range(0, geo.m_Centers.Length).OrderBy(t => (geo.m_Centers[t] - geo.m_Centers[middle]).sqrMagnitude).Last();
+        b.m_Self = NewCharacter(geo, middle, account.aid, character, account.name, account.country, asBoss ? Color.Boss : Color.NormalPlayer);
+        b.m_Players.Add(b.m_Self);
+        if (!asBoss)
+            foreach (uint boss in stage.m_Bosses)
+                b.m_Players.Add(NewCharacter(geo, far, ++m_LastObj, boss, string.Empty, 0, Color.Boss));
+        foreach (int xid in stage.m_SingleGenerate.Take(stage.m_SinglePlayerCount))
+            b.m_Players.Add(NewCharacter(geo, RandomTriangle(geo), ++m_LastObj, (uint)xid, string.Empty, 0, Color.NormalPlayer));
+        for (int i = 0; i < stage.m_RandMatter; ++i) b.m_Objs.Add(NewMatter(b));
+        b.m_NextMatter = Time.realtimeSinceStartup + ReadySeconds + stage.m_NormalMatterInterval / 1000f;
+        m_Battles[account.aid] = b;
+        Reply(e, new B2C_CreateBattle
+        {
+            stage = stage.id, mode = (byte)b.m_Mode, ticket = account.ticket,
+            total_advertise = account.total_advertise, quest_advertise = account.quest_advertise,
+            server_time = DateTime.Now, ready = b.m_Ready, dead_line = b.m_DeadLine,
+            objs = b.m_Objs.ToArray(), players = b.m_Players.ToArray(), realPlayers = RealPlayers(b), updated_ui = b.m_UI,
+        });
+        StartCoroutine(RunBattle(b));
+    }
+
+    static DB_StageRealPlayer[] RealPlayers(Battle b)
+    {
+        return new[] { new DB_StageRealPlayer { aid = b.m_Aid, isConnected = true, isStone = b.m_Self.color == (byte)Color.StonePlayer, charXid = b.m_Self.character } };
+    }
+
+    protected override IEnumerator OnC2B_CreateSingleBattle(CommunicationBase e, C2B_CreateSingleBattle protocol)
+    {
+        var player = PlayerOf(e);
+        var check = CheckActionTask.Check(player, protocol);
+        if (check != RESULT.OK) Refuse(e, check);
+        else CreateBattle(e, player, XmlData<uint, _STAGE_>.GetData(protocol.stage), protocol.character);
+        yield break;
+    }
+
+    /// <summary>
+    /// The ad try-out of a character the player lacks; it counts the ad watched.
+    /// </summary>
+    protected override IEnumerator OnC2B_CreateSingleBattleAd(CommunicationBase e, C2B_CreateSingleBattleAd protocol)
+    {
+        var player = PlayerOf(e);
+        var check = CheckActionTask.Check(player, protocol);
+        if (check != RESULT.OK)
+        {
+            Refuse(e, check);
+            yield break;
+        }
+        ++player.GetAccountData.total_advertise;
+        ++player.GetAccountData.quest_advertise;
+        CreateBattle(e, player, XmlData<uint, _STAGE_>.GetData(protocol.stage), protocol.character);
+    }
+
+    /// <summary>
+    /// Tells the player what changed; objects already moved to now, so t0 is 0.
+    /// </summary>
+    void SendUpdate(Battle b, IEnumerable<DB_StageObj> changed, IEnumerable<long> removed)
+    {
+        Push(b.m_Aid, new B2C_UpdateBattle
+        {
+            state = (byte)b.m_State,
+            removed = removed.ToArray(),
+            updated = changed.Where(o => !(o is DB_StageCharacter)).ToArray(),
+            updated_players = changed.OfType<DB_StageCharacter>().ToArray(),
+            updated_ui = b.m_UI,
+        });
+        b.m_UI.flag = 0;
+        foreach (var c in changed.OfType<DB_StageCharacter>()) c.hit_skill = 0;
+    }
+
+    /// <summary>
+    /// Moves an object along the geometry as the client extrapolates it: characters slide along
+    /// open edges, bullets and matter bounce.
+    /// </summary>
+    static void Move(_GEOMETRY_ geo, DB_StageObj o, float dt)
+    {
+        if (o.tangent.sqrMagnitude < 400) return;
+        int triangle = o.triangle;
+        Vector3 next = o.position + o.tangent * dt, dir = Vector3.zero;
+        Vector3 forward = Vector3.Cross(geo.m_FaceNormals[triangle], o.tangent).normalized;
+        if (o is DB_StageCharacter) geo.MoveSlide(ref triangle, forward, o.position, ref next);
+        else dir = geo.MoveReflect(ref triangle, forward, o.position, ref next);
+        o.position = geo.ClampTriangle(triangle, next);
+        if (dir != Vector3.zero) o.tangent = dir * o.tangent.magnitude;
+        else if (triangle != o.triangle) o.tangent = Vector3.Cross(forward, geo.m_FaceNormals[triangle]).normalized * o.tangent.magnitude;
+        o.triangle = triangle;
+    }
+
+    static void Stop(DB_StageCharacter c)
+    {
+        c.animation = (byte)DB_StageCharacter.Animation.Wait;
+        Utility.ClampDistance(10, ref c.tangent);
+    }
+
+    static bool Near(DB_StageObj a, DB_StageObj b, float distance) { return (a.position - b.position).sqrMagnitude < distance * distance; }
+
+    /// <summary>
+    /// The player takes a matter: a matter slot, coins, and the points.
+    /// </summary>
+    static void Take(Battle b, DB_StageObj matter)
+    {
+        var self = b.m_Self;
+        var c = CharOf(self);
+        var color = (Color)matter.color;
+        b.m_UI.score += PickupScore;
+        if (color == Color.Gold)
+        {
+            b.m_UI.coin += c.gold_count;
+            b.m_UI.flag |= StageUIData.FLAG_TAKE_GOLD;
+        }
+        if (color != Color.Fire && color != Color.Water && color != Color.Leaf) return;
+        int count = color == Color.Fire ? c.fire_count : color == Color.Water ? c.water_count : c.leaf_count;
+        b.m_UI.flag |= color == Color.Fire ? StageUIData.FLAG_TAKE_FIRE : color == Color.Water ? StageUIData.FLAG_TAKE_WATER : StageUIData.FLAG_TAKE_LEAF;
+        if (self.matter0 == (byte)color || self.matter0 == (byte)Color.None)
+        {
+            self.matter0 = (byte)color;
+            b.m_UI.matterCount0 += count;
+        }
+        else
+        {
+            if (self.matter1 != (byte)color) b.m_UI.matterCount1 = 0;
+            self.matter1 = (byte)color;
+            b.m_UI.matterCount1 += count;
+        }
+    }
+
+    /// <summary>
+    /// One frame of the battle, and its end.
+    /// </summary>
+    IEnumerator RunBattle(Battle b)
+    {
+        float last = Time.realtimeSinceStartup;
+        while (!b.m_Finished)
+        {
+            yield return null;
+            float now = Time.realtimeSinceStartup;
+            Step(b, now, now - last);
+            last = now;
+        }
+    }
+
+    void Step(Battle b, float now, float dt)
+    {
+        var changed = new HashSet<DB_StageObj>();
+        var removed = new List<DB_StageObj>();
+        foreach (var o in b.m_Players.Concat(b.m_Objs)) Move(b.m_Geo, o, dt);
+        removed.AddRange(b.m_Objs.Where(o => b.m_Life.ContainsKey(o.aid) && b.m_Life[o.aid] <= now));
+        var self = b.m_Self;
+        float width = _VALUE_.GetValue(202);
+        if (self.color == (byte)Color.NormalPlayer)
+            foreach (var matter in b.m_Objs.Where(o => o.color >= (byte)Color.Fire && o.color <= (byte)Color.Teleport && Near(o, self, CharOf(self).radius + width)).ToArray())
+            {
+                Take(b, matter);
+                removed.Add(matter);
+                changed.Add(self);
+            }
+        var boss = b.Boss;
+        if (boss != null && b.m_State == B2C_UpdateBattle.State.Keep)
+        {
+            foreach (var bullet in b.m_Objs.Where(o => o.color == (byte)Color.PlayerBullet && Near(o, boss, CharOf(boss).radius + width)).Except(removed).ToArray())
+            {
+                var skill = XmlData<uint, _SKILL_>.GetData((uint)bullet.cast_skill);
+                boss.param = Math.Max(0, boss.param - skill.hit_param[0]);
+                boss.hit_skill = skill.id;
+                removed.Add(bullet);
+                changed.Add(boss);
+            }
+            var characters = b.m_Players.Where(p => p.color == (byte)Color.NormalPlayer).ToArray();
+            if (boss != self && now >= b.m_Chase)
+            {
+                b.m_Chase = now + ChaseInterval;
+                var target = characters.OrderBy(p => (p.position - boss.position).sqrMagnitude).FirstOrDefault();
+                if (target == null) Stop(boss);
+                else
+                {
+                    Vector3 path = b.m_Geo.FindPath(boss.triangle, boss.position, target.triangle, target.position);
+                    boss.tangent = (Vector3.Dot(path, target.position - boss.position) >= 0 ? path : -path) * CharOf(boss).normal_speed;
+                    boss.animation = (byte)DB_StageCharacter.Animation.Run;
+                }
+                changed.Add(boss);
+            }
+            foreach (var c in characters.Where(c => Near(c, boss, CharOf(c).radius + CharOf(boss).radius)))
+            {
+                c.color = (byte)Color.StonePlayer;
+                Stop(c);
+                changed.Add(c);
+            }
+        }
+        if (now >= b.m_NextMatter)
+        {
+            var matter = NewMatter(b);
+            b.m_Objs.Add(matter);
+            changed.Add(matter);
+            b.m_NextMatter = now + (b.m_Stage.m_NormalMatterInterval + m_Random.Next(-b.m_Stage.m_MatterIntervalRange, b.m_Stage.m_MatterIntervalRange + 1)) / 1000f;
+        }
+        bool ended = false;
+        if (b.m_State == B2C_UpdateBattle.State.Keep)
+        {
+            if (boss != null && boss != self && boss.param <= 0)
+            {
+                boss.animation = (byte)DB_StageCharacter.Animation.Die;
+                Utility.ClampDistance(10, ref boss.tangent);
+                b.m_State = B2C_UpdateBattle.State.KillBoss;
+                changed.Add(boss);
+            }
+            else if (boss == self && b.m_Players.All(p => p == self || p.color == (byte)Color.StonePlayer))
+                b.m_State = B2C_UpdateBattle.State.MVP;
+            ended = b.m_State != B2C_UpdateBattle.State.Keep;
+            if (ended) b.m_FinishAt = now + FinishDelay;
+        }
+        foreach (var o in removed) b.m_Objs.Remove(o);
+        if (changed.Count > 0 || removed.Count > 0 || ended)
+            SendUpdate(b, changed, removed.Select(o => o.aid));
+        if (b.m_State == B2C_UpdateBattle.State.Keep && DateTime.Now >= b.m_DeadLine)
+            Finish(b, self.color == (byte)Color.NormalPlayer, true);
+        else if (b.m_State != B2C_UpdateBattle.State.Keep && now >= b.m_FinishAt)
+            Finish(b, true, false);
+    }
+
+    /// <summary>
+    /// Ends the battle: the battle's coins and score go to the account and its last battle.
+    /// </summary>
+    void Finish(Battle b, bool win, bool timeUp)
+    {
+        b.m_Finished = true;
+        var player = m_Players[b.m_Aid];
+        var account = player.GetAccountData;
+        int coin = b.m_UI.coin, score = b.m_UI.score;
+        account.freepoint += coin;
+        account.totalpoint += coin;
+        account.quest_totalpoint += coin;
+        player.Score += score;
+        account.lastBattleCoin = coin;
+        account.lastBattleScore = score;
+        Push(b.m_Aid, new B2C_FinishBattle
+        {
+            coin = player.CoinData, score = player.Score, win = win, timeUp = timeUp, advertisable = coin > 0 || score > 0,
+            mvp = b.m_State == B2C_UpdateBattle.State.MVP, originCoin = coin, originScore = score,
+            lastBattleCoin = coin, lastBattleScore = score,
+            reportDatas = b.m_Players.Where(p => p != b.m_Self).Select(p => new DB_REPORT_DATA
+            {
+                name = p.name == string.Empty ? CharOf(p).name[SystemLanguage.English] : p.name, country = p.country, charXid = p.character,
+            }).ToArray(),
+        });
+    }
+
+    #region the player's requests in a battle
+
+    /// <summary>
+    /// The player's heading: a run at the character's speed, or a stop for a zero binormal.
+    /// </summary>
+    protected override IEnumerator OnC2B_BattleAcceleration(CommunicationBase e, C2B_BattleAcceleration protocol)
+    {
+        var b = BattleOf(e);
+        if (b == null || b.m_Self.color == (byte)Color.StonePlayer) yield break;
+        var self = b.m_Self;
+        if (protocol.binormal.sqrMagnitude <= 0) Stop(self);
+        else
+        {
+            self.tangent = Vector3.Cross(protocol.binormal, b.m_Geo.m_FaceNormals[self.triangle]).normalized * CharOf(self).normal_speed;
+            self.animation = (byte)DB_StageCharacter.Animation.Run;
+        }
+        SendUpdate(b, new[] { self }, new long[0]);
+    }
+
+    /// <summary>
+    /// A skill's cast: its cooldown, and a bullet for a bullet skill.
+    /// </summary>
+    void Cast(Battle b, _SKILL_ skill, Vector3 binormal)
+    {
+        var self = b.m_Self;
+        var changed = new List<DB_StageObj> { self };
+        self.cast_skill = self.cast_skill <= 0 ? (int)skill.id : -(int)skill.id;
+        var cooldown = DateTime.Now.AddMilliseconds(skill.cooldown);
+        int i = Array.IndexOf(b.m_UI.cooldown_skills, skill.id);
+        if (i < 0)
+        {
+            b.m_UI.cooldown_skills = b.m_UI.cooldown_skills.Concat(new[] { skill.id }).ToArray();
+            b.m_UI.cooldown_times = b.m_UI.cooldown_times.Concat(new[] { cooldown }).ToArray();
+        }
+        else b.m_UI.cooldown_times[i] = cooldown;
+        if (skill.cast_type == _SKILL_.CastType.Bullet && skill.cast_param[3] > 0)
+        {
+            Vector3 tangent = binormal == Vector3.zero ? self.tangent : Vector3.Cross(binormal, b.m_Geo.m_FaceNormals[self.triangle]);
+            var bullet = new DB_StageObj
+            {
+                aid = ++m_LastObj, color = (byte)(self.color == (byte)Color.Boss ? Color.BossBullet : Color.PlayerBullet),
+                triangle = self.triangle, position = self.position, tangent = tangent.normalized * skill.cast_param[3], cast_skill = (int)skill.id,
+            };
+            b.m_Life[bullet.aid] = Time.realtimeSinceStartup + (float)skill.cast_param[2] / skill.cast_param[3];
+            b.m_Objs.Add(bullet);
+            changed.Add(bullet);
+        }
+        SendUpdate(b, changed, new long[0]);
+    }
+
+    /// <summary>
+    /// The main skill; a character spends one Fire matter on it.
+    /// </summary>
+    protected override IEnumerator OnC2B_BattleCast(CommunicationBase e, C2B_BattleCast protocol)
+    {
+        var b = BattleOf(e);
+        if (b == null || b.m_Self.color == (byte)Color.StonePlayer) yield break;
+        var self = b.m_Self;
+        if (self.color != (byte)Color.Boss)
+        {
+            if (self.matter0 == (byte)Color.Fire && b.m_UI.matterCount0 > 0)
+            {
+                if (--b.m_UI.matterCount0 == 0) self.matter0 = (byte)Color.None;
+            }
+            else if (self.matter1 == (byte)Color.Fire && b.m_UI.matterCount1 > 0)
+            {
+                if (--b.m_UI.matterCount1 == 0) self.matter1 = (byte)Color.None;
+            }
+            else yield break;
+        }
+        Cast(b, XmlData<uint, _SKILL_>.GetData(CharOf(self).skill), protocol.binormal);
+    }
+
+    protected override IEnumerator OnC2B_BattleCastSkill(CommunicationBase e, C2B_BattleCastSkill protocol)
+    {
+        var b = BattleOf(e);
+        if (b == null || b.m_Self.color == (byte)Color.StonePlayer) yield break;
+        var skills = CharOf(b.m_Self).skills;
+        if (protocol.index >= skills.Length) yield break;
+        var skill = XmlData<uint, _SKILL_>.GetData(skills[protocol.index]);
+        int i = Array.IndexOf(b.m_UI.cooldown_skills, skill.id);
+        if (i >= 0 && DateTime.Now < b.m_UI.cooldown_times[i]) yield break;
+        Cast(b, skill, protocol.binormal);
+    }
+
+    /// <summary>
+    /// Shows a character (the boss, or the player in stone) highlighted.
+    /// </summary>
+    protected override IEnumerator OnC2B_BattleHighlight(CommunicationBase e, C2B_BattleHighlight protocol)
+    {
+        var b = BattleOf(e);
+        var c = b == null ? null : b.m_Players.FirstOrDefault(p => p.aid == protocol.aid);
+        if (c == null) yield break;
+        c.buff_flag |= DB_StageCharacter.BUFF_HIGHLIGHT;
+        SendUpdate(b, new[] { c }, new long[0]);
+    }
+
+    /// <summary>
+    /// The player leaves: the battle ends lost.
+    /// </summary>
+    protected override IEnumerator OnC2B_FinishBattle(CommunicationBase e, C2B_FinishBattle protocol)
+    {
+        var b = BattleOf(e);
+        if (b != null) Finish(b, false, false);
+        yield break;
+    }
+
+    /// <summary>
+    /// The player in stone back in play, with the revive's flag.
+    /// </summary>
+    void Revive(Battle b, byte flag)
+    {
+        b.m_Self.color = (byte)Color.NormalPlayer;
+        b.m_UI.flag |= flag;
+        SendUpdate(b, new[] { b.m_Self }, new long[0]);
+    }
+
+    IEnumerator ReviveByCoin(CommunicationBase e)
+    {
+        var b = BattleOf(e);
+        if (b == null || b.m_Self.color != (byte)Color.StonePlayer) yield break;
+        if (!PlayerOf(e).CostPoint(_VALUE_.GetValue(1)))
+        {
+            Refuse(e, RESULT.NO_POINT);
+            yield break;
+        }
+        Revive(b, StageUIData.FLAG_REVIVE_COIN);
+    }
+
+    protected override IEnumerator OnC2B_ReviveSingle(CommunicationBase e, C2B_ReviveSingle protocol) { return ReviveByCoin(e); }
+
+    protected override IEnumerator OnC2B_ReviveCoin(CommunicationBase e, C2B_ReviveCoin protocol) { return ReviveByCoin(e); }
+
+    protected override IEnumerator OnC2B_ReviveAD(CommunicationBase e, C2B_ReviveAD protocol)
+    {
+        var b = BattleOf(e);
+        if (b != null && b.m_Self.color == (byte)Color.StonePlayer) Revive(b, StageUIData.FLAG_REVIVE_AD);
+        yield break;
+    }
+
+    #endregion
+
+    #region after the battle
+
+    /// <summary>
+    /// A shared screenshot: _VALUE_ 4 coins once a day, outside single battles and the tutorial.
+    /// </summary>
+    protected override IEnumerator OnC2B_ShareScreenShot(CommunicationBase e, C2B_ShareScreenShot protocol)
+    {
+        var player = PlayerOf(e);
+        var account = player.GetAccountData;
+        Battle b;
+        m_Battles.TryGetValue(account.aid, out b);
+        bool bonus = b != null && b.m_Mode != B2C_CreateBattle.Mode.Single && b.m_Mode != B2C_CreateBattle.Mode.Tutorial1
+            && b.m_Mode != B2C_CreateBattle.Mode.Tutorial2 && account.share_screen_shot.Date != DateTime.Now.Date;
+        int add = bonus ? _VALUE_.GetValue(4) : 0;
+        account.freepoint += add;
+        account.totalpoint += add;
+        account.quest_totalpoint += add;
+        account.share_screen_shot = DateTime.Now;
+        ++account.total_screen_shot;
+        ++account.quest_screen_shot;
+        Reply(e, new B2C_ShareScreenShot
+        {
+            add_coin = add, share_screen_shot = account.share_screen_shot, total_screen_shot = account.total_screen_shot,
+            quest_screen_shot = account.quest_screen_shot, coin = player.CoinData,
+        });
+        yield break;
+    }
+
+    /// <summary>
+    /// The last battle's coins and score again, for an ad watched.
+    /// </summary>
+    protected override IEnumerator OnC2B_AddBattleReward(CommunicationBase e, C2B_AddBattleReward protocol)
+    {
+        var player = PlayerOf(e);
+        var account = player.GetAccountData;
+        var check = CheckActionTask.Check(player, protocol);
+        if (check == RESULT.OK)
+        {
+            account.freepoint += account.lastBattleCoin;
+            account.totalpoint += account.lastBattleCoin;
+            account.quest_totalpoint += account.lastBattleCoin;
+            player.Score += account.lastBattleScore;
+            account.lastBattleCoin = account.lastBattleScore = 0;
+            ++account.total_advertise;
+            ++account.quest_advertise;
+        }
+        Reply(e, new B2C_AddBattleReward
+        {
+            result = (uint)check,
+            rewardData = new DB_REWARD_DATA
+            {
+                aid = account.aid, point = account.point, freepoint = account.freepoint, totalpoint = account.totalpoint, costpoint = account.costpoint,
+                quest_totalpoint = account.quest_totalpoint, quest_costpoint = account.quest_costpoint, score = account.score,
+                total_advertise = account.total_advertise, quest_advertise = account.quest_advertise,
+            },
+        });
+        yield break;
+    }
+
+    /// <summary>
+    /// A reconnect during a battle carries the live battle.
+    /// </summary>
+    void ReconnectBattle(CommunicationBase e, B2C_Reconnect reply)
+    {
+        var b = BattleOf(e);
+        if (b == null) return;
+        reply.dead_line = b.m_DeadLine;
+        reply.objs = b.m_Objs.ToArray();
+        reply.players = b.m_Players.ToArray();
+        reply.realPlayers = RealPlayers(b);
+        reply.updated_ui = b.m_UI;
+    }
+
+    #endregion
+}
