@@ -21,7 +21,7 @@ using Color = Jalbevo.DB_StageObj.Color;
 
 public partial class GameServer
 {
-    const float ReadySeconds = 3, BattleSeconds = 60, ChaseInterval = 0.5f, FinishDelay = 1;
+    const float ReadySeconds = 3, BattleSeconds = 60, ChaseInterval = 0.5f, FinishDelay = 1, ReviveRest = 3;
     const int PickupScore = 10;
 
     class Battle
@@ -281,7 +281,7 @@ public partial class GameServer
                 }
                 changed.Add(boss);
             }
-            foreach (var c in characters.Where(c => Near(c, boss, CharOf(c).radius + CharOf(boss).radius)))
+            foreach (var c in characters.Where(c => boss.animation == (byte)DB_StageCharacter.Animation.Run && Near(c, boss, CharOf(c).radius + CharOf(boss).radius)))
             {
                 c.color = (byte)Color.StonePlayer;
                 Stop(c);
@@ -460,7 +460,15 @@ public partial class GameServer
     {
         b.m_Self.color = (byte)Color.NormalPlayer;
         b.m_UI.flag |= flag;
-        SendUpdate(b, new[] { b.m_Self }, new long[0]);
+        var changed = new List<DB_StageObj> { b.m_Self };
+        var boss = b.Boss;
+        if (boss != null && boss != b.m_Self)
+        {
+            Stop(boss);
+            b.m_Chase = Time.realtimeSinceStartup + ReviveRest;
+            changed.Add(boss);
+        }
+        SendUpdate(b, changed, new long[0]);
     }
 
     IEnumerator ReviveByCoin(CommunicationBase e)
