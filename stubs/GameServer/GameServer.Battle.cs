@@ -1,6 +1,7 @@
 // The server stand-in's plain single battle: it runs the battle on the stage's geometry and sends
 // the client what changed, on events only; the client draws it and extrapolates position +
 // tangent·t between updates. Values the code names nowhere, picked here:
+//   - the stage 1 geometry (2.txt) is the grid lifted to y 10000, so up is position.normalized;
 //   - a battle is ready 3 s after it is made and lasts the stage's param in seconds (60 without);
 //   - the stage's characters stand still; the boss walks to the nearest character every 0.5 s and
 //     turns a character it touches to stone;
