@@ -4,7 +4,7 @@
 //   - the stage 1 geometry (2.txt) is the grid lifted to y 10000, so up is position.normalized;
 //   - a battle is ready 3 s after it is made and lasts the stage's param in seconds (60 without);
 //   - the stage's characters stand still; the boss walks to the nearest character every 0.5 s and
-//     turns a character it touches to stone;
+//     turns a character it touches while running to stone; after a revive it waits 3 s;
 //   - the player picks up matter within its radius plus the bullet width (_VALUE_ 202), for 10
 //     points each; Gold gives the character's gold_count coins, Fire, Water and Leaf fill a matter
 //     slot with the character's count;
@@ -94,7 +94,7 @@ public partial class GameServer
     void CreateBattle(CommunicationBase e, PlayerDataCache player, _STAGE_ stage, uint character)
     {
         var account = player.GetAccountData;
-        var geo = XmlData<uint, _GEOMETRY_>.GetData(stage.m_Terrain);
+        var geo = _GEOMETRY_.Read(Resources.Load<TextAsset>("geometry/" + stage.m_Terrain).text);
         geo.Init();
         var b = new Battle { m_Aid = account.aid, m_Stage = stage, m_Geo = geo };
         b.m_Ready = DateTime.Now.AddSeconds(ReadySeconds);
