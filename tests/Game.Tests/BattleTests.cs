@@ -27,6 +27,10 @@ public class BattleTests
         GameRun.Do("tap LoginWnd UI_GuestLogin");
         Assert.True(GameRun.RunUntil(() => GeneralWnd<CreateRoleWnd>.g_Self != null, 10));
         GameRun.Do("tap CreateRoleWnd UI_DecideCharBtn");
+        // The sign-in tests' country, so that it stays the leading one they expect.
+        GameRun.Do("tap CreateRoleWnd UI_CountryBtn");
+        Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CountryObj>().Length > 0, 5));
+        GameRun.Do("tap CountryObj#1 UI_SelectCountry");
         GameRun.Do("type CreateRoleWnd m_InputName B" + (++g_Run) + DateTime.Now.Ticks % 10000);
         GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
         GameRun.Do("tap YesNoWnd UI_OK");
