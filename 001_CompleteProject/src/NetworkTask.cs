@@ -692,6 +692,8 @@ public class NetworkTask : ProtocolHandler
 	/// </summary>
 	protected override IEnumerator OnB2C_CreateBattle(CommunicationBase e, B2C_CreateBattle protocol)
 	{
+        // The tickets left after the entry (an event battle takes the stage's tickets).
+        GData.g_PlayerData.GetAccountData.ticket = protocol.ticket;
         // Depends on the _STAGE_ order: every stage from BOSS_DEATH through DEFEAT, inclusive,
         // ends with a report.
         if (_STAGE_.BOSS_DEATH <= (_STAGE_)protocol.stage &&

@@ -72,9 +72,13 @@ namespace TalvoviaSystem
             text.text = loginTime.ToString("yyyy/MM/dd HH:mm");
         }
 
+        /// <summary>
+        /// A maze record (the time left, in ticks) as the seconds the run took, as the rankings
+        /// show it.
+        /// </summary>
         public static string BestIrairabouToString(uint id, int value)
         {
-            return GetString(id, value);
+            return GetString(id, new System.TimeSpan(_VALUE_.GetValue(219) - value).TotalSeconds.ToString("0.00"));
         }
 
         static Sprite LoadSprite(string path)

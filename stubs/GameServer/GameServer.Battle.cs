@@ -91,12 +91,12 @@ public partial class GameServer
     /// The player (as the character asked for, or as the boss for a boss), the stage's boss and
     /// its characters, and the stage's first matter.
     /// </summary>
-    void CreateBattle(CommunicationBase e, PlayerDataCache player, _STAGE_ stage, uint character)
+    void CreateBattle(CommunicationBase e, PlayerDataCache player, _STAGE_ stage, uint character, B2C_CreateBattle.Mode mode = B2C_CreateBattle.Mode.Single)
     {
         var account = player.GetAccountData;
         var geo = _GEOMETRY_.Read(Resources.Load<TextAsset>("geometry/" + stage.m_Terrain).text);
         geo.Init();
-        var b = new Battle { m_Aid = account.aid, m_Stage = stage, m_Geo = geo };
+        var b = new Battle { m_Aid = account.aid, m_Stage = stage, m_Geo = geo, m_Mode = mode };
         b.m_Ready = DateTime.Now.AddSeconds(ReadySeconds);
         b.m_DeadLine = b.m_Ready.AddSeconds(stage.m_Param.Length > 0 ? stage.m_Param[0] : BattleSeconds);
         bool asBoss = XmlData<uint, _CHARACTER_>.GetData(character).isBoss;
@@ -315,7 +315,7 @@ public partial class GameServer
         if (changed.Count > 0 || removed.Count > 0 || ended)
             SendUpdate(b, changed, removed.Select(o => o.aid));
         if (b.m_State == B2C_UpdateBattle.State.Keep && DateTime.Now >= b.m_DeadLine)
-            Finish(b, self.color == (byte)Color.NormalPlayer, true);
+            Finish(b, self.color == (byte)Color.NormalPlayer && b.m_Mode != B2C_CreateBattle.Mode.Irairabou, true);
         else if (b.m_State != B2C_UpdateBattle.State.Keep && now >= b.m_FinishAt)
             Finish(b, true, false);
     }
@@ -335,16 +335,16 @@ public partial class GameServer
         player.Score += score;
         account.lastBattleCoin = coin;
         account.lastBattleScore = score;
-        Push(b.m_Aid, new B2C_FinishBattle
+        // An event battle's finish carries its records too (GameServer.Events.cs).
+        var finish = EventFinish(b, player, win) ?? new B2C_FinishBattle();
+        finish.coin = player.CoinData; finish.score = player.Score; finish.win = win; finish.timeUp = timeUp; finish.advertisable = coin > 0 || score > 0;
+        finish.mvp = b.m_State == B2C_UpdateBattle.State.MVP; finish.originCoin = coin; finish.originScore = score;
+        finish.lastBattleCoin = coin; finish.lastBattleScore = score;
+        finish.reportDatas = b.m_Players.Where(p => p != b.m_Self).Select(p => new DB_REPORT_DATA
         {
-            coin = player.CoinData, score = player.Score, win = win, timeUp = timeUp, advertisable = coin > 0 || score > 0,
-            mvp = b.m_State == B2C_UpdateBattle.State.MVP, originCoin = coin, originScore = score,
-            lastBattleCoin = coin, lastBattleScore = score,
-            reportDatas = b.m_Players.Where(p => p != b.m_Self).Select(p => new DB_REPORT_DATA
-            {
-                name = p.name == string.Empty ? CharOf(p).name[SystemLanguage.English] : p.name, country = p.country, charXid = p.character,
-            }).ToArray(),
-        });
+            name = p.name == string.Empty ? CharOf(p).name[SystemLanguage.English] : p.name, country = p.country, charXid = p.character,
+        }).ToArray();
+        Push(b.m_Aid, finish);
     }
 
     #region the player's requests in a battle

@@ -17,7 +17,7 @@ public class BattleTests
     /// A new guest playing the first character (the Cat, whose main skill is a bullet), in the
     /// lobby.
     /// </summary>
-    static void NewGuest()
+    internal static void NewGuest()
     {
         GameRun.Start(true);
         var server = GameRun.Server;
@@ -41,7 +41,7 @@ public class BattleTests
     /// <summary>
     /// Taps a handler of the live T that pick chooses (a card among the list's), once input is on.
     /// </summary>
-    static void Tap<T>(Func<T, bool> pick, string method) where T : Component
+    internal static void Tap<T>(Func<T, bool> pick, string method) where T : Component
     {
         T target = null;
         Assert.True(GameRun.RunUntil(() => (target = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(pick)) != null && GameMainObj.CanvasRaycast, 10), GameRun.Look());
@@ -84,7 +84,7 @@ public class BattleTests
     /// Heads the player towards a point with the pad, as the user's thumb: the screen direction
     /// that the scene camera shows it in.
     /// </summary>
-    static void PadTowards(Vector3 target)
+    internal static void PadTowards(Vector3 target)
     {
         Vector2 screen = ScreenDirection(target);
         GameRun.Do("tap BattleWnd UI_PadPress 640,360");
