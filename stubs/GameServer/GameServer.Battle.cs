@@ -39,6 +39,7 @@ public partial class GameServer
         public B2C_UpdateBattle.State m_State;
         public float m_Chase, m_NextMatter, m_FinishAt;
         public bool m_Finished;
+        public int m_Revives;
         public B2C_CreateBattle.Mode m_Mode = B2C_CreateBattle.Mode.Single;
 
         public DB_StageCharacter Boss { get { return m_Players.FirstOrDefault(p => p.color == (byte)Color.Boss); } }
@@ -460,6 +461,7 @@ public partial class GameServer
     void Revive(Battle b, byte flag)
     {
         b.m_Self.color = (byte)Color.NormalPlayer;
+        ++b.m_Revives;
         b.m_UI.flag |= flag;
         var changed = new List<DB_StageObj> { b.m_Self };
         var boss = b.Boss;
@@ -475,7 +477,7 @@ public partial class GameServer
     IEnumerator ReviveByCoin(CommunicationBase e)
     {
         var b = BattleOf(e);
-        if (b == null || b.m_Self.color != (byte)Color.StonePlayer) yield break;
+        if (b == null || b.m_Self.color != (byte)Color.StonePlayer || !MayRevive(b)) yield break;
         if (!PlayerOf(e).CostPoint(_VALUE_.GetValue(1)))
         {
             Refuse(e, RESULT.NO_POINT);
@@ -491,7 +493,7 @@ public partial class GameServer
     protected override IEnumerator OnC2B_ReviveAD(CommunicationBase e, C2B_ReviveAD protocol)
     {
         var b = BattleOf(e);
-        if (b != null && b.m_Self.color == (byte)Color.StonePlayer) Revive(b, StageUIData.FLAG_REVIVE_AD);
+        if (b != null && b.m_Self.color == (byte)Color.StonePlayer && MayRevive(b)) Revive(b, StageUIData.FLAG_REVIVE_AD);
         yield break;
     }
 

@@ -1,9 +1,10 @@
 // The event battles (Maze: Irairabou, Coin Hunt: CollectCoin) on the single battle's run
 // (GameServer.Battle.cs): entry takes the stage's tickets, and the finish carries the records the
 // reports read. Values the code names nowhere, picked here:
-//   - the maze's goal is the triangle farthest from the start; stepping on it wins, a time-up
-//     loses, and the run's result is the time left in ticks as the client shows it (_VALUE_ 219,
-//     the run's length, is 90 s: the stage's param);
+//   - the maze's goal is the triangle farthest from the start; stepping on it wins, stepping onto
+//     one of the stage's electric triangles turns the player to stone (one revive, none in the
+//     last 60 s, the client's rush), a time-up loses; the run's result is the time left in ticks
+//     as the client shows it (_VALUE_ 219, the run's length, is 90 s: the stage's param);
 //   - a Coin Hunt lasts the stage's param in seconds, its matter is gold, and its result is the
 //     battle's coins;
 //   - the server's best is the best of the other accounts; a milestone is reached when an achieve
@@ -12,6 +13,7 @@ using System.Collections;
 using System.Linq;
 using Jalbevo;
 using UnityEngine;
+using Color = Jalbevo.DB_StageObj.Color;
 
 public partial class GameServer
 {
@@ -41,13 +43,28 @@ public partial class GameServer
     IEnumerator RunMaze(Battle b)
     {
         var self = b.m_Self;
-        int goal = MazeGoal(b.m_Geo, self.position);
+        int goal = MazeGoal(b.m_Geo, self.position), last = self.triangle;
         while (!b.m_Finished)
         {
             self.param = (int)System.Math.Max(0, (b.m_DeadLine - System.DateTime.Now).Ticks);
+            if (self.triangle != last && self.color == (byte)Color.NormalPlayer && b.m_Stage.m_Electric.Contains(self.triangle))
+            {
+                self.color = (byte)Color.StonePlayer;
+                Stop(self);
+                SendUpdate(b, new[] { self }, new long[0]);
+            }
+            last = self.triangle;
             if (b.m_State == B2C_UpdateBattle.State.Keep && self.triangle == goal) Finish(b, true, false);
             yield return null;
         }
+    }
+
+    /// <summary>
+    /// A maze allows one revive, and none in its last minute.
+    /// </summary>
+    static bool MayRevive(Battle b)
+    {
+        return b.m_Mode != B2C_CreateBattle.Mode.Irairabou || b.m_Revives == 0 && (b.m_DeadLine - System.DateTime.Now).TotalSeconds >= 60;
     }
 
     public static int MazeGoal(_GEOMETRY_ geo, Vector3 start)
