@@ -153,7 +153,10 @@ public partial class GameServer : ProtocolHandler
         var player = PlayerOf(comm);
         Connection connection;
         if (player != null && m_Connections.TryGetValue(player.GetAccountData.aid, out connection) && connection == comm)
+        {
             m_Connections.Remove(player.GetAccountData.aid);
+            LeaveParty(player.GetAccountData.aid);
+        }
         yield break;
     }
 
