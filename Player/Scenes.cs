@@ -23,6 +23,16 @@ public static class Scenes
         Engine.PrefabFields.Add("BuyCoinWnd.m_PreBuyCoinObj");
         SceneManager.Register("dcm", () => BuildMain(stageEditor));
         SceneManager.Register("StageEditor", BuildStageEditor);
+        RegisterStages();
+    }
+
+    /// <summary>
+    /// The stage scenes that BattleWnd.SceneLoading adds: empty, their art is the engine's.
+    /// </summary>
+    static void RegisterStages()
+    {
+        foreach (var stage in new[] { "Map01", "Map02" })
+            SceneManager.Register(stage, () => { });
     }
 
     static GameObject NewCanvas()
