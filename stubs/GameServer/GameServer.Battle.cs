@@ -1,6 +1,7 @@
-// The server stand-in's plain single battle: it runs the battle on the stage's geometry and sends
-// the client what changed, on events only; the client draws it and extrapolates position +
-// tangent·t between updates. Values the code names nowhere, picked here:
+// The server stand-in's plain battle, single or a party's (Multiple, every member a player in it):
+// it runs the battle on the stage's geometry and sends each player what changed, on events only;
+// the client draws it and extrapolates position + tangent·t between updates. Values the code names
+// nowhere, picked here:
 //   - the stage 1 geometry (2.txt) is the grid lifted to y 10000, so up is position.normalized;
 //   - a battle is ready 3 s after it is made and lasts the stage's param in seconds (60 without);
 //   - the stage's characters stand still; the boss walks to the nearest character every 0.5 s and
@@ -10,8 +11,10 @@
 //     slot with the character's count;
 //   - a bullet within the boss's radius plus the bullet width hurts the boss by its skill's first
 //     hit_param; skills that are no bullet only show their cast and cooldown;
-//   - the finish follows a boss's kill or an MVP 1 s later; a time-up is a win for a character
-//     that is not in stone; the battle's coins are free coins.
+//   - the finish follows a boss's kill (the characters' win) or an MVP (the boss's) 1 s later; a
+//     time-up is a win for a character that is not in stone; the battle's coins are free coins;
+//   - the stage's boss plays only when no player is the boss; a player who leaves ends the battle
+//     for itself only.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,26 +28,40 @@ public partial class GameServer
     const float ReadySeconds = 3, BattleSeconds = 60, ChaseInterval = 0.5f, FinishDelay = 1, ReviveRest = 3;
     const int PickupScore = 10;
 
-    class Battle
+    /// <summary>
+    /// A player in a battle: the account, its character and its own counters.
+    /// </summary>
+    class Seat
     {
         public long m_Aid;
+        public Battle m_Battle;
+        public DB_StageCharacter m_Self;
+        public StageUIData m_UI = new StageUIData();
+        public bool m_Finished;
+    }
+
+    class Battle
+    {
         public _STAGE_ m_Stage;
         public _GEOMETRY_ m_Geo;
         public DateTime m_Ready, m_DeadLine;
-        public DB_StageCharacter m_Self;
+        public List<Seat> m_Seats = new List<Seat>();
         public List<DB_StageCharacter> m_Players = new List<DB_StageCharacter>();
         public List<DB_StageObj> m_Objs = new List<DB_StageObj>();
         public Dictionary<long, float> m_Life = new Dictionary<long, float>();
-        public StageUIData m_UI = new StageUIData();
         public B2C_UpdateBattle.State m_State;
         public float m_Chase, m_NextMatter, m_FinishAt;
-        public bool m_Finished;
         public B2C_CreateBattle.Mode m_Mode = B2C_CreateBattle.Mode.Single;
 
         public DB_StageCharacter Boss { get { return m_Players.FirstOrDefault(p => p.color == (byte)Color.Boss); } }
+        public bool Finished { get { return m_Seats.All(s => s.m_Finished); } }
+        public bool IsSeat(DB_StageCharacter c) { return m_Seats.Any(s => s.m_Self == c); }
     }
 
-    readonly Dictionary<long, Battle> m_Battles = new Dictionary<long, Battle>();
+    /// <summary>
+    /// Each account's place in its last battle.
+    /// </summary>
+    readonly Dictionary<long, Seat> m_Battles = new Dictionary<long, Seat>();
     readonly System.Random m_Random = new System.Random();
     /// <summary>
     /// The last id given to a battle's object; ids start above any account's aid.
@@ -52,13 +69,13 @@ public partial class GameServer
     long m_LastObj = 1L << 40;
 
     /// <summary>
-    /// The account's battle that is still running, if any.
+    /// The account's place in a battle that is still running for it, if any.
     /// </summary>
-    Battle BattleOf(CommunicationBase e)
+    Seat SeatOf(CommunicationBase e)
     {
-        Battle battle;
+        Seat seat;
         var player = PlayerOf(e);
-        return player != null && m_Battles.TryGetValue(player.GetAccountData.aid, out battle) && !battle.m_Finished ? battle : null;
+        return player != null && m_Battles.TryGetValue(player.GetAccountData.aid, out seat) && !seat.m_Finished ? seat : null;
     }
 
     static _CHARACTER_ CharOf(DB_StageCharacter c) { return XmlData<uint, _CHARACTER_>.GetData(c.character); }
@@ -88,44 +105,54 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// The player (as the character asked for, or as the boss for a boss), the stage's boss and
-    /// its characters, and the stage's first matter.
+    /// The players (each as the character asked for, or as the boss for a boss), the stage's boss
+    /// when no player is one and its characters, and the stage's first matter.
     /// </summary>
-    void CreateBattle(CommunicationBase e, PlayerDataCache player, _STAGE_ stage, uint character)
+    void CreateBattle(_STAGE_ stage, B2C_CreateBattle.Mode mode, IEnumerable<(PlayerDataCache player, uint character)> players)
     {
-        var account = player.GetAccountData;
         var geo = _GEOMETRY_.Read(Resources.Load<TextAsset>("geometry/" + stage.m_Terrain).text);
         geo.Init();
-        var b = new Battle { m_Aid = account.aid, m_Stage = stage, m_Geo = geo };
+        var b = new Battle { m_Stage = stage, m_Geo = geo, m_Mode = mode };
         b.m_Ready = DateTime.Now.AddSeconds(ReadySeconds);
         b.m_DeadLine = b.m_Ready.AddSeconds(stage.m_Param.Length > 0 ? stage.m_Param[0] : BattleSeconds);
-        bool asBoss = XmlData<uint, _CHARACTER_>.GetData(character).isBoss;
-        // The player at the middle of the stage, the boss at its far end.
+        // The first player at the middle of the stage, the boss at its far end, the others at
+        // random places.
         int middle = Enumerable.Range(0, geo.m_Centers.Length).OrderBy(t => (geo.m_Centers[t] - geo.m_Centers.Aggregate((s, c) => s + c) / geo.m_Centers.Length).sqrMagnitude).First();
         int far = Enumerable.Range(0, geo.m_Centers.Length).OrderBy(t => (geo.m_Centers[t] - geo.m_Centers[middle]).sqrMagnitude).Last();
-        b.m_Self = NewCharacter(geo, middle, account.aid, character, account.name, account.country, asBoss ? Color.Boss : Color.NormalPlayer);
-        b.m_Players.Add(b.m_Self);
-        if (!asBoss)
+        foreach (var (player, character) in players)
+        {
+            var account = player.GetAccountData;
+            bool asBoss = XmlData<uint, _CHARACTER_>.GetData(character).isBoss;
+            var seat = new Seat { m_Aid = account.aid, m_Battle = b };
+            seat.m_Self = NewCharacter(geo, b.m_Seats.Count == 0 ? middle : asBoss ? far : RandomTriangle(geo), account.aid, character, account.name, account.country, asBoss ? Color.Boss : Color.NormalPlayer);
+            b.m_Seats.Add(seat);
+            b.m_Players.Add(seat.m_Self);
+            m_Battles[account.aid] = seat;
+        }
+        if (b.Boss == null)
             foreach (uint boss in stage.m_Bosses)
                 b.m_Players.Add(NewCharacter(geo, far, ++m_LastObj, boss, string.Empty, 0, Color.Boss));
         foreach (int xid in stage.m_SingleGenerate.Take(stage.m_SinglePlayerCount))
             b.m_Players.Add(NewCharacter(geo, RandomTriangle(geo), ++m_LastObj, (uint)xid, string.Empty, 0, Color.NormalPlayer));
         for (int i = 0; i < stage.m_RandMatter; ++i) b.m_Objs.Add(NewMatter(b));
         b.m_NextMatter = Time.realtimeSinceStartup + ReadySeconds + stage.m_NormalMatterInterval / 1000f;
-        m_Battles[account.aid] = b;
-        Reply(e, new B2C_CreateBattle
+        foreach (var seat in b.m_Seats)
         {
-            stage = stage.id, mode = (byte)b.m_Mode, ticket = account.ticket,
-            total_advertise = account.total_advertise, quest_advertise = account.quest_advertise,
-            server_time = DateTime.Now, ready = b.m_Ready, dead_line = b.m_DeadLine,
-            objs = b.m_Objs.ToArray(), players = b.m_Players.ToArray(), realPlayers = RealPlayers(b), updated_ui = b.m_UI,
-        });
+            var account = m_Players[seat.m_Aid].GetAccountData;
+            Push(seat.m_Aid, new B2C_CreateBattle
+            {
+                stage = stage.id, mode = (byte)b.m_Mode, ticket = account.ticket,
+                total_advertise = account.total_advertise, quest_advertise = account.quest_advertise,
+                server_time = DateTime.Now, ready = b.m_Ready, dead_line = b.m_DeadLine,
+                objs = b.m_Objs.ToArray(), players = b.m_Players.ToArray(), realPlayers = RealPlayers(b), updated_ui = seat.m_UI,
+            });
+        }
         StartCoroutine(RunBattle(b));
     }
 
     static DB_StageRealPlayer[] RealPlayers(Battle b)
     {
-        return new[] { new DB_StageRealPlayer { aid = b.m_Aid, isConnected = true, isStone = b.m_Self.color == (byte)Color.StonePlayer, charXid = b.m_Self.character } };
+        return b.m_Seats.Select(s => new DB_StageRealPlayer { aid = s.m_Aid, isConnected = true, isStone = s.m_Self.color == (byte)Color.StonePlayer, charXid = s.m_Self.character }).ToArray();
     }
 
     protected override IEnumerator OnC2B_CreateSingleBattle(CommunicationBase e, C2B_CreateSingleBattle protocol)
@@ -133,7 +160,7 @@ public partial class GameServer
         var player = PlayerOf(e);
         var check = CheckActionTask.Check(player, protocol);
         if (check != RESULT.OK) Refuse(e, check);
-        else CreateBattle(e, player, XmlData<uint, _STAGE_>.GetData(protocol.stage), protocol.character);
+        else CreateBattle(XmlData<uint, _STAGE_>.GetData(protocol.stage), B2C_CreateBattle.Mode.Single, new[] { (player, protocol.character) });
         yield break;
     }
 
@@ -151,23 +178,27 @@ public partial class GameServer
         }
         ++player.GetAccountData.total_advertise;
         ++player.GetAccountData.quest_advertise;
-        CreateBattle(e, player, XmlData<uint, _STAGE_>.GetData(protocol.stage), protocol.character);
+        CreateBattle(XmlData<uint, _STAGE_>.GetData(protocol.stage), B2C_CreateBattle.Mode.Single, new[] { (player, protocol.character) });
     }
 
     /// <summary>
-    /// Tells the player what changed; objects already moved to now, so t0 is 0.
+    /// Tells the players what changed, each with its own counters; objects already moved to now,
+    /// so t0 is 0.
     /// </summary>
     void SendUpdate(Battle b, IEnumerable<DB_StageObj> changed, IEnumerable<long> removed)
     {
-        Push(b.m_Aid, new B2C_UpdateBattle
+        foreach (var seat in b.m_Seats.Where(s => !s.m_Finished))
         {
-            state = (byte)b.m_State,
-            removed = removed.ToArray(),
-            updated = changed.Where(o => !(o is DB_StageCharacter)).ToArray(),
-            updated_players = changed.OfType<DB_StageCharacter>().ToArray(),
-            updated_ui = b.m_UI,
-        });
-        b.m_UI.flag = 0;
+            Push(seat.m_Aid, new B2C_UpdateBattle
+            {
+                state = (byte)b.m_State,
+                removed = removed.ToArray(),
+                updated = changed.Where(o => !(o is DB_StageCharacter)).ToArray(),
+                updated_players = changed.OfType<DB_StageCharacter>().ToArray(),
+                updated_ui = seat.m_UI,
+            });
+            seat.m_UI.flag = 0;
+        }
         foreach (var c in changed.OfType<DB_StageCharacter>()) c.hit_skill = 0;
     }
 
@@ -200,30 +231,30 @@ public partial class GameServer
     /// <summary>
     /// The player takes a matter: a matter slot, coins, and the points.
     /// </summary>
-    static void Take(Battle b, DB_StageObj matter)
+    static void Take(Seat seat, DB_StageObj matter)
     {
-        var self = b.m_Self;
+        var self = seat.m_Self;
         var c = CharOf(self);
         var color = (Color)matter.color;
-        b.m_UI.score += PickupScore;
+        seat.m_UI.score += PickupScore;
         if (color == Color.Gold)
         {
-            b.m_UI.coin += c.gold_count;
-            b.m_UI.flag |= StageUIData.FLAG_TAKE_GOLD;
+            seat.m_UI.coin += c.gold_count;
+            seat.m_UI.flag |= StageUIData.FLAG_TAKE_GOLD;
         }
         if (color != Color.Fire && color != Color.Water && color != Color.Leaf) return;
         int count = color == Color.Fire ? c.fire_count : color == Color.Water ? c.water_count : c.leaf_count;
-        b.m_UI.flag |= color == Color.Fire ? StageUIData.FLAG_TAKE_FIRE : color == Color.Water ? StageUIData.FLAG_TAKE_WATER : StageUIData.FLAG_TAKE_LEAF;
+        seat.m_UI.flag |= color == Color.Fire ? StageUIData.FLAG_TAKE_FIRE : color == Color.Water ? StageUIData.FLAG_TAKE_WATER : StageUIData.FLAG_TAKE_LEAF;
         if (self.matter0 == (byte)color || self.matter0 == (byte)Color.None)
         {
             self.matter0 = (byte)color;
-            b.m_UI.matterCount0 += count;
+            seat.m_UI.matterCount0 += count;
         }
         else
         {
-            if (self.matter1 != (byte)color) b.m_UI.matterCount1 = 0;
+            if (self.matter1 != (byte)color) seat.m_UI.matterCount1 = 0;
             self.matter1 = (byte)color;
-            b.m_UI.matterCount1 += count;
+            seat.m_UI.matterCount1 += count;
         }
     }
 
@@ -233,7 +264,7 @@ public partial class GameServer
     IEnumerator RunBattle(Battle b)
     {
         float last = Time.realtimeSinceStartup;
-        while (!b.m_Finished)
+        while (!b.Finished)
         {
             yield return null;
             float now = Time.realtimeSinceStartup;
@@ -248,14 +279,13 @@ public partial class GameServer
         var removed = new List<DB_StageObj>();
         foreach (var o in b.m_Players.Concat(b.m_Objs)) Move(b.m_Geo, o, dt);
         removed.AddRange(b.m_Objs.Where(o => b.m_Life.ContainsKey(o.aid) && b.m_Life[o.aid] <= now));
-        var self = b.m_Self;
         float width = _VALUE_.GetValue(202);
-        if (self.color == (byte)Color.NormalPlayer)
-            foreach (var matter in b.m_Objs.Where(o => o.color >= (byte)Color.Fire && o.color <= (byte)Color.Teleport && Near(o, self, CharOf(self).radius + width)).ToArray())
+        foreach (var seat in b.m_Seats.Where(s => s.m_Self.color == (byte)Color.NormalPlayer))
+            foreach (var matter in b.m_Objs.Where(o => o.color >= (byte)Color.Fire && o.color <= (byte)Color.Teleport && Near(o, seat.m_Self, CharOf(seat.m_Self).radius + width)).Except(removed).ToArray())
             {
-                Take(b, matter);
+                Take(seat, matter);
                 removed.Add(matter);
-                changed.Add(self);
+                changed.Add(seat.m_Self);
             }
         var boss = b.Boss;
         if (boss != null && b.m_State == B2C_UpdateBattle.State.Keep)
@@ -269,7 +299,7 @@ public partial class GameServer
                 changed.Add(boss);
             }
             var characters = b.m_Players.Where(p => p.color == (byte)Color.NormalPlayer).ToArray();
-            if (boss != self && now >= b.m_Chase)
+            if (!b.IsSeat(boss) && now >= b.m_Chase)
             {
                 b.m_Chase = now + ChaseInterval;
                 var target = characters.OrderBy(p => (p.position - boss.position).sqrMagnitude).FirstOrDefault();
@@ -299,14 +329,14 @@ public partial class GameServer
         bool ended = false;
         if (b.m_State == B2C_UpdateBattle.State.Keep)
         {
-            if (boss != null && boss != self && boss.param <= 0)
+            if (boss != null && boss.param <= 0)
             {
                 boss.animation = (byte)DB_StageCharacter.Animation.Die;
                 Utility.ClampDistance(10, ref boss.tangent);
                 b.m_State = B2C_UpdateBattle.State.KillBoss;
                 changed.Add(boss);
             }
-            else if (boss == self && b.m_Players.All(p => p == self || p.color == (byte)Color.StonePlayer))
+            else if (boss != null && b.IsSeat(boss) && b.m_Players.All(p => p == boss || p.color == (byte)Color.StonePlayer))
                 b.m_State = B2C_UpdateBattle.State.MVP;
             ended = b.m_State != B2C_UpdateBattle.State.Keep;
             if (ended) b.m_FinishAt = now + FinishDelay;
@@ -314,37 +344,46 @@ public partial class GameServer
         foreach (var o in removed) b.m_Objs.Remove(o);
         if (changed.Count > 0 || removed.Count > 0 || ended)
             SendUpdate(b, changed, removed.Select(o => o.aid));
-        if (b.m_State == B2C_UpdateBattle.State.Keep && DateTime.Now >= b.m_DeadLine)
-            Finish(b, self.color == (byte)Color.NormalPlayer, true);
-        else if (b.m_State != B2C_UpdateBattle.State.Keep && now >= b.m_FinishAt)
-            Finish(b, true, false);
+        // A boss's kill is the characters' win, an MVP the boss's.
+        foreach (var seat in b.m_Seats.Where(s => !s.m_Finished).ToArray())
+            if (b.m_State == B2C_UpdateBattle.State.Keep && DateTime.Now >= b.m_DeadLine)
+                Finish(b, seat, seat.m_Self.color == (byte)Color.NormalPlayer, true);
+            else if (b.m_State != B2C_UpdateBattle.State.Keep && now >= b.m_FinishAt)
+                Finish(b, seat, (b.m_State == B2C_UpdateBattle.State.KillBoss) != (seat.m_Self == boss), false);
     }
 
     /// <summary>
-    /// Ends the battle: the battle's coins and score go to the account and its last battle.
+    /// Ends the battle for the player: the battle's coins and score go to the account and its last
+    /// battle (with the other players); a Multiple battle counts the player's part.
     /// </summary>
-    void Finish(Battle b, bool win, bool timeUp)
+    void Finish(Battle b, Seat seat, bool win, bool timeUp)
     {
-        b.m_Finished = true;
-        var player = m_Players[b.m_Aid];
+        seat.m_Finished = true;
+        var player = m_Players[seat.m_Aid];
         var account = player.GetAccountData;
-        int coin = b.m_UI.coin, score = b.m_UI.score;
+        int coin = seat.m_UI.coin, score = seat.m_UI.score;
         account.freepoint += coin;
         account.totalpoint += coin;
         account.quest_totalpoint += coin;
         player.Score += score;
         account.lastBattleCoin = coin;
         account.lastBattleScore = score;
-        Push(b.m_Aid, new B2C_FinishBattle
+        account.last_battle_players = b.m_Seats.Where(s => s != seat).Select(s => s.m_Self.name).ToArray();
+        var finish = b.m_Mode == B2C_CreateBattle.Mode.Multiple ? MultipleFinish(player, seat.m_Self == b.Boss, win) : new B2C_FinishBattle();
+        finish.coin = player.CoinData;
+        finish.score = player.Score;
+        finish.win = win;
+        finish.timeUp = timeUp;
+        finish.advertisable = coin > 0 || score > 0;
+        finish.mvp = b.m_State == B2C_UpdateBattle.State.MVP && seat.m_Self == b.Boss;
+        finish.originCoin = finish.lastBattleCoin = coin;
+        finish.originScore = finish.lastBattleScore = score;
+        finish.last_battle_players = account.last_battle_players;
+        finish.reportDatas = b.m_Players.Where(p => p != seat.m_Self).Select(p => new DB_REPORT_DATA
         {
-            coin = player.CoinData, score = player.Score, win = win, timeUp = timeUp, advertisable = coin > 0 || score > 0,
-            mvp = b.m_State == B2C_UpdateBattle.State.MVP, originCoin = coin, originScore = score,
-            lastBattleCoin = coin, lastBattleScore = score,
-            reportDatas = b.m_Players.Where(p => p != b.m_Self).Select(p => new DB_REPORT_DATA
-            {
-                name = p.name == string.Empty ? CharOf(p).name[SystemLanguage.English] : p.name, country = p.country, charXid = p.character,
-            }).ToArray(),
-        });
+            name = p.name == string.Empty ? CharOf(p).name[SystemLanguage.English] : p.name, country = p.country, charXid = p.character,
+        }).ToArray();
+        Push(seat.m_Aid, finish);
     }
 
     #region the player's requests in a battle
@@ -354,34 +393,35 @@ public partial class GameServer
     /// </summary>
     protected override IEnumerator OnC2B_BattleAcceleration(CommunicationBase e, C2B_BattleAcceleration protocol)
     {
-        var b = BattleOf(e);
-        if (b == null || b.m_Self.color == (byte)Color.StonePlayer) yield break;
-        var self = b.m_Self;
+        var seat = SeatOf(e);
+        if (seat == null || seat.m_Self.color == (byte)Color.StonePlayer) yield break;
+        var self = seat.m_Self;
         if (protocol.binormal.sqrMagnitude <= 0) Stop(self);
         else
         {
-            self.tangent = Vector3.Cross(protocol.binormal, b.m_Geo.m_FaceNormals[self.triangle]).normalized * CharOf(self).normal_speed;
+            self.tangent = Vector3.Cross(protocol.binormal, seat.m_Battle.m_Geo.m_FaceNormals[self.triangle]).normalized * CharOf(self).normal_speed;
             self.animation = (byte)DB_StageCharacter.Animation.Run;
         }
-        SendUpdate(b, new[] { self }, new long[0]);
+        SendUpdate(seat.m_Battle, new[] { self }, new long[0]);
     }
 
     /// <summary>
     /// A skill's cast: its cooldown, and a bullet for a bullet skill.
     /// </summary>
-    void Cast(Battle b, _SKILL_ skill, Vector3 binormal)
+    void Cast(Seat seat, _SKILL_ skill, Vector3 binormal)
     {
-        var self = b.m_Self;
+        var b = seat.m_Battle;
+        var self = seat.m_Self;
         var changed = new List<DB_StageObj> { self };
         self.cast_skill = self.cast_skill <= 0 ? (int)skill.id : -(int)skill.id;
         var cooldown = DateTime.Now.AddMilliseconds(skill.cooldown);
-        int i = Array.IndexOf(b.m_UI.cooldown_skills, skill.id);
+        int i = Array.IndexOf(seat.m_UI.cooldown_skills, skill.id);
         if (i < 0)
         {
-            b.m_UI.cooldown_skills = b.m_UI.cooldown_skills.Concat(new[] { skill.id }).ToArray();
-            b.m_UI.cooldown_times = b.m_UI.cooldown_times.Concat(new[] { cooldown }).ToArray();
+            seat.m_UI.cooldown_skills = seat.m_UI.cooldown_skills.Concat(new[] { skill.id }).ToArray();
+            seat.m_UI.cooldown_times = seat.m_UI.cooldown_times.Concat(new[] { cooldown }).ToArray();
         }
-        else b.m_UI.cooldown_times[i] = cooldown;
+        else seat.m_UI.cooldown_times[i] = cooldown;
         if (skill.cast_type == _SKILL_.CastType.Bullet && skill.cast_param[3] > 0)
         {
             Vector3 tangent = binormal == Vector3.zero ? self.tangent : Vector3.Cross(binormal, b.m_Geo.m_FaceNormals[self.triangle]);
@@ -402,34 +442,34 @@ public partial class GameServer
     /// </summary>
     protected override IEnumerator OnC2B_BattleCast(CommunicationBase e, C2B_BattleCast protocol)
     {
-        var b = BattleOf(e);
-        if (b == null || b.m_Self.color == (byte)Color.StonePlayer) yield break;
-        var self = b.m_Self;
+        var seat = SeatOf(e);
+        if (seat == null || seat.m_Self.color == (byte)Color.StonePlayer) yield break;
+        var self = seat.m_Self;
         if (self.color != (byte)Color.Boss)
         {
-            if (self.matter0 == (byte)Color.Fire && b.m_UI.matterCount0 > 0)
+            if (self.matter0 == (byte)Color.Fire && seat.m_UI.matterCount0 > 0)
             {
-                if (--b.m_UI.matterCount0 == 0) self.matter0 = (byte)Color.None;
+                if (--seat.m_UI.matterCount0 == 0) self.matter0 = (byte)Color.None;
             }
-            else if (self.matter1 == (byte)Color.Fire && b.m_UI.matterCount1 > 0)
+            else if (self.matter1 == (byte)Color.Fire && seat.m_UI.matterCount1 > 0)
             {
-                if (--b.m_UI.matterCount1 == 0) self.matter1 = (byte)Color.None;
+                if (--seat.m_UI.matterCount1 == 0) self.matter1 = (byte)Color.None;
             }
             else yield break;
         }
-        Cast(b, XmlData<uint, _SKILL_>.GetData(CharOf(self).skill), protocol.binormal);
+        Cast(seat, XmlData<uint, _SKILL_>.GetData(CharOf(self).skill), protocol.binormal);
     }
 
     protected override IEnumerator OnC2B_BattleCastSkill(CommunicationBase e, C2B_BattleCastSkill protocol)
     {
-        var b = BattleOf(e);
-        if (b == null || b.m_Self.color == (byte)Color.StonePlayer) yield break;
-        var skills = CharOf(b.m_Self).skills;
+        var seat = SeatOf(e);
+        if (seat == null || seat.m_Self.color == (byte)Color.StonePlayer) yield break;
+        var skills = CharOf(seat.m_Self).skills;
         if (protocol.index >= skills.Length) yield break;
         var skill = XmlData<uint, _SKILL_>.GetData(skills[protocol.index]);
-        int i = Array.IndexOf(b.m_UI.cooldown_skills, skill.id);
-        if (i >= 0 && DateTime.Now < b.m_UI.cooldown_times[i]) yield break;
-        Cast(b, skill, protocol.binormal);
+        int i = Array.IndexOf(seat.m_UI.cooldown_skills, skill.id);
+        if (i >= 0 && DateTime.Now < seat.m_UI.cooldown_times[i]) yield break;
+        Cast(seat, skill, protocol.binormal);
     }
 
     /// <summary>
@@ -437,33 +477,34 @@ public partial class GameServer
     /// </summary>
     protected override IEnumerator OnC2B_BattleHighlight(CommunicationBase e, C2B_BattleHighlight protocol)
     {
-        var b = BattleOf(e);
-        var c = b == null ? null : b.m_Players.FirstOrDefault(p => p.aid == protocol.aid);
+        var seat = SeatOf(e);
+        var c = seat == null ? null : seat.m_Battle.m_Players.FirstOrDefault(p => p.aid == protocol.aid);
         if (c == null) yield break;
         c.buff_flag |= DB_StageCharacter.BUFF_HIGHLIGHT;
-        SendUpdate(b, new[] { c }, new long[0]);
+        SendUpdate(seat.m_Battle, new[] { c }, new long[0]);
     }
 
     /// <summary>
-    /// The player leaves: the battle ends lost.
+    /// The player leaves: the battle ends lost for the player.
     /// </summary>
     protected override IEnumerator OnC2B_FinishBattle(CommunicationBase e, C2B_FinishBattle protocol)
     {
-        var b = BattleOf(e);
-        if (b != null) Finish(b, false, false);
+        var seat = SeatOf(e);
+        if (seat != null) Finish(seat.m_Battle, seat, false, false);
         yield break;
     }
 
     /// <summary>
     /// The player in stone back in play, with the revive's flag.
     /// </summary>
-    void Revive(Battle b, byte flag)
+    void Revive(Seat seat, byte flag)
     {
-        b.m_Self.color = (byte)Color.NormalPlayer;
-        b.m_UI.flag |= flag;
-        var changed = new List<DB_StageObj> { b.m_Self };
+        var b = seat.m_Battle;
+        seat.m_Self.color = (byte)Color.NormalPlayer;
+        seat.m_UI.flag |= flag;
+        var changed = new List<DB_StageObj> { seat.m_Self };
         var boss = b.Boss;
-        if (boss != null && boss != b.m_Self)
+        if (boss != null && boss != seat.m_Self)
         {
             Stop(boss);
             b.m_Chase = Time.realtimeSinceStartup + ReviveRest;
@@ -474,14 +515,14 @@ public partial class GameServer
 
     IEnumerator ReviveByCoin(CommunicationBase e)
     {
-        var b = BattleOf(e);
-        if (b == null || b.m_Self.color != (byte)Color.StonePlayer) yield break;
+        var seat = SeatOf(e);
+        if (seat == null || seat.m_Self.color != (byte)Color.StonePlayer) yield break;
         if (!PlayerOf(e).CostPoint(_VALUE_.GetValue(1)))
         {
             Refuse(e, RESULT.NO_POINT);
             yield break;
         }
-        Revive(b, StageUIData.FLAG_REVIVE_COIN);
+        Revive(seat, StageUIData.FLAG_REVIVE_COIN);
     }
 
     protected override IEnumerator OnC2B_ReviveSingle(CommunicationBase e, C2B_ReviveSingle protocol) { return ReviveByCoin(e); }
@@ -490,8 +531,8 @@ public partial class GameServer
 
     protected override IEnumerator OnC2B_ReviveAD(CommunicationBase e, C2B_ReviveAD protocol)
     {
-        var b = BattleOf(e);
-        if (b != null && b.m_Self.color == (byte)Color.StonePlayer) Revive(b, StageUIData.FLAG_REVIVE_AD);
+        var seat = SeatOf(e);
+        if (seat != null && seat.m_Self.color == (byte)Color.StonePlayer) Revive(seat, StageUIData.FLAG_REVIVE_AD);
         yield break;
     }
 
@@ -506,8 +547,9 @@ public partial class GameServer
     {
         var player = PlayerOf(e);
         var account = player.GetAccountData;
-        Battle b;
-        m_Battles.TryGetValue(account.aid, out b);
+        Seat seat;
+        m_Battles.TryGetValue(account.aid, out seat);
+        var b = seat == null ? null : seat.m_Battle;
         bool bonus = b != null && b.m_Mode != B2C_CreateBattle.Mode.Single && b.m_Mode != B2C_CreateBattle.Mode.Tutorial1
             && b.m_Mode != B2C_CreateBattle.Mode.Tutorial2 && account.share_screen_shot.Date != DateTime.Now.Date;
         int add = bonus ? _VALUE_.GetValue(4) : 0;
@@ -561,13 +603,14 @@ public partial class GameServer
     /// </summary>
     void ReconnectBattle(CommunicationBase e, B2C_Reconnect reply)
     {
-        var b = BattleOf(e);
-        if (b == null) return;
+        var seat = SeatOf(e);
+        if (seat == null) return;
+        var b = seat.m_Battle;
         reply.dead_line = b.m_DeadLine;
         reply.objs = b.m_Objs.ToArray();
         reply.players = b.m_Players.ToArray();
         reply.realPlayers = RealPlayers(b);
-        reply.updated_ui = b.m_UI;
+        reply.updated_ui = seat.m_UI;
     }
 
     #endregion

@@ -1,5 +1,6 @@
 // The server stand-in's parties (Animal Party): open, the map, the boss, invitations, joins,
-// kicks and leaving. Every change goes to all members as B2C_UpdateParty; a refusal as B2C_Error.
+// kicks, leaving and the start of the party's battle (GameServer.Battle.cs runs it). Every change
+// goes to all members as B2C_UpdateParty; a refusal as B2C_Error.
 // Plain values where the code names none:
 // - A party holds PartySlots players (PartyWnd's six cards); a new party plays the first
 //   Multiple-mode stage its opener can play.
@@ -7,6 +8,8 @@
 // - A refused party request (not the manager, not a friend, offline, full, no such party) is
 //   DATA_ERROR; a boss for a player below class 1 is FAILED_BOSS_AVAILABLE.
 // - Whoever leaves (by stage 0, a kick or a disconnect), the first member left is the manager.
+// - The party ends when its battle starts; a member's finish counts a battle as a player or the
+//   boss, and a win.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -75,7 +78,8 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// Outside a party, opens one with the player as its manager.
+    /// Outside a party, opens one with the player as its manager; in one, the manager starts its
+    /// battle with every member.
     /// </summary>
     protected override IEnumerator OnC2B_CreateBattle(CommunicationBase e, C2B_CreateBattle protocol)
     {
@@ -93,8 +97,41 @@ public partial class GameServer
             party.m_Members.Add(Member(player, true));
             m_Parties.Add(party.m_Aid, party);
             SendParty(party);
+            yield break;
         }
-        else ManagedParty(e);
+        var started = ManagedParty(e);
+        if (started == null) yield break;
+        m_Parties.Remove(started.m_Aid);
+        foreach (var m in started.m_Members) Push(m.aid, new B2C_PrepareStage { stage = started.m_Stage });
+        CreateBattle(XmlData<uint, _STAGE_>.GetData(started.m_Stage), B2C_CreateBattle.Mode.Multiple, started.m_Members.Select(m => (m_Players[m.aid], m.character)));
+    }
+
+    /// <summary>
+    /// A Multiple battle's finish for the player, who played it as a character or the boss: the
+    /// account's counters, with this battle counted.
+    /// </summary>
+    static B2C_FinishMultipleBattle MultipleFinish(PlayerDataCache player, bool boss, bool win)
+    {
+        var a = player.GetAccountData;
+        if (boss) { ++a.total_as_boss; ++a.quest_as_boss; }
+        else { ++a.total_as_player; ++a.quest_as_player; }
+        ++a.total_finish_battle;
+        ++a.quest_finish_battle;
+        if (win) { ++a.total_win_battle; ++a.quest_win_battle; }
+        return new B2C_FinishMultipleBattle
+        {
+            quest_score = a.quest_score,
+            total_as_player = a.total_as_player, total_as_boss = a.total_as_boss, total_win_battle = a.total_win_battle,
+            total_finish_battle = a.total_finish_battle, total_advertise = a.total_advertise, total_take_fire = a.total_take_fire,
+            total_take_water = a.total_take_water, total_take_leaf = a.total_take_leaf, total_reviving = a.total_reviving,
+            total_revived = a.total_revived, total_kill_monster = a.total_kill_monster, total_kill_boss = a.total_kill_boss,
+            total_stoning = a.total_stoning, total_stoned = a.total_stoned,
+            quest_as_player = a.quest_as_player, quest_as_boss = a.quest_as_boss, quest_win_battle = a.quest_win_battle,
+            quest_finish_battle = a.quest_finish_battle, quest_advertise = a.quest_advertise, quest_take_fire = a.quest_take_fire,
+            quest_take_water = a.quest_take_water, quest_take_leaf = a.quest_take_leaf, quest_reviving = a.quest_reviving,
+            quest_revived = a.quest_revived, quest_kill_monster = a.quest_kill_monster, quest_kill_boss = a.quest_kill_boss,
+            quest_stoning = a.quest_stoning, quest_stoned = a.quest_stoned,
+        };
     }
 
     /// <summary>

@@ -174,6 +174,46 @@ public class PartyTests
     }
 
     [Fact]
+    public void StartedBattleHoldsEveryMember()
+    {
+        using (var me = Peer.Create("Me"))
+        using (var b = Peer.Create("B"))
+        {
+            b.Data.Score = 100;
+            SignIn(me);
+            OpenParty();
+            Join(b);
+            b.Send(new C2B_PartyBoss { boss = true });
+            Assert.True(GameRun.RunUntil(() => Party.m_Players[1].m_Data.boss, 5));
+            // A battle of 3 s (the stand-in shares the tables with the game here).
+            var arena = XmlData<uint, _STAGE_>.GetData(2);
+            var length = arena.m_Param;
+            arena.m_Param = new[] { 3 };
+            try
+            {
+                Tap("tap PartyWnd UI_GameStart", () => GeneralWnd<BattleWnd>.g_Self != null);
+                var battle = GeneralWnd<BattleWnd>.g_Self;
+                Assert.Equal(B2C_CreateBattle.Mode.Multiple, battle.Mode);
+                Assert.Equal(me.Data.GetAccountData.play_character, battle.m_Self.m_CharacterData.id);
+                Assert.True(battle.m_Objects[b.Aid].IsBoss());
+                Assert.Single(battle.m_Objects.Values, o => o.IsBoss());
+
+                Assert.True(GameRun.RunUntil(() => GeneralWnd<ReportWnd>.g_Self != null, 15), GameRun.Look());
+                Assert.IsType<B2C_FinishMultipleBattle>(ReportWnd.Protocol);
+                Assert.True(ReportWnd.Protocol.win);
+                Assert.Equal(1, GData.g_PlayerData.GetAccountData.total_as_player);
+                Assert.Equal(new[] { b.Name }, GData.g_PlayerData.GetAccountData.last_battle_players);
+                Assert.Equal(1, b.Data.GetAccountData.total_as_boss);
+                Assert.Equal(0, b.Data.GetAccountData.total_win_battle);
+            }
+            finally
+            {
+                arena.m_Param = length;
+            }
+        }
+    }
+
+    [Fact]
     public void DisconnectLeavesTheParty()
     {
         using (var me = Peer.Create("Me"))
