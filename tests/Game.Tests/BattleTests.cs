@@ -9,9 +9,15 @@ using Xunit;
 /// loopback: started from the cards, played with the pads, revived, ended by exit, time up and
 /// the boss's kill.
 /// </summary>
-public class BattleTests
+public class BattleTests : IDisposable
 {
     static int g_Run;
+
+    /// <summary>
+    /// Puts back the table values a test changed, so that later tests see the shipped tables.
+    /// </summary>
+    Action m_Restore = () => { };
+    public void Dispose() { m_Restore(); }
 
     /// <summary>
     /// A new guest playing the first character (the Cat, whose main skill is a bullet), in the
@@ -191,8 +197,13 @@ public class BattleTests
         // with the game here).
         StartFromStageCard(() =>
         {
-            XmlData<uint, _STAGE_>.GetData(1).m_MatterProbs = new[] { 1, 0, 0, 0, 0 };
-            XmlData<uint, _SKILL_>.GetData(XmlData<uint, _CHARACTER_>.GetData(1).skill).hit_param[0] = 1000;
+            var stage = XmlData<uint, _STAGE_>.GetData(1);
+            var hit = XmlData<uint, _SKILL_>.GetData(XmlData<uint, _CHARACTER_>.GetData(1).skill).hit_param;
+            int[] probs = stage.m_MatterProbs;
+            var damage = hit[0];
+            m_Restore = () => { stage.m_MatterProbs = probs; hit[0] = damage; };
+            stage.m_MatterProbs = new[] { 1, 0, 0, 0, 0 };
+            hit[0] = 1000;
         });
         var self = Battle.m_Self;
         var boss = Battle.m_Objects.Values.First(o => o.IsBoss());
@@ -247,7 +258,13 @@ public class BattleTests
     public void TimeUpShowsTimeUpThenTheReport()
     {
         // A battle of 2 s (the stand-in shares the tables with the game here).
-        StartFromStageCard(() => XmlData<uint, _STAGE_>.GetData(1).m_Param = new[] { 2 });
+        StartFromStageCard(() =>
+        {
+            var stage = XmlData<uint, _STAGE_>.GetData(1);
+            var param = stage.m_Param;
+            m_Restore = () => stage.m_Param = param;
+            stage.m_Param = new[] { 2 };
+        });
         Assert.True(GameRun.RunUntil(() => GeneralWnd<TimeUpWnd>.g_Self != null, 10), GameRun.Look());
         Assert.True(GameRun.RunUntil(() => GeneralWnd<ReportWnd>.g_Self != null, 10), GameRun.Look());
         Assert.True(ReportWnd.Protocol.timeUp);
