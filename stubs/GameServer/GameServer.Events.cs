@@ -28,9 +28,8 @@ public partial class GameServer
         }
         var stage = XmlData<uint, _STAGE_>.GetData(protocol.stage);
         player.GetAccountData.ticket -= stage.m_Ticket;
-        CreateBattle(e, player, stage, player.GetAccountData.play_character, stage.m_Mode);
-        var b = m_Battles[player.GetAccountData.aid];
-        if (b.m_Mode == B2C_CreateBattle.Mode.Irairabou) StartCoroutine(RunMaze(b));
+        CreateBattle(stage, stage.m_Mode, new[] { (player, player.GetAccountData.play_character) });
+        if (stage.m_Mode == B2C_CreateBattle.Mode.Irairabou) StartCoroutine(RunMaze(m_Battles[player.GetAccountData.aid]));
     }
 
     protected override IEnumerator OnC2B_CreateIrairabouBattle(CommunicationBase e, C2B_CreateIrairabouBattle protocol) { return CreateEventBattle(e, protocol); }
@@ -40,11 +39,12 @@ public partial class GameServer
     /// <summary>
     /// The maze run: the time left is the player's param; reaching the goal ends it won.
     /// </summary>
-    IEnumerator RunMaze(Battle b)
+    IEnumerator RunMaze(Seat seat)
     {
-        var self = b.m_Self;
+        var b = seat.m_Battle;
+        var self = seat.m_Self;
         int goal = MazeGoal(b.m_Geo, self.position), last = self.triangle;
-        while (!b.m_Finished)
+        while (!seat.m_Finished)
         {
             self.param = (int)System.Math.Max(0, (b.m_DeadLine - System.DateTime.Now).Ticks);
             if (self.triangle != last && self.color == (byte)Color.NormalPlayer && b.m_Stage.m_Electric.Contains(self.triangle))
@@ -54,7 +54,7 @@ public partial class GameServer
                 SendUpdate(b, new[] { self }, new long[0]);
             }
             last = self.triangle;
-            if (b.m_State == B2C_UpdateBattle.State.Keep && self.triangle == goal) Finish(b, true, false);
+            if (b.m_State == B2C_UpdateBattle.State.Keep && self.triangle == goal) Finish(b, seat, true, false);
             yield return null;
         }
     }
@@ -62,9 +62,10 @@ public partial class GameServer
     /// <summary>
     /// A maze allows one revive, and none in its last minute.
     /// </summary>
-    static bool MayRevive(Battle b)
+    static bool MayRevive(Seat seat)
     {
-        return b.m_Mode != B2C_CreateBattle.Mode.Irairabou || b.m_Revives == 0 && (b.m_DeadLine - System.DateTime.Now).TotalSeconds >= 60;
+        var b = seat.m_Battle;
+        return b.m_Mode != B2C_CreateBattle.Mode.Irairabou || seat.m_Revives == 0 && (b.m_DeadLine - System.DateTime.Now).TotalSeconds >= 60;
     }
 
     public static int MazeGoal(_GEOMETRY_ geo, Vector3 start)
@@ -84,13 +85,13 @@ public partial class GameServer
     /// An event battle's finish with the run's result, the account's best and old record and the
     /// server's best, the account's totals updated; null for other battles.
     /// </summary>
-    B2C_FinishBattle EventFinish(Battle b, PlayerDataCache player, bool win)
+    B2C_FinishBattle EventFinish(Battle b, Seat seat, PlayerDataCache player, bool win)
     {
         var account = player.GetAccountData;
         var others = Players.Where(p => p != player).Select(p => p.GetAccountData).ToArray();
         if (b.m_Mode == B2C_CreateBattle.Mode.Irairabou)
         {
-            int current = win ? b.m_Self.param : 0, total = account.total_irairabou, best = account.best_irairabou;
+            int current = win ? seat.m_Self.param : 0, total = account.total_irairabou, best = account.best_irairabou;
             if (win)
             {
                 ++account.total_irairabou;
@@ -111,7 +112,7 @@ public partial class GameServer
         }
         if (b.m_Mode == B2C_CreateBattle.Mode.CollectCoin)
         {
-            int coin = b.m_UI.coin, best = account.best_collect_coin;
+            int coin = seat.m_UI.coin, best = account.best_collect_coin;
             account.best_collect_coin = System.Math.Max(best, coin);
             return new B2C_FinishCollectCoinBattle
             {

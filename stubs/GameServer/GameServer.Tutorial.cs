@@ -24,7 +24,7 @@ public partial class GameServer
     {
         var player = PlayerOf(e);
         var stage = XmlData<uint, _STAGE_>.All.First(s => s.m_Mode == B2C_CreateBattle.Mode.Single);
-        CreateBattle(e, player, stage, player.GetAccountData.play_character, B2C_CreateBattle.Mode.Tutorial2);
+        CreateBattle(stage, B2C_CreateBattle.Mode.Tutorial2, new[] { (player, player.GetAccountData.play_character) });
         yield break;
     }
 }
