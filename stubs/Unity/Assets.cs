@@ -10,7 +10,7 @@ namespace UnityEngine
         readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
         public Material(Material source) { name = source.name; shader = source.shader; m_Values = new Dictionary<string, object>(source.m_Values); }
         public Material(Shader shader) { this.shader = shader; }
-        internal Material() { }
+        internal Material() { shader = new Shader(); }
         public Shader shader { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public int renderQueue { get; set; }

@@ -54,12 +54,22 @@ namespace UnityEngine
         /// <summary>
         /// The child at a path of names separated by '/'.
         /// </summary>
+        /// <summary>
+        /// A placeholder holds the named child that its prefab would: a blank one, made on demand.
+        /// </summary>
         public Transform Find(string n)
         {
             Transform t = this;
             foreach (var part in n.Split('/'))
             {
-                t = t.m_Children.FirstOrDefault(c => c.name == part);
+                var child = t.m_Children.FirstOrDefault(c => c.name == part);
+                if (child == null && t.gameObject.m_Placeholder)
+                {
+                    child = Engine.NewPlaceholder(part, false).transform;
+                    child.SetParent(t, false);
+                    if (t.gameObject.m_InScene) Engine.AddToScene(child.gameObject);
+                }
+                t = child;
                 if (t == null) return null;
             }
             return t;
