@@ -1441,8 +1441,9 @@ public class NetworkTask : ProtocolHandler
 			int delta_point = GData.g_PlayerData.GetPoint() - protocol.activeAddCoin - old_point;
 			int delta_ticket = GData.g_PlayerData.GetAccountData.ticket - protocol.activeAddTicket - old_ticket;
 			
-			// Runs when the tip closes. The character reveal comes first and the schedule refresh
-			// after it closes. If no character was granted, the schedule refreshes right away.
+			// Runs when the tip closes, or at once when there is none. The character reveal comes
+			// first and the schedule refresh after it closes. If no character was granted, the
+			// schedule refreshes right away.
 			Action showCharWnd = delegate() {
 				if (updateChar)
                 {
@@ -1471,11 +1472,7 @@ public class NetworkTask : ProtocolHandler
 				TipWnd.Create(string.Format(TalvoviaTool.GetString(222), delta_ticket, GData.g_PlayerData.GetAccountData.ticket - protocol.activeAddTicket), showCharWnd);
 			}
 			else if (updateChar)
-            {
-				GeneralWnd<GetCharWnd>.Create(GameMainObj.GetCanvas.transform, "ResGUI/GetCharWnd/GetCharWnd");
-				GeneralWnd<GetCharWnd>.g_Self.SetData(new DB_CHARACTER_DATA[]{protocol.charData}, null);
-				GeneralWnd<GetCharWnd>.g_Self.ObjShow(true);
-			}
+				showCharWnd();
 		}
 		else
 		{

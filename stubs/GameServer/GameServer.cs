@@ -99,6 +99,9 @@ public partial class GameServer : ProtocolHandler
         {
             var connection = new Connection();
             connection.Init(m_Listener.AcceptTcpClient(), this);
+            // Closed abortively (also when the stand-in stops), so that a client's next request
+            // fails and reconnects.
+            connection.m_client.LingerState = new LingerOption(true, 0);
             connection.Receive();
         }
         foreach (var connection in m_Connections.Values.Where(c => c.Closed).ToArray())
@@ -301,6 +304,9 @@ public partial class GameServer : ProtocolHandler
             Reply(e, new B2C_Disconnect());
             yield break;
         }
+        // The same account signed in on another connection is disconnected there.
+        Connection first;
+        if (m_Connections.TryGetValue(protocol.aid, out first) && first != e) first.Send(new B2C_Disconnect());
         Connect(e, protocol.aid, player);
         Reset(player, new B2C_Reset());
         player.UpdateLoginTime(DateTime.Now);

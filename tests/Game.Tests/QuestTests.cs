@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using Jalbevo;
+using TalvoviaSystem;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Quests, achievements and the activity bar, settings, quit and the server's pushes, from the
+/// Player's start against the game-server stand-in over loopback.
+/// </summary>
+public class QuestTests
+{
+    static int g_Run;
+
+    /// <summary>
+    /// A new guest in the lobby; returns the server's record of the account.
+    /// </summary>
+    static PlayerDataCache NewPlayer()
+    {
+        GameRun.Start(fresh: true);
+        var server = GameRun.Server;
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<LanguageWnd>.g_Self != null, 10));
+        GameRun.Do("tap Button#1");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<LoginWnd>.g_Self != null, 10));
+        GameRun.Do("tap LoginWnd UI_GuestLogin");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<CreateRoleWnd>.g_Self != null, 10));
+        GameRun.Do("tap CreateRoleWnd UI_DecideCharBtn");
+        GameRun.Do("type CreateRoleWnd m_InputName Q" + (++g_Run) + DateTime.Now.Ticks % 100000);
+        GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
+        GameRun.Do("tap YesNoWnd UI_OK");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10), GameRun.Look());
+        var players = (Dictionary<long, PlayerDataCache>)typeof(GameServer).GetField("m_Players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server);
+        return players[GData.g_PlayerData.GetAccountData.aid];
+    }
+
+    /// <summary>
+    /// A second start of the same player: it signs in again and gets what the server holds.
+    /// </summary>
+    static void Resume()
+    {
+        GameRun.Start(fresh: false);
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10), GameRun.Look());
+    }
+
+    /// <summary>
+    /// Opens the achievements window at its quest page (0) or achievement page (1).
+    /// </summary>
+    static void OpenAchieve(int page)
+    {
+        string o = GameRun.Do("tap MainWnd UI_AchieveBtn");
+        if (page == 1) GameRun.Do("tap AchieveWnd UI_HeadBtn 1");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<AchieveWnd>.g_Self != null && GeneralWnd<AchieveWnd>.g_Self.ObjReady, 5), o + GameRun.Look());
+    }
+
+    /// <summary>
+    /// The typed name of the list row that matches.
+    /// </summary>
+    static string Row(Func<AchieveObj, bool> match)
+    {
+        var rows = UnityEngine.Object.FindObjectsOfType<AchieveObj>().OrderBy(o => o.GetInstanceID()).ToList();
+        return "AchieveObj#" + (rows.FindIndex(o => match(o)) + 1);
+    }
+
+    static string Tip()
+    {
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<TipWnd>.g_Self != null, 5), GameRun.Look());
+        return GameRun.Look();
+    }
+
+    [Fact]
+    public void QuestClaimedAfterAdGrantsCharacterAndMilestone()
+    {
+        var account = NewPlayer();
+        // The ad itself is C2B_Advertise (the characters issue); here the server's account holds
+        // the day's watched ad, with the day's activity one short of the first milestone.
+        account.GetAccountData.quest_advertise = 1;
+        account.GetAccountData.quest_active = 2;
+        Resume();
+        OpenAchieve(0);
+        int tickets = GData.g_PlayerData.GetAccountData.ticket;
+        GameRun.Do("tap " + Row(o => o.QuestType == _QUEST_.Type.Advertise) + " UI_GetBtn");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<GetCharWnd>.g_Self != null, 5), GameRun.Look());
+        Assert.True(GData.g_PlayerData.HaveCharacter(5));
+        Assert.Equal(3, GData.g_PlayerData.GetAccountData.quest_active);
+
+        // Closing the reveal moves the bar, then the milestone's ticket tip.
+        GameRun.Do("tap GetCharWnd UI_Close");
+        Assert.Contains(string.Format(TalvoviaTool.GetString(222), 1, tickets + 1), Tip());
+        Assert.Equal(tickets + 1, account.GetAccountData.ticket);
+        Assert.Equal(0, account.GetQuestDone(_QUEST_.Type.Advertise).xml_index);
+    }
+
+    [Fact]
+    public void AchievementClaimGrantsCoins()
+    {
+        var account = NewPlayer();
+        account.GetAccountData.total_advertise = 1;
+        Resume();
+        OpenAchieve(1);
+        GameRun.Do("tap " + Row(o => o.AchieveType == _ACHIEVE_.Type.Advertise) + " UI_GetBtn");
+        Assert.Contains(string.Format(TalvoviaTool.GetString(134), 5), Tip());
+        Assert.Equal(5, GData.g_PlayerData.GetPoint());
+        Assert.Equal(5, account.GetAccountData.totalpoint);
+        Assert.NotNull(account.GetAchieveDone(_ACHIEVE_.Type.Advertise));
+    }
+
+    [Fact]
+    public void ClaimBeforeItsNeedIsRefused()
+    {
+        var account = NewPlayer();
+        OpenAchieve(0);
+        GameRun.Do("tap " + Row(o => o.QuestType == _QUEST_.Type.WinBattle) + " UI_GetBtn");
+        Assert.Contains(TalvoviaTool.GetString((uint)RESULT.DATA_ERROR), Tip());
+        Assert.Null(account.GetQuestDone(_QUEST_.Type.WinBattle));
+        Assert.Equal(0, account.GetAccountData.quest_active);
+    }
+
+    [Fact]
+    public void ScoreQuestClaimsTheRowAfterItsBaseOnce()
+    {
+        var account = NewPlayer();
+        account.QuestScore = 100;
+        Resume();
+        OpenAchieve(0);
+        string score = Row(o => o.QuestType == _QUEST_.Type.Score);
+        GameRun.Do("tap " + score + " UI_GetBtn");
+        Assert.Contains(string.Format(TalvoviaTool.GetString(222), 1, GData.g_PlayerData.GetAccountData.ticket), Tip());
+        Assert.Equal(1, account.GetQuestDone(_QUEST_.Type.Score).xml_index);
+
+        GameRun.Do("tap TipWnd UI_OK");
+        GameRun.Do("tap " + score + " UI_GetBtn");
+        Assert.Contains(TalvoviaTool.GetString((uint)RESULT.DATA_ERROR), Tip());
+        Assert.Equal(1, account.GetAccountData.quest_active);
+    }
+}
