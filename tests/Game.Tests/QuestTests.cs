@@ -136,4 +136,64 @@ public class QuestTests
         Assert.Contains(TalvoviaTool.GetString((uint)RESULT.DATA_ERROR), Tip());
         Assert.Equal(1, account.GetAccountData.quest_active);
     }
+
+    /// <summary>
+    /// The game connection of the Player, as NetworkTask holds it.
+    /// </summary>
+    static CommunicationBase GameConnection()
+    {
+        return (CommunicationBase)typeof(NetworkTask).GetField("m_Comm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(NetworkTask.ConnBypass);
+    }
+
+    /// <summary>
+    /// A second Player's sign-in to the game connection, bare.
+    /// </summary>
+    class SecondPlayer : CommunicationBase
+    {
+        public bool Login(long aid)
+        {
+            return Connect(GameRun.Server.m_IP, GameRun.Server.m_Port) && Send(new C2B_Login { aid = aid }, new BinaryPacker());
+        }
+    }
+
+    [Fact]
+    public void SecondLoginDisconnectsTheFirst()
+    {
+        NewPlayer();
+        Assert.True(GameConnection().Connected);
+        var second = new SecondPlayer();
+        Assert.True(second.Login(GData.g_PlayerData.GetAccountData.aid));
+        Assert.True(GameRun.RunUntil(() => !GameConnection().Connected, 5));
+        second.Disconnect();
+    }
+
+    [Fact]
+    public void DailyResetIsPushedWhileSignedIn()
+    {
+        var account = NewPlayer();
+        account.GetAccountData.quest_win_battle = 1;
+        Resume();
+        Assert.Equal(1, GData.g_PlayerData.GetAccountData.quest_win_battle);
+        // The day changes.
+        account.GetAccountData.quest_reset = DateTime.Now;
+        Assert.True(GameRun.RunUntil(() => GData.g_PlayerData.GetAccountData.quest_win_battle == 0, 5));
+    }
+
+    [Fact]
+    public void LeadCountriesArePushedWhenScoresChange()
+    {
+        var account = NewPlayer();
+        // As a battle's end would: this player's country goes ahead of the others'.
+        account.GetAccountData.country = 101;
+        account.Score = 1000000;
+        try
+        {
+            GameRun.Server.PushLeadCountry();
+            Assert.True(GameRun.RunUntil(() => GData.g_PlayerData.m_LeadCountry._1st == 101, 5));
+        }
+        finally
+        {
+            account.Score = 0;
+        }
+    }
 }
