@@ -51,9 +51,11 @@ public class QuestTests
     /// </summary>
     static void OpenAchieve(int page)
     {
-        string o = GameRun.Do("tap MainWnd UI_AchieveBtn");
-        if (page == 1) GameRun.Do("tap AchieveWnd UI_HeadBtn 1");
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<AchieveWnd>.g_Self != null && GeneralWnd<AchieveWnd>.g_Self.ObjReady, 5), o + GameRun.Look());
+        GameRun.Do("tap MainWnd UI_AchieveBtn");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<AchieveWnd>.g_Self != null && GeneralWnd<AchieveWnd>.g_Self.ObjReady, 5), GameRun.Look());
+        if (page == 0) return;
+        GameRun.Do("tap AchieveWnd UI_HeadBtn 1");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<AchieveWnd>.g_Self.ObjReady, 5));
     }
 
     /// <summary>
@@ -128,10 +130,14 @@ public class QuestTests
         OpenAchieve(0);
         string score = Row(o => o.QuestType == _QUEST_.Type.Score);
         GameRun.Do("tap " + score + " UI_GetBtn");
-        Assert.Contains(string.Format(TalvoviaTool.GetString(222), 1, GData.g_PlayerData.GetAccountData.ticket), Tip());
+        string tip = Tip();
+        Assert.Contains(string.Format(TalvoviaTool.GetString(222), 1, GData.g_PlayerData.GetAccountData.ticket), tip);
         Assert.Equal(1, account.GetQuestDone(_QUEST_.Type.Score).xml_index);
 
+        // The bar moves (the window takes no claim meanwhile); the row is completed.
         GameRun.Do("tap TipWnd UI_OK");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<AchieveWnd>.g_Self.ObjReady, 5));
+        Assert.Contains(TalvoviaTool.GetString(133), GameRun.Look());
         GameRun.Do("tap " + score + " UI_GetBtn");
         Assert.Contains(TalvoviaTool.GetString((uint)RESULT.DATA_ERROR), Tip());
         Assert.Equal(1, account.GetAccountData.quest_active);
@@ -195,5 +201,37 @@ public class QuestTests
         {
             account.Score = 0;
         }
+    }
+
+    [Fact]
+    public void MusicSettingIsSavedAndTurnsTheMusicOff()
+    {
+        NewPlayer();
+        GameRun.Do("tap MainWnd UI_Setting");
+        Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SettingObj>().Length == 3, 5));
+        var music = GeneralWnd<AudioManager>.g_Self.GetComponent<AudioSource>();
+        Assert.True(music.isPlaying && music.volume > 0);
+        GameRun.Do("tap SettingObj#1 UI_OpenBtn");
+        Assert.Equal(1, PlayerPrefs.GetInt(AudioManager.BGM_Prefs));
+        Assert.Equal(0, music.volume);
+        GameRun.Do("tap SettingObj#1 UI_OpenBtn");
+        Assert.Equal(0, PlayerPrefs.GetInt(AudioManager.BGM_Prefs));
+        Assert.True(music.volume > 0);
+    }
+
+    [Fact]
+    public void EscapeAsksToQuit()
+    {
+        NewPlayer();
+        Assert.True(GameRun.RunUntil(() => GameMainObj.CanvasRaycast, 5));
+        GameRun.Do("key Escape");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<YesNoWnd>.g_Self != null, 2));
+        Assert.Contains(TalvoviaTool.GetString(41), GameRun.Look());
+        GameRun.Do("tap YesNoWnd UI_NO");
+        Assert.False(Application.QuitRequested);
+        GameRun.Do("key Escape");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<YesNoWnd>.g_Self != null, 2));
+        GameRun.Do("tap YesNoWnd UI_OK");
+        Assert.True(Application.QuitRequested);
     }
 }
