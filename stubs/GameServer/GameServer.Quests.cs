@@ -3,7 +3,6 @@
 // Values the code does not name: a claimed quest adds 1 to the day's activity (quest_active); a
 // coin reward is free coins (freepoint), counted as earned (totalpoint, quest_totalpoint); a
 // character reward's uid is aid * 1000 + xid, as at role creation.
-using System;
 using System.Collections;
 using System.Linq;
 using Jalbevo;
