@@ -1,7 +1,7 @@
 // The game-server stand-in's quests and achievements, and its pushes (the daily reset while
 // signed in, the leading countries, a second sign-in of the same account).
 // Values the code does not name: a claimed quest adds 1 to the day's activity (quest_active); a
-// coin reward is free coins (freepoint), counted as earned (totalpoint, quest_totalpoint); a
+// coin reward is free coins (freepoint, totalpoint, quest_totalpoint) as an ad's are; a
 // character reward's uid is aid * 1000 + xid, as at role creation.
 using System.Collections;
 using System.Linq;
@@ -35,9 +35,7 @@ public partial class GameServer
 
     static DB_COIN_DATA AddCoin(PlayerDataCache player, int coin)
     {
-        player.GetAccountData.freepoint += coin;
-        player.GetAccountData.totalpoint += coin;
-        player.GetAccountData.quest_totalpoint += coin;
+        AddFreeCoins(player.GetAccountData, coin);
         return player.CoinData;
     }
 
@@ -51,7 +49,7 @@ public partial class GameServer
     /// Grants a quest's or achievement's reward (Get_Type 1 coins, 2 a character, 3 tickets) into
     /// the reply's parts; a part granted carries the account's aid, which the client looks for.
     /// </summary>
-    static void Grant(PlayerDataCache player, int getType, int getValue, ref DB_COIN_DATA coin, ref DB_CHARACTER_DATA character, ref DB_TICKET_DATA ticket)
+    static void Reward(PlayerDataCache player, int getType, int getValue, ref DB_COIN_DATA coin, ref DB_CHARACTER_DATA character, ref DB_TICKET_DATA ticket)
     {
         long aid = player.GetAccountData.aid;
         if (getType == (int)_QUEST_.Get_Type.Coin) coin = AddCoin(player, getValue);
@@ -83,7 +81,7 @@ public partial class GameServer
             yield break;
         }
         var reply = new B2C_QuestDone();
-        Grant(player, (int)next.getType, next.getValue, ref reply.coinData, ref reply.charData, ref reply.ticketData);
+        Reward(player, (int)next.getType, next.getValue, ref reply.coinData, ref reply.charData, ref reply.ticketData);
         var account = player.GetAccountData;
         int before = account.quest_active;
         account.quest_active += QUEST_ACTIVE_ADD;
@@ -124,7 +122,7 @@ public partial class GameServer
             yield break;
         }
         var reply = new B2C_AchieveDone();
-        Grant(player, (int)next.getType, next.getValue, ref reply.coinData, ref reply.charData, ref reply.ticketData);
+        Reward(player, (int)next.getType, next.getValue, ref reply.coinData, ref reply.charData, ref reply.ticketData);
         reply.achieveDoneData = new DB_ACHIEVE_DONE_DATA { aid = player.GetAccountData.aid, type = protocol.type, xml_index = next.index };
         player.UpdateData(reply.achieveDoneData);
         Reply(e, reply);

@@ -73,15 +73,25 @@ public class QuestTests
         return GameRun.Look();
     }
 
+    /// <summary>
+    /// The lobby's ad for coins, confirmed, and its tip closed.
+    /// </summary>
+    static void WatchAd()
+    {
+        GameRun.Do("tap MainWnd UI_ADBtn");
+        GameRun.Do("tap YesNoWnd UI_OK");
+        Tip();
+        GameRun.Do("tap TipWnd UI_OK");
+    }
+
     [Fact]
     public void QuestClaimedAfterAdGrantsCharacterAndMilestone()
     {
         var account = NewPlayer();
-        // The ad itself is C2B_Advertise (the characters issue); here the server's account holds
-        // the day's watched ad, with the day's activity one short of the first milestone.
-        account.GetAccountData.quest_advertise = 1;
+        // The day's activity one short of the first milestone, as two claims would leave it.
         account.GetAccountData.quest_active = 2;
         Resume();
+        WatchAd();
         OpenAchieve(0);
         int tickets = GData.g_PlayerData.GetAccountData.ticket;
         GameRun.Do("tap " + Row(o => o.QuestType == _QUEST_.Type.Advertise) + " UI_GetBtn");
@@ -100,13 +110,13 @@ public class QuestTests
     public void AchievementClaimGrantsCoins()
     {
         var account = NewPlayer();
-        account.GetAccountData.total_advertise = 1;
-        Resume();
+        WatchAd();
+        int coins = GData.g_PlayerData.GetPoint();
         OpenAchieve(1);
         GameRun.Do("tap " + Row(o => o.AchieveType == _ACHIEVE_.Type.Advertise) + " UI_GetBtn");
         Assert.Contains(string.Format(TalvoviaTool.GetString(134), 5), Tip());
-        Assert.Equal(5, GData.g_PlayerData.GetPoint());
-        Assert.Equal(5, account.GetAccountData.totalpoint);
+        Assert.Equal(coins + 5, GData.g_PlayerData.GetPoint());
+        Assert.Equal(coins + 5, account.GetAccountData.totalpoint);
         Assert.NotNull(account.GetAchieveDone(_ACHIEVE_.Type.Advertise));
     }
 
