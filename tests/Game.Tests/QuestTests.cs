@@ -32,7 +32,7 @@ public class QuestTests
         // The sign-in tests' country, which leads.
         GameRun.Do("tap CreateRoleWnd UI_CountryBtn");
         Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CountryObj>().Length > 1, 5));
-        GameRun.Do("tap CountryObj#2 UI_SelectCountry");
+        GameRun.Do("tap CountryObj#1 UI_SelectCountry");
         GameRun.Do("type CreateRoleWnd m_InputName Q" + (++g_Run) + DateTime.Now.Ticks % 100000);
         GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
         GameRun.Do("tap YesNoWnd UI_OK");
