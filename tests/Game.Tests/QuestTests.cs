@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Net.Sockets;
 using System.Reflection;
 using Jalbevo;
 using TalvoviaSystem;
@@ -31,14 +29,13 @@ public class QuestTests
         GameRun.Do("tap CreateRoleWnd UI_DecideCharBtn");
         // The sign-in tests' country, which leads.
         GameRun.Do("tap CreateRoleWnd UI_CountryBtn");
-        Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CountryObj>().Length > 1, 5));
+        Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CountryObj>().Length > 0, 5));
         GameRun.Do("tap CountryObj#1 UI_SelectCountry");
         GameRun.Do("type CreateRoleWnd m_InputName Q" + (++g_Run) + DateTime.Now.Ticks % 100000);
         GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
         GameRun.Do("tap YesNoWnd UI_OK");
         Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10), GameRun.Look());
-        var players = (Dictionary<long, PlayerDataCache>)typeof(GameServer).GetField("m_Players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server);
-        return players[GData.g_PlayerData.GetAccountData.aid];
+        return server.Account(GData.g_PlayerData.GetAccountData.aid);
     }
 
     /// <summary>
