@@ -156,7 +156,10 @@ public partial class GameServer : ProtocolHandler
         var player = PlayerOf(comm);
         Connection connection;
         if (player != null && m_Connections.TryGetValue(player.GetAccountData.aid, out connection) && connection == comm)
+        {
             m_Connections.Remove(player.GetAccountData.aid);
+            LeaveParty(player.GetAccountData.aid);
+        }
         yield break;
     }
 
@@ -342,6 +345,7 @@ public partial class GameServer : ProtocolHandler
         reply.server_time = DateTime.Now;
         reply.lead_country = LeadCountry();
         reply.giftData = player.GetGiftDatas();
+        ReconnectBattle(e, reply);
         Reply(e, reply);
     }
 
