@@ -38,6 +38,7 @@ public partial class GameServer
         public DB_StageCharacter m_Self;
         public StageUIData m_UI = new StageUIData();
         public bool m_Finished;
+        public int m_Revives;
     }
 
     class Battle
@@ -347,7 +348,7 @@ public partial class GameServer
         // A boss's kill is the characters' win, an MVP the boss's.
         foreach (var seat in b.m_Seats.Where(s => !s.m_Finished).ToArray())
             if (b.m_State == B2C_UpdateBattle.State.Keep && DateTime.Now >= b.m_DeadLine)
-                Finish(b, seat, seat.m_Self.color == (byte)Color.NormalPlayer, true);
+                Finish(b, seat, seat.m_Self.color == (byte)Color.NormalPlayer && b.m_Mode != B2C_CreateBattle.Mode.Irairabou, true);
             else if (b.m_State != B2C_UpdateBattle.State.Keep && now >= b.m_FinishAt)
                 Finish(b, seat, (b.m_State == B2C_UpdateBattle.State.KillBoss) != (seat.m_Self == boss), false);
     }
@@ -369,7 +370,8 @@ public partial class GameServer
         account.lastBattleCoin = coin;
         account.lastBattleScore = score;
         account.last_battle_players = b.m_Seats.Where(s => s != seat).Select(s => s.m_Self.name).ToArray();
-        var finish = b.m_Mode == B2C_CreateBattle.Mode.Multiple ? MultipleFinish(player, seat.m_Self == b.Boss, win) : new B2C_FinishBattle();
+        // An event battle's finish carries its records too (GameServer.Events.cs).
+        var finish = b.m_Mode == B2C_CreateBattle.Mode.Multiple ? MultipleFinish(player, seat.m_Self == b.Boss, win) : EventFinish(b, seat, player, win) ?? new B2C_FinishBattle();
         finish.coin = player.CoinData;
         finish.score = player.Score;
         finish.win = win;
@@ -501,6 +503,7 @@ public partial class GameServer
     {
         var b = seat.m_Battle;
         seat.m_Self.color = (byte)Color.NormalPlayer;
+        ++seat.m_Revives;
         seat.m_UI.flag |= flag;
         var changed = new List<DB_StageObj> { seat.m_Self };
         var boss = b.Boss;
@@ -516,7 +519,7 @@ public partial class GameServer
     IEnumerator ReviveByCoin(CommunicationBase e)
     {
         var seat = SeatOf(e);
-        if (seat == null || seat.m_Self.color != (byte)Color.StonePlayer) yield break;
+        if (seat == null || seat.m_Self.color != (byte)Color.StonePlayer || !MayRevive(seat)) yield break;
         if (!PlayerOf(e).CostPoint(_VALUE_.GetValue(1)))
         {
             Refuse(e, RESULT.NO_POINT);
@@ -532,7 +535,7 @@ public partial class GameServer
     protected override IEnumerator OnC2B_ReviveAD(CommunicationBase e, C2B_ReviveAD protocol)
     {
         var seat = SeatOf(e);
-        if (seat != null && seat.m_Self.color == (byte)Color.StonePlayer) Revive(seat, StageUIData.FLAG_REVIVE_AD);
+        if (seat != null && seat.m_Self.color == (byte)Color.StonePlayer && MayRevive(seat)) Revive(seat, StageUIData.FLAG_REVIVE_AD);
         yield break;
     }
 

@@ -23,7 +23,7 @@ public class BattleTests : IDisposable
     /// A new guest playing the first character (the Cat, whose main skill is a bullet), in the
     /// lobby.
     /// </summary>
-    static void NewGuest()
+    internal static void NewGuest()
     {
         GameRun.Start(true);
         var server = GameRun.Server;
@@ -40,13 +40,14 @@ public class BattleTests : IDisposable
         GameRun.Do("type CreateRoleWnd m_InputName B" + (++g_Run) + DateTime.Now.Ticks % 10000);
         GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
         GameRun.Do("tap YesNoWnd UI_OK");
+        TutorialTests.Skip();
         Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10));
     }
 
     /// <summary>
     /// Taps a handler of the live T that pick chooses (a card among the list's), once input is on.
     /// </summary>
-    static void Tap<T>(Func<T, bool> pick, string method) where T : Component
+    internal static void Tap<T>(Func<T, bool> pick, string method) where T : Component
     {
         T target = null;
         Assert.True(GameRun.RunUntil(() => (target = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(pick)) != null && GameMainObj.CanvasRaycast, 10), GameRun.Look());
@@ -89,7 +90,7 @@ public class BattleTests : IDisposable
     /// Heads the player towards a point with the pad, as the user's thumb: the screen direction
     /// that the scene camera shows it in.
     /// </summary>
-    static void PadTowards(Vector3 target)
+    internal static void PadTowards(Vector3 target)
     {
         Vector2 screen = ScreenDirection(target);
         GameRun.Do("tap BattleWnd UI_PadPress 640,360");

@@ -35,6 +35,7 @@ public class CharacterTests
         GameRun.Do("type CreateRoleWnd m_InputName C" + (++g_Run) + DateTime.Now.Ticks % 100000);
         GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
         GameRun.Do("tap YesNoWnd UI_OK");
+        TutorialTests.Skip();
         Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10), GameRun.Look());
         Assert.Equal(1u, Account.play_character);
     }

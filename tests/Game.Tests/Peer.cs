@@ -53,6 +53,8 @@ class Peer : ProtocolHandler, IDisposable
         if (fbToken == null) peer.Send(new C2M_CreateRole { version = "1.0", name = peer.Name, charXid = 2, countryXid = 43 });
         else peer.Send(new C2M_FBCreateRole { version = "1.0", token = fbToken, name = peer.Name, charXid = 2, countryXid = 43 });
         peer.Send(new C2B_Login { aid = peer.Aid });
+        // Its tutorial skipped, so that signing in reaches the lobby.
+        peer.Send(new C2B_SkipTutorial(), false);
         return peer;
     }
 

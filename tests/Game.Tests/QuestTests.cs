@@ -12,30 +12,17 @@ using Xunit;
 /// </summary>
 public class QuestTests
 {
-    static int g_Run;
-
     /// <summary>
-    /// A new guest in the lobby; returns the server's record of the account.
+    /// A new guest in the lobby, its tutorial skipped; returns the server's record of the account.
     /// </summary>
     static PlayerDataCache NewPlayer()
     {
-        GameRun.Start(fresh: true);
-        var server = GameRun.Server;
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<LanguageWnd>.g_Self != null, 10));
-        GameRun.Do("tap Button#1");
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<LoginWnd>.g_Self != null, 10));
+        LoginTests.StartAtLogin();
         GameRun.Do("tap LoginWnd UI_GuestLogin");
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<CreateRoleWnd>.g_Self != null, 10));
-        GameRun.Do("tap CreateRoleWnd UI_DecideCharBtn");
-        // The sign-in tests' country, which leads.
-        GameRun.Do("tap CreateRoleWnd UI_CountryBtn");
-        Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CountryObj>().Length > 0, 5));
-        GameRun.Do("tap CountryObj#1 UI_SelectCountry");
-        GameRun.Do("type CreateRoleWnd m_InputName Q" + (++g_Run) + DateTime.Now.Ticks % 100000);
-        GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
-        GameRun.Do("tap YesNoWnd UI_OK");
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10), GameRun.Look());
-        return server.Account(GData.g_PlayerData.GetAccountData.aid);
+        LoginTests.CreateRole(LoginTests.Unique("Q"));
+        TutorialTests.Skip();
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null && GeneralWnd<TutorialWnd>.g_Self == null, 10), GameRun.Look());
+        return GameRun.Server.Account(GData.g_PlayerData.GetAccountData.aid);
     }
 
     /// <summary>
