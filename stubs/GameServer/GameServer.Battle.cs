@@ -386,6 +386,7 @@ public partial class GameServer
             name = p.name == string.Empty ? CharOf(p).name[SystemLanguage.English] : p.name, country = p.country, charXid = p.character,
         }).ToArray();
         Push(seat.m_Aid, finish);
+        if (score > 0) PushLeadCountry();
     }
 
     #region the player's requests in a battle

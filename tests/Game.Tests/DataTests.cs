@@ -1,11 +1,21 @@
+using System;
 using System.IO;
 using System.Xml;
 using Jalbevo;
 using UnityEngine;
 using Xunit;
 
-public class DataTests
+public class DataTests : IDisposable
 {
+    /// <summary>
+    /// The tests load tables of their own; the shipped ones come back for the tests after them.
+    /// </summary>
+    public void Dispose()
+    {
+        Resources.Folder = Path.Combine(GameRun.Root, "001_CompleteProject", "Resources");
+        XmlData.ReadXmlData(name => new XmlTextReader(new StringReader(Resources.Load<TextAsset>("setting/" + name).text)));
+    }
+
     static XmlTextReader Xml(string rows) { return new XmlTextReader(new StringReader("<root>" + rows + "</root>")); }
 
     [Fact]
