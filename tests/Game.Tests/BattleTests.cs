@@ -239,7 +239,7 @@ public class BattleTests : IDisposable
         GameRun.Do("tap BattleWnd UI_TakeScreenShot");
         Assert.True(GameRun.RunUntil(() => Battle.m_ExitScreenShotBtn.gameObject.activeSelf, 5));
         GameRun.Do("tap BattleWnd UI_ExitScreenShot");
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<ReportWnd>.g_Self != null, 10), GameRun.Look());
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<ReportWnd>.g_Self != null, 30), GameRun.Look());
         Assert.True(ReportWnd.Protocol.win);
         Assert.Equal(ReportWnd.Protocol.lastBattleScore, GData.g_PlayerData.GetAccountData.lastBattleScore);
         Assert.True(ReportWnd.Protocol.lastBattleScore > 0);

@@ -13,30 +13,12 @@ using Xunit;
 /// </summary>
 public class CharacterTests
 {
-    static int g_Run;
-
     /// <summary>
     /// A first start that creates a guest with the first character (Cat) and the starting boss.
     /// </summary>
     static void Lobby()
     {
-        GameRun.Start(fresh: true);
-        var server = GameRun.Server;
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<LanguageWnd>.g_Self != null, 10), GameRun.Look());
-        GameRun.Do("tap Button#1");
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<LoginWnd>.g_Self != null, 10));
-        GameRun.Do("tap LoginWnd UI_GuestLogin");
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<CreateRoleWnd>.g_Self != null, 10));
-        GameRun.Do("tap CreateRoleWnd UI_DecideCharBtn");
-        // The sign-in tests' country, so that it stays the leading one they expect.
-        GameRun.Do("tap CreateRoleWnd UI_CountryBtn");
-        Assert.True(GameRun.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CountryObj>().Length > 0, 5));
-        GameRun.Do("tap CountryObj#1 UI_SelectCountry");
-        GameRun.Do("type CreateRoleWnd m_InputName C" + (++g_Run) + DateTime.Now.Ticks % 100000);
-        GameRun.Do("tap CreateRoleWnd UI_DecideNameBtn");
-        GameRun.Do("tap YesNoWnd UI_OK");
-        TutorialTests.Skip();
-        Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10), GameRun.Look());
+        BattleTests.NewGuest();
         Assert.Equal(1u, Account.play_character);
     }
 

@@ -310,7 +310,8 @@ public class FriendTests
             Befriend(a, b);
             a.Data.GetAccountData.this_score = 1000000;
             a.Data.GetAccountData.last_score = 1000000;
-            a.Data.GetAccountData.best_irairabou = 1000000;
+            // A maze record is the time left of the maze's (_VALUE_ 219): all of it is the best.
+            a.Data.GetAccountData.best_irairabou = _VALUE_.GetValue(219);
             b.Data.GetAccountData.best_collect_coin = 1000000;
             SignIn(b);
             Tap("tap MainWnd UI_Rank", () => GData.g_PlayerData.m_RankCountryThisWeek != null && GeneralWnd<LoadingWnd>.g_Self == null);
