@@ -363,9 +363,7 @@ public partial class GameServer
         var player = m_Players[seat.m_Aid];
         var account = player.GetAccountData;
         int coin = seat.m_UI.coin, score = seat.m_UI.score;
-        account.freepoint += coin;
-        account.totalpoint += coin;
-        account.quest_totalpoint += coin;
+        AddFreeCoins(account, coin);
         player.Score += score;
         account.lastBattleCoin = coin;
         account.lastBattleScore = score;
@@ -557,9 +555,7 @@ public partial class GameServer
         bool bonus = b != null && b.m_Mode != B2C_CreateBattle.Mode.Single && b.m_Mode != B2C_CreateBattle.Mode.Tutorial1
             && b.m_Mode != B2C_CreateBattle.Mode.Tutorial2 && account.share_screen_shot.Date != DateTime.Now.Date;
         int add = bonus ? _VALUE_.GetValue(4) : 0;
-        account.freepoint += add;
-        account.totalpoint += add;
-        account.quest_totalpoint += add;
+        AddFreeCoins(account, add);
         account.share_screen_shot = DateTime.Now;
         ++account.total_screen_shot;
         ++account.quest_screen_shot;
@@ -581,9 +577,7 @@ public partial class GameServer
         var check = CheckActionTask.Check(player, protocol);
         if (check == RESULT.OK)
         {
-            account.freepoint += account.lastBattleCoin;
-            account.totalpoint += account.lastBattleCoin;
-            account.quest_totalpoint += account.lastBattleCoin;
+            AddFreeCoins(account, account.lastBattleCoin);
             player.Score += account.lastBattleScore;
             account.lastBattleCoin = account.lastBattleScore = 0;
             ++account.total_advertise;

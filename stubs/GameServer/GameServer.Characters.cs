@@ -32,6 +32,9 @@ public partial class GameServer
         return data;
     }
 
+    /// <summary>
+    /// Coins the player earned (not paid for): free, total and the day's quest count.
+    /// </summary>
     static void AddFreeCoins(DB_ACCOUNT_DATA account, int coins)
     {
         account.freepoint += coins;

@@ -300,13 +300,6 @@ public partial class GameServer
 
     #region game: Facebook invites and the gift box
 
-    static void AddCoins(DB_ACCOUNT_DATA a, int coins)
-    {
-        a.freepoint += coins;
-        a.totalpoint += coins;
-        a.quest_totalpoint += coins;
-    }
-
     /// <summary>
     /// Each recipient counts one invite; each milestone (_VALUE_ 501–506) passed gives its coins
     /// (511–516), but the last gives the character (_VALUE_ 500) instead while the player lacks it.
@@ -331,7 +324,7 @@ public partial class GameServer
                 if (i == FB_INVITE_DEFINE.TotalNum - 1 && !player.HaveCharacter(xid))
                     player.UpdateData(character = new DB_CHARACTER_DATA { uid = a.aid * 1000 + xid, aid = a.aid, xid = xid });
                 else
-                    AddCoins(a, FB_INVITE_DEFINE.Coins[i]);
+                    AddFreeCoins(a, FB_INVITE_DEFINE.Coins[i]);
             }
         }
         Reply(e, new B2C_FBInvite { result = (uint)check, data = player.AccountFBInviteData, charData = character });
@@ -356,7 +349,7 @@ public partial class GameServer
                 {
                     case GIFT_TYPE.GET_GOLD:
                     case GIFT_TYPE.GET_EVOL_GEM:
-                        AddCoins(a, slot.Item3);
+                        AddFreeCoins(a, slot.Item3);
                         break;
                     case GIFT_TYPE.GET_CHARACTER:
                         if (player.HaveCharacter(slot.Item2)) break;
