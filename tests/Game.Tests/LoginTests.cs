@@ -12,16 +12,16 @@ public class LoginTests
     static int g_Run;
 
     /// <summary>
-    /// A first start with English chosen, at the login window.
+    /// A first start with a language chosen (English, the first button), at the login window.
     /// </summary>
-    internal static void StartAtLogin(bool fresh = true)
+    internal static void StartAtLogin(bool fresh = true, string language = "Button#1")
     {
         GameRun.Start(fresh);
         var server = GameRun.Server;
         if (fresh)
         {
             Assert.True(GameRun.RunUntil(() => GeneralWnd<LanguageWnd>.g_Self != null, 10), GameRun.Look());
-            GameRun.Do("tap Button#1");
+            GameRun.Do("tap " + language);
         }
         Assert.True(GameRun.RunUntil(() => GeneralWnd<LoginWnd>.g_Self != null, 10));
     }
@@ -78,6 +78,18 @@ public class LoginTests
         // The lobby takes taps.
         Assert.DoesNotContain(PlayerConsole.Blocked, GameRun.Do("tap MainWnd UI_Character"));
         Assert.True(GameRun.RunUntil(() => GeneralWnd<CharWnd>.g_Self != null, 5));
+    }
+
+    [Fact]
+    public void JapaneseChosenShowsTheTablesTexts()
+    {
+        StartAtLogin(language: "Button#3");
+        Assert.Equal(SystemLanguage.Japanese, GameMainObj.GetLanguage);
+        GameRun.Do("tap LoginWnd UI_GuestLogin");
+        string name = Unique("J");
+        CreateRole(name);
+        AssertLobby(name);
+        Assert.Contains(_STRINGDATA_.GetString(SystemLanguage.English, 117), GameRun.Look());
     }
 
     [Fact]
