@@ -27,6 +27,8 @@ static class GameRun
         PlayerPrefs.FilePath = Path.Combine(AppContext.BaseDirectory, "game-tests-prefs.txt");
         if (fresh) File.Delete(PlayerPrefs.FilePath);
         PlayerPrefs.Reload();
+        // A new process starts at normal time.
+        Time.timeScale = 1;
         GData.g_PlayerData = null;
         Scenes.Register(stageEditor);
         SceneManager.Open("dcm");

@@ -31,6 +31,14 @@ public class TutorialTests
         Click("Tutorial_0020");
         At("Tutorial_0030");
         GameRun.Do("tap BattleWnd UI_TakeScreenShot");
+        RunStepsFromFire();
+    }
+
+    /// <summary>
+    /// The steps from "This is fire" to the lobby.
+    /// </summary>
+    static void RunStepsFromFire()
+    {
         Click("Tutorial_0040");
         At("Tutorial_0050");
         GameRun.Do("tap TutorialWnd UI_BeginDragPad1 200,200");
@@ -89,6 +97,21 @@ public class TutorialTests
         var account = ResumeAtLobby();
         Assert.Equal("Tutorial_9998", account.tutorial);
         Assert.False(account.skip_tutorial);
+    }
+
+    [Fact]
+    public void RestartAfterTheCameraStepGoesOnToLobby()
+    {
+        NewPlayer();
+        Click("Tutorial_0010");
+        Click("Tutorial_0020");
+        At("Tutorial_0030");
+        GameRun.Do("tap BattleWnd UI_TakeScreenShot");
+        var account = GameRun.Server.Account(GData.g_PlayerData.GetAccountData.aid).GetAccountData;
+        Assert.True(GameRun.RunUntil(() => account.tutorial == "Tutorial_0030", 10));
+        LoginTests.StartAtLogin(fresh: false);
+        RunStepsFromFire();
+        Assert.Equal("Tutorial_9998", ResumeAtLobby().tutorial);
     }
 
     [Fact]
