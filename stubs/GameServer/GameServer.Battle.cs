@@ -354,8 +354,9 @@ public partial class GameServer
     }
 
     /// <summary>
-    /// Ends the battle for the player: the battle's coins and score go to the account and its last
-    /// battle (with the other players); a Multiple battle counts the player's part.
+    /// Ends the battle for the player: the battle's coins and score go to the account (its score
+    /// also to the week's and the day's) and its last battle (with the other players); a Multiple
+    /// battle counts the player's part.
     /// </summary>
     void Finish(Battle b, Seat seat, bool win, bool timeUp)
     {
@@ -365,6 +366,8 @@ public partial class GameServer
         int coin = seat.m_UI.coin, score = seat.m_UI.score;
         AddFreeCoins(account, coin);
         player.Score += score;
+        account.this_score += score;
+        account.quest_score += score;
         account.lastBattleCoin = coin;
         account.lastBattleScore = score;
         account.last_battle_players = b.m_Seats.Where(s => s != seat).Select(s => s.m_Self.name).ToArray();

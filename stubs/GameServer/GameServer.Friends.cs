@@ -9,6 +9,8 @@
 // - A ranking may be kept by the client for RankMinutes minutes.
 // - A place in a ranking is one more than the number of players with a higher value, so ties
 //   share it; a week's ranking reads the accounts' this_score and last_score.
+// - A week starts on WeekStart (Sunday, where RankWnd's countdown ends) at 00:00: each account's
+//   this_score then becomes its last_score and this_score starts again from 0.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +24,7 @@ public partial class GameServer
     const int FriendGiftDays = 7;
     const int InviteDays = 7;
     const int RankMinutes = 1;
+    const DayOfWeek WeekStart = DayOfWeek.Sunday;
 
     /// <summary>
     /// The last uid given to a friend record, an invitation or a gift.
@@ -32,6 +35,27 @@ public partial class GameServer
     /// The account with this aid, for acting on another account's data (the tests use it).
     /// </summary>
     public PlayerDataCache Account(long aid) { return m_Players[aid]; }
+
+    /// <summary>
+    /// The start of the week that holds the time; m_Week is the week the scores count for.
+    /// </summary>
+    static DateTime WeekOf(DateTime time) { return time.Date.AddDays(-(((int)time.DayOfWeek - (int)WeekStart + 7) % 7)); }
+    DateTime m_Week = WeekOf(DateTime.Now);
+
+    /// <summary>
+    /// Once a new week has started, every account's week score becomes last week's.
+    /// </summary>
+    public void RollWeek(DateTime now)
+    {
+        var week = WeekOf(now);
+        if (week <= m_Week) return;
+        foreach (var a in Players.Select(p => p.GetAccountData))
+        {
+            a.last_score = a.this_score;
+            a.this_score = 0;
+        }
+        m_Week = week;
+    }
 
     long[] FacebookFriends(PlayerDataCache player, string token)
     {

@@ -3,6 +3,7 @@
 // Values the code does not name: a claimed quest adds 1 to the day's activity (quest_active); a
 // coin reward is free coins (freepoint, totalpoint, quest_totalpoint) as an ad's are; a
 // character reward's uid is aid * 1000 + xid, as at role creation.
+using System;
 using System.Collections;
 using System.Linq;
 using Jalbevo;
@@ -12,10 +13,11 @@ public partial class GameServer
     const int QUEST_ACTIVE_ADD = 1;
 
     /// <summary>
-    /// Daily resets of the signed-in players, pushed as the day changes.
+    /// Daily resets of the signed-in players, pushed as the day changes, and the week's roll.
     /// </summary>
     protected void LateUpdate()
     {
+        RollWeek(DateTime.Now);
         foreach (var pair in m_Connections.ToArray())
         {
             var reset = Reset(pair.Value.m_Player, new B2C_Reset());

@@ -159,6 +159,10 @@ public class BattleTests : IDisposable
         Tap<BossInfoObj>(o => o.Xid == GData.g_PlayerData.GetAccountData.play_boss, "UI_SingleBattle");
         AssertBattle(GData.g_PlayerData.GetAccountData.play_boss);
         Assert.True(Battle.m_Self.IsBoss());
+        // The stage's characters to chase, and the battle goes on.
+        Assert.Contains(Battle.m_Objects.Values, o => o is CharacterObj && o != Battle.m_Self);
+        GameRun.RunUntil(() => false, 5);
+        Assert.Equal(B2C_UpdateBattle.State.Keep, Battle.State);
     }
 
     [Fact]
@@ -192,46 +196,39 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
-    public void PickupsThenTheBossKilledByBulletsFinishesWon()
+    public void PickupsThenTheBossKilledByCastsFinishesWon()
     {
-        // All matter is Fire and a bullet kills the boss at once (the stand-in shares the tables
-        // with the game here).
-        StartFromStageCard(() =>
-        {
-            var stage = XmlData<uint, _STAGE_>.GetData(1);
-            var hit = XmlData<uint, _SKILL_>.GetData(XmlData<uint, _CHARACTER_>.GetData(1).skill).hit_param;
-            int[] probs = stage.m_MatterProbs;
-            var damage = hit[0];
-            m_Restore = () => { stage.m_MatterProbs = probs; hit[0] = damage; };
-            stage.m_MatterProbs = new[] { 1, 0, 0, 0, 0 };
-            hit[0] = 1000;
-        });
+        StartFromStageCard();
         var self = Battle.m_Self;
         var boss = Battle.m_Objects.Values.First(o => o.IsBoss());
-        Vector3 pad2 = GameMainObj.g_Self.m_MainCamera.WorldToScreenPoint(Battle.m_Pad2.transform.position);
-        // Fire matter picked up, then a bullet at the boss when it comes near (a revive by ad if it
-        // comes first), until it falls.
+        var camera = GameMainObj.g_Self.m_MainCamera;
+        Vector3 pad2 = camera.WorldToScreenPoint(Battle.m_Pad2.transform.position);
+        Vector3 skill = camera.WorldToScreenPoint(Battle.m_SkillIcons[0].transform.position);
+        // Matter picked up while the boss is far; near, the skill button's Fire Ball and a main
+        // cast with a Fire at it (a revive by ad when it comes first), until it falls.
         Assert.True(GameRun.RunUntil(() =>
         {
-            var fire = Battle.m_Objects.Values.Where(o => o.m_Data.color == (byte)DB_StageObj.Color.Fire)
+            var matter = Battle.m_Objects.Values.Where(o => o.m_Data.color >= (byte)DB_StageObj.Color.Fire && o.m_Data.color <= (byte)DB_StageObj.Color.Teleport)
                 .OrderBy(o => (o.Transform.position - self.Transform.position).sqrMagnitude).FirstOrDefault();
             if (self.IsStone())
             {
                 GameRun.Do("tap BattleWnd UI_ReviveBtn");
                 GameRun.Do("tap ReviveWnd UI_ADBtn");
             }
-            else if (!self.HaveMatter(DB_StageObj.Color.Fire))
-            {
-                if (fire != null) PadTowards(fire.Transform.position);
-            }
-            else if ((boss.Transform.position - self.Transform.position).magnitude < 700)
+            else if ((boss.Transform.position - self.Transform.position).magnitude < 600)
             {
                 Vector2 screen = ScreenDirection(boss.Transform.position);
-                GameRun.Do("tap BattleWnd UI_Pad2Press " + (int)pad2.x + "," + (int)pad2.y);
-                GameRun.Do("tap BattleWnd UI_Pad2Release " + (int)(pad2.x + screen.x) + "," + (int)(pad2.y + screen.y));
+                GameRun.Do("tap BattleWnd UI_PressSkill0 " + (int)skill.x + "," + (int)skill.y);
+                GameRun.Do("tap BattleWnd UI_CastSkill0 " + (int)(skill.x + screen.x) + "," + (int)(skill.y + screen.y));
+                if (self.HaveMatter(DB_StageObj.Color.Fire))
+                {
+                    GameRun.Do("tap BattleWnd UI_Pad2Press " + (int)pad2.x + "," + (int)pad2.y);
+                    GameRun.Do("tap BattleWnd UI_Pad2Release " + (int)(pad2.x + screen.x) + "," + (int)(pad2.y + screen.y));
+                }
             }
+            else if (matter != null) PadTowards(matter.Transform.position);
             return Battle.State == B2C_UpdateBattle.State.KillBoss;
-        }, 50), GameRun.Look());
+        }, 55), GameRun.Look());
         Assert.NotEqual("0", Battle.m_Score.text);
         Assert.True(BattleWnd.KillingBoss);
 
@@ -253,6 +250,16 @@ public class BattleTests : IDisposable
         GameRun.Do("tap ReportWnd UI_AdBtn");
         GameRun.Do("tap YesNoWnd UI_OK");
         Assert.Contains(_STRINGDATA_.GetString(SystemLanguage.English, (uint)RESULT.NO_ADDITION_SCORE_OR_COIN), GameRun.Look());
+
+        // The battle's score counts for this week's ranking and the day's Score quest, as the next
+        // start shows them.
+        long aid = GData.g_PlayerData.GetAccountData.aid;
+        GameRun.Start(fresh: false);
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10), GameRun.Look());
+        Assert.Equal(add, GData.g_PlayerData.GetQuestValue(_QUEST_.Type.Score));
+        Accounts.Tap("tap MainWnd UI_Rank", () => GData.g_PlayerData.m_RankCountryThisWeek != null && GeneralWnd<LoadingWnd>.g_Self == null);
+        Accounts.Tap("tap RankWnd UI_PlayerBtn", () => GData.g_PlayerData.m_RankPlayerThisWeek != null);
+        Assert.Equal(add, GData.g_PlayerData.m_RankPlayerThisWeek.ranks.First(r => r.aid == aid).this_score);
     }
 
     [Fact]

@@ -302,6 +302,21 @@ public class FriendTests
     }
 
     [Fact]
+    public void NewWeekMakesThisWeeksScoreLastWeeks()
+    {
+        using (var a = Peer.Create("W"))
+        {
+            var account = a.Data.GetAccountData;
+            account.this_score = 30;
+            GameRun.Server.RollWeek(DateTime.Now);
+            Assert.Equal(30, account.this_score);
+            GameRun.Server.RollWeek(DateTime.Now.AddDays(7));
+            Assert.Equal(30, account.last_score);
+            Assert.Equal(0, account.this_score);
+        }
+    }
+
+    [Fact]
     public void RankingsEachTabAndWeek()
     {
         using (var a = Peer.Create("A"))
