@@ -37,9 +37,12 @@ public partial class GameServer
     public PlayerDataCache Account(long aid) { return m_Players[aid]; }
 
     /// <summary>
-    /// The start of the week that holds the time; m_Week is the week the scores count for.
+    /// The start of the week that holds the time.
     /// </summary>
     static DateTime WeekOf(DateTime time) { return time.Date.AddDays(-(((int)time.DayOfWeek - (int)WeekStart + 7) % 7)); }
+    /// <summary>
+    /// The start of the week that this_score counts for.
+    /// </summary>
     DateTime m_Week = WeekOf(DateTime.Now);
 
     /// <summary>
@@ -47,14 +50,13 @@ public partial class GameServer
     /// </summary>
     public void RollWeek(DateTime now)
     {
-        var week = WeekOf(now);
-        if (week <= m_Week) return;
+        if (now < m_Week.AddDays(7)) return;
         foreach (var a in Players.Select(p => p.GetAccountData))
         {
             a.last_score = a.this_score;
             a.this_score = 0;
         }
-        m_Week = week;
+        m_Week = WeekOf(now);
     }
 
     long[] FacebookFriends(PlayerDataCache player, string token)
