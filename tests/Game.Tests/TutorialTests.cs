@@ -27,11 +27,19 @@ public class TutorialTests
     /// </summary>
     static void RunSteps()
     {
+        RunStepsToCamera();
+        RunStepsFromFire();
+    }
+
+    /// <summary>
+    /// The steps up to the camera's, its photo taken.
+    /// </summary>
+    static void RunStepsToCamera()
+    {
         Click("Tutorial_0010");
         Click("Tutorial_0020");
         At("Tutorial_0030");
         GameRun.Do("tap BattleWnd UI_TakeScreenShot");
-        RunStepsFromFire();
     }
 
     /// <summary>
@@ -103,10 +111,7 @@ public class TutorialTests
     public void RestartAfterTheCameraStepGoesOnToLobby()
     {
         NewPlayer();
-        Click("Tutorial_0010");
-        Click("Tutorial_0020");
-        At("Tutorial_0030");
-        GameRun.Do("tap BattleWnd UI_TakeScreenShot");
+        RunStepsToCamera();
         var account = GameRun.Server.Account(GData.g_PlayerData.GetAccountData.aid).GetAccountData;
         Assert.True(GameRun.RunUntil(() => account.tutorial == "Tutorial_0030", 10));
         LoginTests.StartAtLogin(fresh: false);
