@@ -1,6 +1,7 @@
 // Stand-in for the Twitter kit (Fabric.Twitter) and the TwitterAPI helper the game calls: signing in
 // succeeds at once as a local test user whose token names that user (the game-server stand-in keys
-// the account by it); a tweet is not sent and reports failure.
+// the account by it); a tweet from a signed-in session is posted at once: its text and the picture's
+// size go to the output.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -53,11 +54,13 @@ public class TwitterAPI
     public static TwitterAPI API { get; } = new TwitterAPI();
 
     /// <summary>
-    /// No network here: the tweet is not posted.
+    /// Posted when a session is signed in, else refused.
     /// </summary>
     public IEnumerator PostTweet(Texture2D picture, string text, Action<bool> callback)
     {
-        callback(false);
+        if (Fabric.Twitter.Twitter.Session != null)
+            Debug.Log("Tweet posted: " + text + " (picture " + picture.width + "x" + picture.height + ")");
+        callback(Fabric.Twitter.Twitter.Session != null);
         yield break;
     }
 }

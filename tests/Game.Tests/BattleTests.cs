@@ -20,17 +20,17 @@ public class BattleTests : IDisposable
     public void Dispose() { m_Restore(); }
 
     /// <summary>
-    /// A new guest playing the first character (the Cat, whose main skill is a bullet), in the
-    /// lobby.
+    /// A new guest (or the login that the button names) playing the first character (the Cat,
+    /// whose main skill is a bullet), in the lobby.
     /// </summary>
-    internal static void NewGuest()
+    internal static void NewGuest(string login = "UI_GuestLogin")
     {
         GameRun.Start(true);
         var server = GameRun.Server;
         Assert.True(GameRun.RunUntil(() => GeneralWnd<LanguageWnd>.g_Self != null, 10));
         GameRun.Do("tap Button#1");
         Assert.True(GameRun.RunUntil(() => GeneralWnd<LoginWnd>.g_Self != null, 10));
-        GameRun.Do("tap LoginWnd UI_GuestLogin");
+        GameRun.Do("tap LoginWnd " + login);
         Assert.True(GameRun.RunUntil(() => GeneralWnd<CreateRoleWnd>.g_Self != null, 10));
         GameRun.Do("tap CreateRoleWnd UI_DecideCharBtn");
         // The sign-in tests' country, so that it stays the leading one they expect.
@@ -77,9 +77,9 @@ public class BattleTests : IDisposable
         Assert.True(GameRun.RunUntil(() => GData.g_PlayerData.GetTime() > Battle.Ready, 10));
     }
 
-    static void StartFromStageCard(Action tweak = null)
+    static void StartFromStageCard(Action tweak = null, string login = "UI_GuestLogin")
     {
-        NewGuest();
+        NewGuest(login);
         if (tweak != null) tweak();
         OpenCard("UI_StageBtn", 1);
         Tap<StageInfoObj>(o => o.Xid == 1, "UI_SingleBattle");
@@ -198,7 +198,9 @@ public class BattleTests : IDisposable
     [Fact]
     public void PickupsThenTheBossKilledByCastsFinishesWon()
     {
-        StartFromStageCard();
+        Environment.SetEnvironmentVariable("TWITTER_TEST_USER", LoginTests.Unique("twkill"));
+        Fabric.Twitter.Twitter.LogOut();
+        StartFromStageCard(login: "UI_TwitterLogin");
         var self = Battle.m_Self;
         var boss = Battle.m_Objects.Values.First(o => o.IsBoss());
         var camera = GameMainObj.g_Self.m_MainCamera;
@@ -232,10 +234,19 @@ public class BattleTests : IDisposable
         Assert.NotEqual("0", Battle.m_Score.text);
         Assert.True(BattleWnd.KillingBoss);
 
-        // Slow motion, the screenshot, then out of it to the report.
+        // Slow motion, the screenshot shared to Twitter (the server counts it), normal time again
+        // and the report.
+        long aid = GData.g_PlayerData.GetAccountData.aid;
+        var account = GameRun.Server.Account(aid).GetAccountData;
+        int shots = account.total_screen_shot;
         GameRun.Do("tap BattleWnd UI_TakeScreenShot");
-        Assert.True(GameRun.RunUntil(() => Battle.m_ExitScreenShotBtn.gameObject.activeSelf, 5));
-        GameRun.Do("tap BattleWnd UI_ExitScreenShot");
+        Assert.True(GameRun.RunUntil(() => Battle.m_ShareScreenShotBtn_Twitter.gameObject.activeSelf, 5));
+        GameRun.Do("tap BattleWnd UI_ShareScreenShot_Twitter");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<TipWnd>.g_Self != null, 5));
+        Assert.Contains(_STRINGDATA_.GetString(SystemLanguage.English, 46u), GameRun.Look());
+        Assert.Equal(shots + 1, account.total_screen_shot);
+        GameRun.Do("tap TipWnd UI_OK");
+        Assert.Equal(1f, Time.timeScale);
         Assert.True(GameRun.RunUntil(() => GeneralWnd<ReportWnd>.g_Self != null, 30), GameRun.Look());
         Assert.True(ReportWnd.Protocol.win);
         Assert.Equal(ReportWnd.Protocol.lastBattleScore, GData.g_PlayerData.GetAccountData.lastBattleScore);
@@ -253,7 +264,6 @@ public class BattleTests : IDisposable
 
         // The battle's score counts for this week's ranking and the day's Score quest, as the next
         // start shows them.
-        long aid = GData.g_PlayerData.GetAccountData.aid;
         GameRun.Start(fresh: false);
         Assert.True(GameRun.RunUntil(() => GeneralWnd<MainWnd>.g_Self != null, 10), GameRun.Look());
         Assert.Equal(add, GData.g_PlayerData.GetQuestValue(_QUEST_.Type.Score));
