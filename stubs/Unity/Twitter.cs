@@ -58,9 +58,10 @@ public class TwitterAPI
     /// </summary>
     public IEnumerator PostTweet(Texture2D picture, string text, Action<bool> callback)
     {
-        if (Fabric.Twitter.Twitter.Session != null)
+        bool posted = Fabric.Twitter.Twitter.Session != null;
+        if (posted)
             Debug.Log("Tweet posted: " + text + " (picture " + picture.width + "x" + picture.height + ")");
-        callback(Fabric.Twitter.Twitter.Session != null);
+        callback(posted);
         yield break;
     }
 }
