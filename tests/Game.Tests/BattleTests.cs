@@ -206,8 +206,8 @@ public class BattleTests : IDisposable
         var camera = GameMainObj.g_Self.m_MainCamera;
         Vector3 pad2 = camera.WorldToScreenPoint(Battle.m_Pad2.transform.position);
         Vector3 skill = camera.WorldToScreenPoint(Battle.m_SkillIcons[0].transform.position);
-        // Matter picked up while the boss is far; near, the skill button's Fire Ball and a main
-        // cast with a Fire at it (a revive by ad when it comes first), until it falls.
+        // Matter picked up first and while the boss is far; near, the skill button's Fire Ball and
+        // a main cast with a Fire at it (a revive by ad when it comes first), until it falls.
         Assert.True(GameRun.RunUntil(() =>
         {
             var matter = Battle.m_Objects.Values.Where(o => o.m_Data.color >= (byte)DB_StageObj.Color.Fire && o.m_Data.color <= (byte)DB_StageObj.Color.Teleport)
@@ -217,7 +217,7 @@ public class BattleTests : IDisposable
                 GameRun.Do("tap BattleWnd UI_ReviveBtn");
                 GameRun.Do("tap ReviveWnd UI_ADBtn");
             }
-            else if ((boss.Transform.position - self.Transform.position).magnitude < 600)
+            else if ((boss.Transform.position - self.Transform.position).magnitude < 600 && Battle.m_Score.text != "0")
             {
                 Vector2 screen = ScreenDirection(boss.Transform.position);
                 GameRun.Do("tap BattleWnd UI_PressSkill0 " + (int)skill.x + "," + (int)skill.y);
@@ -234,13 +234,14 @@ public class BattleTests : IDisposable
         Assert.NotEqual("0", Battle.m_Score.text);
         Assert.True(BattleWnd.KillingBoss);
 
-        // Slow motion, the screenshot shared to Twitter (the server counts it), normal time again
-        // and the report.
+        // Slow motion, the screenshot shared to Twitter once the battle's finish has come, as a
+        // user's share comes (a kill's update after normal time would start the slow motion
+        // again), the share counted by the server, normal time again and the report.
         long aid = GData.g_PlayerData.GetAccountData.aid;
         var account = GameRun.Server.Account(aid).GetAccountData;
         int shots = account.total_screen_shot;
         GameRun.Do("tap BattleWnd UI_TakeScreenShot");
-        Assert.True(GameRun.RunUntil(() => Battle.m_ShareScreenShotBtn_Twitter.gameObject.activeSelf, 5));
+        Assert.True(GameRun.RunUntil(() => Battle.m_ShareScreenShotBtn_Twitter.gameObject.activeSelf && GData.g_PlayerData.GetAccountData.lastBattleScore > 0, 5));
         GameRun.Do("tap BattleWnd UI_ShareScreenShot_Twitter");
         Assert.True(GameRun.RunUntil(() => GeneralWnd<TipWnd>.g_Self != null, 5));
         Assert.Contains(_STRINGDATA_.GetString(SystemLanguage.English, 46u), GameRun.Look());
