@@ -108,6 +108,7 @@ public class AchieveObj : GeneralObj
 			m_AchieveName.text = cur.name[GameMainObj.GetLanguage];
 			m_Value.text = cur.need + "/" + cur.need;
 			m_Bar.fillAmount = 1f;
+			m_HeadBg.gameObject.SetActive(false);
 			m_UndoneText.gameObject.SetActive(false);
 			m_DoneText.gameObject.SetActive(true);
 			m_GetBtn.SetActive(false);
@@ -117,6 +118,7 @@ public class AchieveObj : GeneralObj
 		}
 		else
 		{
+			m_HeadBg.gameObject.SetActive(false);
 			m_UndoneText.gameObject.SetActive(false);
 			m_DoneText.gameObject.SetActive(false);
 			m_GetBtn.SetActive(false);
@@ -187,6 +189,7 @@ public class AchieveObj : GeneralObj
 			else m_Value.text = cur.need + "/" + cur.need;
 			m_AchieveName.text = cur.name[GameMainObj.GetLanguage];
 			m_Bar.fillAmount = 1f;
+			m_HeadBg.gameObject.SetActive(false);
 			m_UndoneText.gameObject.SetActive(false);
 			m_DoneText.gameObject.SetActive(true);
 			m_GetBtn.SetActive(false);
@@ -196,6 +199,7 @@ public class AchieveObj : GeneralObj
 		}
 		else
 		{
+			m_HeadBg.gameObject.SetActive(false);
 			m_UndoneText.gameObject.SetActive(false);
 			m_DoneText.gameObject.SetActive(false);
 			m_GetBtn.SetActive(false);
