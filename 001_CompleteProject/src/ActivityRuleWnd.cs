@@ -67,10 +67,12 @@ public class ActivityWnd : GeneralWnd<ActivityWnd>
     {
         var byPass = Resources.Load<GameObject>("ResGUI/PartyWnd/ActivityObj").GetComponent<ActivityObj>();
         // Old cards are destroyed in reverse index order. Destroy only takes effect at the end of
-        // the frame, so childCount still counts them during this call.
+        // the frame, so each card is first detached from the grid to keep it out of childCount.
         for (int i = m_Grid.childCount - 1; i >= 0; --i)
         {
-            Destroy(m_Grid.GetChild(i).gameObject);
+            Transform child = m_Grid.GetChild(i);
+            child.SetParent(null, false);
+            Destroy(child.gameObject);
         }
         int count = 0;
         foreach (var v in Jalbevo.XmlData<uint, Jalbevo._STAGE_>.All)
