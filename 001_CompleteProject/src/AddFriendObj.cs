@@ -41,6 +41,9 @@ public class AddFriendObj : GeneralObj
         if (data != null)
         {
             m_PlayerName.text = data.name;
+            m_Head.gameObject.SetActive(true);
+            m_Flag.gameObject.SetActive(true);
+            m_Class.gameObject.SetActive(true);
             TalvoviaTool.GetCountry(m_Flag, data.country);
             TalvoviaTool.GetClass(m_Class, data.ClassData.index);
             TalvoviaTool.GetHead(m_Head, data.play_character);
@@ -53,6 +56,7 @@ public class AddFriendObj : GeneralObj
         }
         else
         {
+            m_PlayerName.text = name;
             m_Head.gameObject.SetActive(false);
             m_Flag.gameObject.SetActive(false);
             m_Class.gameObject.SetActive(false);
