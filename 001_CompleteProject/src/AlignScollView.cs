@@ -275,8 +275,10 @@ public class AlignScollView : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
                 yield break;
 
             float t = Time.time - t0;
-            float sx = t <= tx ? v.x * t - Math.Sign(v.x) * 0.5f * m_Friction * t * t : 0.0f;
-            float sy = t <= ty ? v.y * t - Math.Sign(v.y) * 0.5f * m_Friction * t * t : 0.0f;
+            float cx = Math.Min(t, tx);
+            float cy = Math.Min(t, ty);
+            float sx = v.x * cx - Math.Sign(v.x) * 0.5f * m_Friction * cx * cx;
+            float sy = v.y * cy - Math.Sign(v.y) * 0.5f * m_Friction * cy * cy;
             m_Grid.transform.position = pos0 + new Vector3(sx, sy, 0);
             yield return null;
         }
