@@ -6,6 +6,8 @@ public class AudioManager : GeneralWnd<AudioManager>
 {
     // 当前BGM的唯一申请序号
     protected long m_BGMSerial;
+    // Intro source of the two-part BGM while it is still the current music.
+    private AudioSource m_BGMIntro;
     /// <summary>
     /// 0.75 when the channel is on and 0 when off; the value is recomputed from prefs before each
     /// play.
@@ -85,15 +87,20 @@ public class AudioManager : GeneralWnd<AudioManager>
             audio.loop = false;
             audio.clip = ac;
             audio.Play();
+            m_BGMIntro = audio;
 
             // Returns about 0.5 s before the clip ends so bgm2 starts with a slight overlap.
-            while (audio.isPlaying && (ac.length - audio.time) > 0.5f)
+            while (audio.isPlaying && serial == m_BGMSerial && (ac.length - audio.time) > 0.5f)
                 yield return null;
+
+            if (serial != m_BGMSerial)
+                audio.Stop();
         }
             
-        // Skips bgm2 if another PlayBGM call took over during the intro.
-        if (serial == m_BGMSerial)
+        // Skips bgm2 if another PlayBGM or StopBGM call took over during the intro.
+        if (serial == m_BGMSerial && m_BGMIntro == audio)
         {
+            m_BGMIntro = null;
             g_fBGMValue = IsOpenBGM ? 0.75f : 0f;
             ac = GameMainObj.Load<AudioClip>(bgm2);
             if (ac != null)
@@ -202,5 +209,8 @@ public class AudioManager : GeneralWnd<AudioManager>
         AudioSource audio = GetComponent<AudioSource>();
         audio.Stop();
         audio.clip = null;
+        if (m_BGMIntro != null)
+            m_BGMIntro.Stop();
+        m_BGMIntro = null;
     }
 }
