@@ -696,7 +696,10 @@ public class BattleWnd : GeneralWnd<BattleWnd>
             return;
         }
         if (m_Cooldown.enabled)
+        {
             AudioManager.g_Self.PlaySound("ResDATA/SOUND/warning");
+            return;
+        }
         Vector3 position = GameMainObj.g_Self.m_MainCamera.ScreenToWorldPoint((data as PointerEventData).pressPosition);
         m_Stick2.transform.position = new Vector3(position.x, position.y, m_Stick2.transform.position.z);
         m_Stick2.enabled = true;
@@ -1194,7 +1197,11 @@ public class BattleWnd : GeneralWnd<BattleWnd>
                 yield break;
             }
             else
+            {
+                LoadingWnd.DestroyWnd();
+                TipWnd.Create(BantimeTool.GetString(45u));
                 yield break;
+            }
         }
     }
     public void UI_ShareScreenShot_Twitter()
@@ -1268,6 +1275,11 @@ public class BattleWnd : GeneralWnd<BattleWnd>
             {
                 LoadingWnd.DestroyWnd();
                 TipWnd.Create(BantimeTool.GetString(46u), () => { Time.timeScale = 1f; });
+            }
+            else
+            {
+                LoadingWnd.DestroyWnd();
+                TipWnd.Create(BantimeTool.GetString(45u));
             }
         }
         else
@@ -1702,8 +1714,8 @@ public class BattleWnd : GeneralWnd<BattleWnd>
             if (bossObj != null)
             {
                 int hp = bossObj.Hp;
-                // The label is one font size wide per digit group, from integer hp/10+1.
-                m_BossLifeText.rectTransform.sizeDelta = new Vector2(m_BossLifeText.fontSize * (hp / 10 + 1), m_BossLifeText.fontSize);
+                // The label is one font size wide per digit of hp.
+                m_BossLifeText.rectTransform.sizeDelta = new Vector2(m_BossLifeText.fontSize * hp.ToString().Length, m_BossLifeText.fontSize);
                 m_BossLifeText.text = hp.ToString();
                 BantimeTool.GetHead(m_BossLifeHead, bossObj.m_CharacterData.id);
                 m_BossLife.SetActive(bossObj.IsHighlighted());
@@ -1992,7 +2004,7 @@ public class BattleWnd : GeneralWnd<BattleWnd>
             // the map is replaced.
             if (!m_Objects.TryGetValue(e.aid, out o))
                 o = NewBattleObj(e);
-            objs.Add(e.aid, o);
+            objs[e.aid] = o;
             o.SetData(this, m_GeoData, e);
             o.gameObject.SetActive(true);
             o.transform.parent = m_Scene;
