@@ -151,11 +151,12 @@ public class CharInfoObj : GeneralObj, IDragHandler
         }
 
         // The fire cost icon comes from the character's skill record; with no record the icon is
-        // hidden and is not reactivated by a later SetData, while the count is still written.
+        // hidden, while the count is still written.
         _SKILL_ _skillFire = XmlData<uint, _SKILL_>.GetData(_character.skill);
         if (null != _skillFire)
         {
             m_FireIcon.GetIcon(_skillFire.item_icon);
+            m_FireIcon.gameObject.SetActive(true);
         }
         else
         {
