@@ -40,6 +40,7 @@ public class CharWnd : GeneralWnd<CharWnd>
     public CharWnd_Order NowOrder;
     public uint NowInfoXid { get; private set; }
     private GameObject NowInfoObj { get; set; }
+    private GameObject m_MovingInfoObj;
     public CharWnd_Page NowPage { get; private set; }
     public bool InfoMoveReady { get; private set; }
 
@@ -270,6 +271,9 @@ public class CharWnd : GeneralWnd<CharWnd>
         // Must come before the destroys; a running CreateObjs would otherwise add to m_Objs after
         // it is cleared, and Add would throw on a duplicate id.
         StopAllCoroutines();
+        if (m_MovingInfoObj != null)
+            Destroy(m_MovingInfoObj);
+        m_MovingInfoObj = null;
         Destroy(NowInfoObj);
 
         foreach (var obj in m_Objs.Values)
@@ -703,6 +707,7 @@ public class CharWnd : GeneralWnd<CharWnd>
 
         if (newObj == null)
             yield break;
+        m_MovingInfoObj = newObj;
 
         // Cleared only after the new entry exists, so a failed or out-of-range move leaves the
         // window ready; while false, ChangeInfoObj ignores further arrow presses.
@@ -740,6 +745,7 @@ public class CharWnd : GeneralWnd<CharWnd>
 
         Destroy(NowInfoObj);
         NowInfoObj = newObj;
+        m_MovingInfoObj = null;
         NowInfoXid = tarXid;
         SetArrow((m_CharXids.Count <= 1) ? Arrow_Type.None : (index == 0) ? Arrow_Type.Right : (index == m_CharXids.Count - 1) ? Arrow_Type.Left : Arrow_Type.Both);
         InfoMoveReady = true;
@@ -874,7 +880,7 @@ public class CharWnd : GeneralWnd<CharWnd>
     public void UI_StageBtn()
     {
         GeneralWnd<AudioManager>.g_Self.PlaySound("ResDATA/SOUND/OK");
-        if (NowPage != CharWnd_Page.StageList)
+        if (NowPage != CharWnd_Page.StageInfo)
             SetPage(CharWnd_Page.StageList, 0);
     }
 

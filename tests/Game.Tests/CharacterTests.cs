@@ -109,6 +109,18 @@ public class CharacterTests
         UseCard(1);
         Assert.True(GameRun.RunUntil(() => Account.play_character == 1, 5), GameRun.Look());
 
+        // A card swiped to the next one and left while it slides in leaves no card behind for the
+        // next card shown.
+        GameRun.Do("tap CharWnd SelectObj 1");
+        Assert.True(GameRun.RunUntil(() => GeneralWnd<CharWnd>.g_Self.InfoMoveReady, 5));
+        GeneralWnd<CharWnd>.g_Self.ChangeInfoObj(true);
+        GameRun.RunUntil(() => false, 0.1f);
+        GameRun.Do("tap CharWnd UI_ReturnBtn");
+        GameRun.Do("tap CharWnd SelectObj 1");
+        GameRun.RunUntil(() => false, 0.5f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<CharInfoObj>());
+        GameRun.Do("tap CharWnd UI_ReturnBtn");
+
         GameRun.Do("tap CharWnd UI_BossBtn");
         GameRun.RunUntil(() => false, 0.5f);
         Assert.Contains("1/2", GameRun.Look());
