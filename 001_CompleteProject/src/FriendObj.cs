@@ -49,6 +49,8 @@ public class FriendObj : GeneralObj
             m_PlayerName.text = info.name;
             m_Flag.GetCountry(info.country);
             m_Class.GetClass(info.ClassData.index);
+            m_Flag.gameObject.SetActive(true);
+            m_Class.gameObject.SetActive(true);
             m_FBHead.gameObject.SetActive(false);
             m_Head.gameObject.SetActive(false);
             // The social-network picture is used only while FriendWnd is open and reports this
