@@ -112,8 +112,11 @@ public class FriendWnd : GeneralWnd<FriendWnd>
     public FriendWnd_Page NowPage { get; private set; }
 
     private Dictionary<long, FriendObj> m_FriendObjs = new Dictionary<long, FriendObj>();
+    private Coroutine m_CreateFriendCo;
     private Dictionary<long, FriendInviteObj> m_InviteObjs = new Dictionary<long, FriendInviteObj>();
+    private Coroutine m_CreateInviteCo;
     private Dictionary<long, FBFriendObj> m_FBFriendObjs = new Dictionary<long, FBFriendObj>();
+    private Coroutine m_CreateFBFriendCo;
 
     /// <summary>
     /// Preference key holding a date string, read back in RefreshFBInvite with DateTime.TryParse.
@@ -243,9 +246,10 @@ public class FriendWnd : GeneralWnd<FriendWnd>
 
         // The old rows are destroyed at the start of CreateFriendObj, so every refresh rebuilds
         // the list from scratch.
-        StopCoroutine(CreateFriendObj());
+        if (m_CreateFriendCo != null)
+            StopCoroutine(m_CreateFriendCo);
 
-        StartCoroutine(CreateFriendObj());
+        m_CreateFriendCo = StartCoroutine(CreateFriendObj());
     }
 
     private void RefreshInvite()
@@ -256,9 +260,10 @@ public class FriendWnd : GeneralWnd<FriendWnd>
             return;
         }
 
-        StopCoroutine(CreateInviteObj());
+        if (m_CreateInviteCo != null)
+            StopCoroutine(m_CreateInviteCo);
 
-        StartCoroutine(CreateInviteObj());
+        m_CreateInviteCo = StartCoroutine(CreateInviteObj());
     }
     
     private void RefreshFBFriend()
@@ -271,9 +276,10 @@ public class FriendWnd : GeneralWnd<FriendWnd>
             return;
         }
 
-        StopCoroutine(CreateFBFriendObj());
+        if (m_CreateFBFriendCo != null)
+            StopCoroutine(m_CreateFBFriendCo);
 
-        StartCoroutine(CreateFBFriendObj());
+        m_CreateFBFriendCo = StartCoroutine(CreateFBFriendObj());
     }
 
     private void RefreshFBInvite()

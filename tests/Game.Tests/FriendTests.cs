@@ -229,11 +229,17 @@ public class FriendTests
             Assert.Empty(c.Data.GetFriendInviteDatas());
 
             a.Send(new C2B_Invite { name = b.Name });
+            c.Send(new C2B_Invite { name = b.Name });
             d.Send(new C2B_Invite { name = b.Name });
+            // Tapped again while its rows are still being made, the page lists each one once.
+            Tap("tap FriendWnd UI_InviteBtn");
+            Tap("tap FriendWnd UI_InviteBtn");
+            GameRun.RunUntil(() => false, 0.2f);
+            Assert.Equal(3, Live<FriendInviteObj>().Length);
             Tap("tap FriendWnd UI_AcceptAllInvite");
             Tap("tap YesNoWnd UI_OK");
-            AssertTip(string.Format(Text(199), 2));
-            Assert.Equal(2, GData.g_PlayerData.GetFriendDatas().Length);
+            AssertTip(string.Format(Text(199), 3));
+            Assert.Equal(3, GData.g_PlayerData.GetFriendDatas().Length);
             Assert.Single(d.Data.GetFriendDatas());
         }
     }
