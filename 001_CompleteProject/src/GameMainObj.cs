@@ -77,10 +77,14 @@ public class GameMainObj : GeneralWnd<GameMainObj>
 		GetCanvas = m_Canvas;
 
 		// Caps the width at 1280 and keeps the aspect ratio. 1920x1080 becomes 1280x720.
+		int height = Screen.height;
 		if (Screen.width > 1280)
-			Screen.SetResolution(1280, 1280 * Screen.height / Screen.width, true);
+		{
+			height = 1280 * Screen.height / Screen.width;
+			Screen.SetResolution(1280, height, true);
+		}
         // With an orthographic size of half the screen height, one world unit maps to one pixel.
-        m_EdgeCamera.orthographicSize = Screen.height / 2.0f;
+        m_EdgeCamera.orthographicSize = height / 2.0f;
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Input.multiTouchEnabled = false;
         Input.simulateMouseWithTouches = false;
@@ -242,6 +246,19 @@ public class GameMainObj : GeneralWnd<GameMainObj>
 		WWW version = new WWW(path + "version_1.0?v=" + DateTime.Now.Ticks);
 		while (!version.isDone)
 			yield return null;
+
+		if (!string.IsNullOrEmpty(version.error) || version.assetBundle == null)
+		{
+			XmlData.ReadXmlData ((string filename) => new XmlTextReader(new StringReader(Resources.Load<TextAsset>("setting/" + filename).text)));
+			_GEOMETRY_.Reader ((uint id) => Resources.Load<TextAsset>("geometry/" + id).text);
+			XmlData<_CONNECTION_>.Reader(new XmlTextReader(new StringReader(Resources.Load<TextAsset>("version/connection").text)));
+
+			GeneralWnd<PatchLoading>.DestroyWnd ();
+
+			OnPathcLoaded ();
+
+			yield break;
+		}
 		
 		_VERSION_.Reader (new XmlTextReader(new StringReader(version.assetBundle.LoadAsset<TextAsset>("version").text)));
 		XmlData<_CONNECTION_>.Reader(new XmlTextReader(new StringReader(version.assetBundle.LoadAsset<TextAsset>("connection").text)));
@@ -263,7 +280,9 @@ public class GameMainObj : GeneralWnd<GameMainObj>
 					continue;
 				}
 
-				g_AssetBundles.Add(wwws.Keys[j].id, wwws.Values[j].assetBundle);
+				var loaded = wwws.Values[j].assetBundle;
+				if (loaded != null)
+					g_AssetBundles.Add(wwws.Keys[j].id, loaded);
 				// Data tables are read again each time a bundle finishes while both the setting
 				// and geometry bundles are present. The release bundles take priority over the
 				// preview ones.
