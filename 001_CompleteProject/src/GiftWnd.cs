@@ -22,6 +22,8 @@ public class GiftWnd : GeneralWnd<GiftWnd>
     /// </summary>
     Dictionary<long, GiftObj> m_GiftObjs = new Dictionary<long, GiftObj>();
 
+    Coroutine m_CreateCo;
+
     public override void RefreshTextSelf()
     {
         base.RefreshTextSelf();
@@ -37,7 +39,9 @@ public class GiftWnd : GeneralWnd<GiftWnd>
             Destroy(obj.gameObject);
         m_GiftObjs.Clear();
 
-        StartCoroutine(CreateObjCo());
+        if (m_CreateCo != null)
+            StopCoroutine(m_CreateCo);
+        m_CreateCo = StartCoroutine(CreateObjCo());
     }
 
     protected override void Start()
