@@ -49,7 +49,7 @@ public class HorizonCulling : MonoBehaviour
 				{
 					// Corner of the renderer's world bounds for this sign pattern.
 					Vector3 vector = this.m_Renderers[j].bounds.center + Vector3.Scale(this.m_Renderers[j].bounds.extents, array[num]);
-					vector = this.m_Camera.transform.InverseTransformDirection(vector);
+					vector = this.m_Camera.transform.InverseTransformPoint(vector);
 					// The loop stops early at the first corner that is behind the camera or more
 					// than 10000 units off its view axis.
 					if (vector.z < 0f || vector.x * vector.x + vector.y * vector.y > 1E+08f)
