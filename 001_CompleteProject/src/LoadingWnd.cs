@@ -23,6 +23,7 @@ public class LoadingWnd : GeneralWnd<LoadingWnd>
 	{
 		base.Start ();
 		this.fStartTime = Time.time;
+		StartCoroutine(TextEffect());
 	}
 
 	protected IEnumerator TextEffect()
