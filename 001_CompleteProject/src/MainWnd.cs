@@ -246,8 +246,8 @@ public partial class MainWnd : GeneralWnd<MainWnd>
             if (GData.g_PlayerData.ClassData.need >= GData.g_PlayerData.NextClass.need)
             {
                 // If the next class needs no more than the current one, the span is zero or
-                // negative. The bar is set to 0 so the division below never runs on it.
-                m_ScoreBar.fillAmount = 0;
+                // negative. The bar is set full so the division below never runs on it.
+                m_ScoreBar.fillAmount = 1;
             }
             else
             {
