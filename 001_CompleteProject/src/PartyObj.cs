@@ -69,6 +69,7 @@ public class PartyObj : GeneralObj
             dis = Time.time - t1;
             yield return null;
         }
+        if (!refresh) { RefreshData(); }
         // Reset to zero so rounding in the lerp never leaves the card slightly turned.
         transform.eulerAngles = Vector3.zero;
         CanClick = true;
