@@ -49,16 +49,16 @@ public class PlayerRankObj : GeneralWnd<PlayerRankObj> {
 		{
 		case 1:
 			m_RankImage.sprite = m_1st;
-			// The medal shows based on data.score, not on the weekly score picked above.
-			m_RankImage.enabled = data.score > 0;
+			// The medal shows based on the weekly score picked above.
+			m_RankImage.enabled = score > 0;
 			break;
 		case 2:
 			m_RankImage.sprite = m_2nd;
-			m_RankImage.enabled = data.score > 0;
+			m_RankImage.enabled = score > 0;
 			break;
 		case 3:
 			m_RankImage.sprite = m_3rd;
-			m_RankImage.enabled = data.score > 0;
+			m_RankImage.enabled = score > 0;
 			break;
 		default:
 			m_RankImage.enabled = false;
