@@ -36,9 +36,10 @@ public class RankDescriptionWnd : GeneralWnd<RankDescriptionWnd> {
 			obj.SetData(xml);
 			obj.ObjShow(true);
 		}
-		// The list scrolls by one spacing per class index so the player's own class row comes into
-		// view.
-		m_Content.transform.position += new Vector3(0f, m_Content.spacing * GData.g_PlayerData.ClassData.index, 0f);
+		// The list scrolls by one row height plus spacing per class index so the player's own class
+		// row comes into view.
+		float rowStep = ((RectTransform)m_PreObj.transform).rect.height + m_Content.spacing;
+		m_Content.transform.position += new Vector3(0f, rowStep * GData.g_PlayerData.ClassData.index, 0f);
 	}
 	public			void	UI_Close ()
 	{
