@@ -40,6 +40,7 @@ public class RankWnd : GeneralWnd<RankWnd>
 
     protected Dictionary<Material, Material> m_GrayMats = new Dictionary<Material, Material>();
     protected List<GeneralObj> m_Objs = new List<GeneralObj>();
+    private int m_ShownRank;
 
     /// <summary>
     /// Gray copies are cached per source material, so each material is cloned at most once. They
@@ -180,6 +181,8 @@ public class RankWnd : GeneralWnd<RankWnd>
     /// </summary>
     public void SetData(M2C_RankCountry protocol)
     {
+        if (this == null)
+            return;
         m_Objs.Clear();
         // Old rows are destroyed before new ones are made, so the list only ever holds the current
         // protocol's rows.
@@ -228,6 +231,8 @@ public class RankWnd : GeneralWnd<RankWnd>
 
     public void SetData(M2C_RankPlayer protocol)
     {
+        if (this == null)
+            return;
         m_Objs.Clear();
         foreach (Transform T in m_Layout)
             Destroy(T.gameObject);
@@ -264,6 +269,8 @@ public class RankWnd : GeneralWnd<RankWnd>
 
     public void SetData(M2C_RankFriend protocol)
     {
+        if (this == null)
+            return;
         m_Objs.Clear();
         foreach (Transform T in m_Layout)
             Destroy(T.gameObject);
@@ -304,6 +311,8 @@ public class RankWnd : GeneralWnd<RankWnd>
 
     public void SetData(M2C_RankIrairabou protocol)
     {
+        if (this == null)
+            return;
         m_Objs.Clear();
         foreach (Transform T in m_Layout)
             Destroy(T.gameObject);
@@ -339,6 +348,8 @@ public class RankWnd : GeneralWnd<RankWnd>
 
     public void SetData(M2C_RankCollectCoin protocol)
     {
+        if (this == null)
+            return;
         m_Objs.Clear();
         foreach (Transform T in m_Layout)
             Destroy(T.gameObject);
@@ -378,6 +389,7 @@ public class RankWnd : GeneralWnd<RankWnd>
     /// </summary>
     protected void SetCurrentRank(int rank)
     {
+        m_ShownRank = rank;
         if (m_Page == Page.Country)
         {
             if (rank == 0)
@@ -727,8 +739,8 @@ public class RankWnd : GeneralWnd<RankWnd>
         }
         m_ActivityBtn.gameObject.SetActive(b);
 
-        // Resets the rank text for the current page before any data has loaded.
-        SetCurrentRank(9999);
+        // Redraws the rank text for the current page, which shows "--" before any data has loaded.
+        SetCurrentRank(m_ShownRank);
         SetDeadline();
     }
 
