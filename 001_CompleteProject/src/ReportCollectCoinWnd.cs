@@ -61,13 +61,13 @@ public class ReportCollectCoinWnd : GeneralWnd<ReportCollectCoinWnd>
 			case _ACHIEVE_.Get_Type.Ticket:
 				m_PreTicketObj.text = reward.getValue.ToString();
 				m_RewardObj1 = Instantiate( m_PreTicketObj.transform.parent.gameObject ) as GameObject;
-				m_RewardObj1.transform.position = new Vector3(m_PreCoinObj.transform.parent.position.x, m_RewardText1.transform.position.y, m_PreCoinObj.transform.parent.position.z);
+				m_RewardObj1.transform.position = new Vector3(m_PreTicketObj.transform.parent.position.x, m_RewardText1.transform.position.y, m_PreTicketObj.transform.parent.position.z);
 				break;
 				
 			case _ACHIEVE_.Get_Type.Character:
 				m_PreCharObj.GetHead((uint)reward.getValue);
 				m_RewardObj1 = Instantiate( m_PreCharObj.transform.parent.gameObject ) as GameObject;
-				m_RewardObj1.transform.position = new Vector3(m_PreCoinObj.transform.parent.position.x, m_RewardText1.transform.position.y, m_PreCoinObj.transform.parent.position.z);
+				m_RewardObj1.transform.position = new Vector3(m_PreCharObj.transform.parent.position.x, m_RewardText1.transform.position.y, m_PreCharObj.transform.parent.position.z);
 				break;
 			}
 		}
