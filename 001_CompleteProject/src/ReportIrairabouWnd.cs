@@ -115,17 +115,17 @@ public class ReportIrairabouWnd : GeneralWnd<ReportIrairabouWnd> {
                     m_PreTicketObj.text = best.getValue.ToString();
                     m_RewardObj2 = Instantiate(m_PreTicketObj.transform.parent.gameObject);
                     m_RewardObj2.transform.position = new Vector3(
-                        m_PreCoinObj.transform.parent.position.x,
+                        m_PreTicketObj.transform.parent.position.x,
                         m_RewardText2.transform.position.y,
-                        m_PreCoinObj.transform.parent.position.z);
+                        m_PreTicketObj.transform.parent.position.z);
                     break;
                     case Jalbevo._ACHIEVE_.Get_Type.Character:
                         m_PreCharObj.GetHead((uint)best.getValue);
                         m_RewardObj2 = Instantiate(m_PreCharObj.transform.parent.gameObject);
                         m_RewardObj2.transform.position = new Vector3(
-                            m_PreCoinObj.transform.parent.position.x,
+                            m_PreCharObj.transform.parent.position.x,
                             m_RewardText2.transform.position.y,
-                            m_PreCoinObj.transform.parent.position.z);
+                            m_PreCharObj.transform.parent.position.z);
                         break;
             }
         }
