@@ -31,6 +31,7 @@ public class StageObj : GeneralObj
 	public void SetData (Jalbevo._STAGE_ stageXml, bool allowClick)
 	{
 		StageXml = stageXml;
+		AllowClick = allowClick;
 		m_MapName.text = stageXml.name [GameMainObj.GetLanguage];
 		TalvoviaTool.GetIcon (m_MapIcon, stageXml.icon);
 		// A stage the player cannot play shows its lock and never its select button, even when
