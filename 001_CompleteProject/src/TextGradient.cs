@@ -22,12 +22,9 @@ public class TextGradient : BaseMeshEffect
         {
             UIVertex vert = new UIVertex();
             vh.PopulateUIVertex(ref vert, i);
-            // -1 marks "unset", so a vertex sitting exactly at y = -1 is treated as unset and can
-            // be overwritten by the next one.
-            if (MinY == -1)
-                MinY = vert.position.y;
-            if (MaxY == -1)
-                MaxY = vert.position.y;
+            // The first vertex seeds both bounds.
+            if (i == 0)
+                MinY = MaxY = vert.position.y;
             if (vert.position.y > MaxY)
                 MaxY = vert.position.y;
             else if (vert.position.y < MinY)
