@@ -10,10 +10,9 @@ namespace Jalbevo
     public class B2C_Advertise : ProtocolData
     {
         /// <summary>
-        /// Unlike other nested members, coinData has no initializer, so it stays null until Unpack
-        /// or Parse sets it.
+        /// coinData starts as an empty instance until Unpack or Parse sets it.
         /// </summary>
-        public uint result; public int total_advertise; public int quest_advertise; public DateTime advertise; public DB_COIN_DATA coinData; private static Utility.Parser<uint> resultParser; private static Utility.Parser<int> totalAdvertiseParser; private static Utility.Parser<int> questAdvertiseParser; private static Utility.Parser<DateTime> advertiseParser;
+        public uint result; public int total_advertise; public int quest_advertise; public DateTime advertise; public DB_COIN_DATA coinData = new DB_COIN_DATA(); private static Utility.Parser<uint> resultParser; private static Utility.Parser<int> totalAdvertiseParser; private static Utility.Parser<int> questAdvertiseParser; private static Utility.Parser<DateTime> advertiseParser;
 
         public B2C_Advertise() { }
         public B2C_Advertise(BinaryUnpacker unpacker) { Unpack(unpacker); }
@@ -55,7 +54,7 @@ namespace Jalbevo
             // DateTime.Parse depends on the same culture.
             builder.Append(advertise);
             builder.Append(",");
-            // This throws a NullReferenceException if coinData was never assigned.
+            // This throws a NullReferenceException if coinData is set to null.
             coinData.Append(builder);
             builder.Append(",");
             builder.Append("}");
@@ -69,7 +68,7 @@ namespace Jalbevo
             if (offset < p.Length && p[offset] != '}') quest_advertise = Jalbevo.Utility.Parse(p, questAdvertiseParser ?? (questAdvertiseParser = int.Parse), ref offset);
             // Culture-sensitive parsing that pairs with the default formatting used in Append.
             if (offset < p.Length && p[offset] != '}') advertise = Jalbevo.Utility.Parse(p, advertiseParser ?? (advertiseParser = DateTime.Parse), ref offset);
-            // If the text closes early, coinData stays null.
+            // If the text closes early, coinData keeps its current value.
             if (offset < p.Length && p[offset] != '}') coinData = Jalbevo.Utility.Parse<DB_COIN_DATA>(p, ref offset);
             while (offset < p.Length && p[offset] != '}') ++offset; ++offset;
         }
