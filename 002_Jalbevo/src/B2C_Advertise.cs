@@ -14,10 +14,10 @@ namespace Jalbevo
 		/// </summary>
 		public DateTime advertise = new DateTime();
 		/// <summary>
-		/// Starts as null, unlike the object fields in the other replies here, and gets a value
-		/// only from Unpack or Parse.
+		/// Starts as an empty record, like the object fields in the other replies here, and is
+		/// replaced by Unpack or Parse.
 		/// </summary>
-		public DB_COIN_DATA coinData = null;
+		public DB_COIN_DATA coinData = new DB_COIN_DATA();
 
 		#region ProtocolData
 
