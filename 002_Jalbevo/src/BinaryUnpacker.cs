@@ -62,7 +62,10 @@ namespace Jalbevo
 				//first read header (length, 3 bytes = 16 MB)
 				while (total < Header.Length)
 				{
-					total += m_Decompressor.Read(Header, total, Header.Length - total);
+					int read = m_Decompressor.Read(Header, total, Header.Length - total);
+					if (read <= 0)
+						throw new EndOfStreamException();
+					total += read;
 				}
 
 				while ((total = m_Decompressor.Read(buffer, 0, buffer.Length)) > 0)
