@@ -19,6 +19,7 @@ namespace Jalbevo
         protected ProtocolHandler m_Handler;
         protected string m_Address = string.Empty;
         private object m_StreamLocker = new object();
+        private TcpClient m_ClosedClient;
 
         //--------------------------------------------------------
         //	public method.
@@ -151,13 +152,21 @@ namespace Jalbevo
                 while (Connected && read_size < unpacker.Header.Length)
                 {
                     bool readable = true;
+                    bool closed = false;
                     try
                     {
                         readable = ns.CanRead && ns.DataAvailable;
                         if (readable)
                             read_size += ns.Read(unpacker.Header, read_size, unpacker.Header.Length - read_size);
+                        else
+                            closed = m_client.Client.Poll(0, SelectMode.SelectRead) && m_client.Client.Available == 0;
                     }
                     catch
+                    {
+                        if (Disconnect()) OnDisconnect();
+                        yield break;
+                    }
+                    if (closed)
                     {
                         if (Disconnect()) OnDisconnect();
                         yield break;
@@ -211,14 +220,15 @@ namespace Jalbevo
         }
 
         /// <summary>
-        /// Returns true only when it actually closed a live connection, letting callers fire
+        /// Returns true only the first time it closes the current connection, letting callers fire
         /// OnDisconnect once.
         /// </summary>
         public bool Disconnect()
         {
-            if (!Connected) return false;
+            if (m_client == null || m_client == m_ClosedClient) return false;
+            m_ClosedClient = m_client;
 
-            m_client.GetStream().Close();
+            try { m_client.GetStream().Close(); } catch { }
             m_client.Close();
             return true;
         }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using Jalbevo;
 using UnityEngine;
 using Xunit;
@@ -84,5 +86,29 @@ public class ProtocolTests
         Assert.Equal(~2, Utility.BinarySearch(list, 8u));
         Assert.Equal(~0, Utility.BinarySearch(list, 1u));
         Assert.Equal(~3, Utility.BinarySearch(list, 10u));
+    }
+
+    class Receiver : CommunicationBase
+    {
+        public void Open(ProtocolHandler handler, int port)
+        {
+            Connect("127.0.0.1", port);
+            Init(m_client, handler);
+            handler.StartCoroutine(ReceiveCo(new byte[0x10000]));
+        }
+    }
+
+    [Fact]
+    public void PeerClosingTheConnectionIsNoticed()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var handler = new GameObject("Receiver").AddComponent<ProtocolHandler>();
+        var receiver = new Receiver();
+        receiver.Open(handler, ((IPEndPoint)listener.LocalEndpoint).Port);
+        listener.AcceptTcpClient().Close();
+        listener.Stop();
+        Assert.True(GameRun.RunUntil(() => !receiver.Connected, 2));
+        UnityEngine.Object.Destroy(handler.gameObject);
     }
 }
