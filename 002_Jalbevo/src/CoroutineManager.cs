@@ -36,6 +36,7 @@ public class CoroutineManager
 		{
 			// g_Current points at the running coroutine only while Execute runs, and is set back
 			// to null afterwards, so code outside a tick always sees null.
+			Coroutine rPrev = g_Current;
 			g_Current = this; //指向自身进行挂起共享
 			Coroutine rIn = m_Routine.Current as Coroutine;
 			bool bResult;
@@ -47,7 +48,7 @@ public class CoroutineManager
 				bResult = true;
 			else
 				bResult = false;
-			g_Current = null;
+			g_Current = rPrev;
 			return bResult;
 		}
 	}
@@ -63,7 +64,7 @@ public class CoroutineManager
 
 	public int Count
 	{
-		get { return m_NewCoroutines.Count + m_Coroutines.Count; }
+		get { lock (m_Locker) return m_NewCoroutines.Count + m_Coroutines.Count; }
 	}
 
 	public Coroutine StartCoroutine(IEnumerator routine)
@@ -100,11 +101,12 @@ public class CoroutineManager
 			}
 		}
 		// Returns true while any coroutine is still pending after this tick.
-		return m_Coroutines.Count > 0;
+		return Count > 0;
 	}
 
 	public bool HaveCoroutine(Coroutine co)
 	{
-		return m_NewCoroutines.Contains(co) || m_Coroutines.Contains(co);
+		lock (m_Locker)
+			return m_NewCoroutines.Contains(co) || m_Coroutines.Contains(co);
 	}
 }
