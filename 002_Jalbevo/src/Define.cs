@@ -57,6 +57,8 @@ namespace Jalbevo
         {
             if (ReferenceEquals(a, null))
                 return (ReferenceEquals(b, null));
+            if (ReferenceEquals(b, null))
+                return (false);
 
             // A null item on the left only matches a null on the right. A null on the right with a
             // non-null left is left to Equals to decide.
