@@ -122,7 +122,8 @@ namespace Jalbevo
             }
             else
             {
-                // A reused material takes mat's properties instead of being constructed again.
+                // A reused material takes mat's shader and properties instead of being constructed again.
+                ma.shader = mat.shader;
                 ma.CopyPropertiesFromMaterial(mat);
             }
             return ma;
