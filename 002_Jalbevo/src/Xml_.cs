@@ -156,35 +156,41 @@ namespace Jalbevo
             // rather than add to it. m_Key is not reset.
             ClearData();
 
-            while (reader.Read())
+            try
             {
-                // 這裡增加XML節點類型是否等於元素
-                if (reader.NodeType == XmlNodeType.Element)
+                while (reader.Read())
                 {
-                    // Only the root element is skipped. Every other element, nested or not,
-                    // becomes one row, and an element with no attributes still goes through func
-                    // and Read with an empty table.
-                    if (reader.LocalName == "root")
+                    // 這裡增加XML節點類型是否等於元素
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
-                        continue;
+                        // Only the root element is skipped. Every other element, nested or not,
+                        // becomes one row, and an element with no attributes still goes through func
+                        // and Read with an empty table.
+                        if (reader.LocalName == "root")
+                        {
+                            continue;
+                        }
+
+                        Hashtable data = new Hashtable();
+
+                        while (reader.MoveToNextAttribute())
+                        {
+                            // While the reader sits on an attribute, reader.Name is that attribute's
+                            // name, so each value is stored as a string under its own name.
+                            data[reader.Name] = reader.GetAttribute(reader.Name);
+                        }
+
+                        m_Data = data;
+                        m_Key = func();
+                        Read();
                     }
-
-                    Hashtable data = new Hashtable();
-
-                    while (reader.MoveToNextAttribute())
-                    {
-                        // While the reader sits on an attribute, reader.Name is that attribute's
-                        // name, so each value is stored as a string under its own name.
-                        data[reader.Name] = reader.GetAttribute(reader.Name);
-                    }
-
-                    m_Data = data;
-                    m_Key = func();
-                    Read();
                 }
             }
-            // The reader is closed here, so it can't be passed to Reader again.
-            reader.Close();
+            finally
+            {
+                // The reader is closed here, so it can't be passed to Reader again.
+                reader.Close();
+            }
         }
 
         /// <summary>
