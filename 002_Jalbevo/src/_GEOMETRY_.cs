@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using UnityEngine;
 
 namespace Jalbevo
@@ -64,7 +65,7 @@ namespace Jalbevo
             {
                 // Maps FBX (x, y, z) to (-x, z, -y). This mapping mirrors the mesh, so the winding
                 // is reversed below to keep the face normals facing the same side.
-                result.m_Vertices[i] = new Vector3(-float.Parse(paser[i * 3]), float.Parse(paser[i * 3 + 2]), -float.Parse(paser[i * 3 + 1]));
+                result.m_Vertices[i] = new Vector3(-float.Parse(paser[i * 3], CultureInfo.InvariantCulture), float.Parse(paser[i * 3 + 2], CultureInfo.InvariantCulture), -float.Parse(paser[i * 3 + 1], CultureInfo.InvariantCulture));
             }
 
             index = fbx.IndexOf("PolygonVertexIndex:", geometry);
