@@ -180,7 +180,7 @@ public class FriendWnd : GeneralWnd<FriendWnd>
             m_FriendObjs.Remove(data.tar_aid);
         }
         // The friend count is shown against a fixed cap of 250.
-        m_FriendNum.text = m_FriendObjs.Count + "/" + 250;
+        m_FriendNum.text = m_FriendObjs.Count + "/" + ALL_DEFINE.MAX_FRIEND_NUM;
     }
 
     public void RemoveInviteObjs(params DB_FRIEND_INVITE_DATA[] remove)
@@ -577,7 +577,7 @@ public class FriendWnd : GeneralWnd<FriendWnd>
         m_FriendComment.gameObject.SetActive(friendDatas.Length <= 0);
 
 
-        m_FriendNum.text = friendDatas.Length + "/" + 250;
+        m_FriendNum.text = friendDatas.Length + "/" + ALL_DEFINE.MAX_FRIEND_NUM;
 
         TalvoviaTool.GetString(m_GiftNumText, (UInt32)_STRING_.次数___,
             GData.g_PlayerData.GetAccountData.friend_gift_send + "/" + FRIEND_GIFT_DEFINE.MaxSend(GData.g_PlayerData.Score));

@@ -94,9 +94,9 @@ public static class CheckActionTask
             return Jalbevo.RESULT.NO_PLAYERS_CAN_INVITE;
         // Pending invites are capped at 50 and friends at 250; reaching either cap refuses further
         // invites.
-        if (aPlayerData.GetFriendInviteDatas().Length >= 50)
+        if (aPlayerData.GetFriendInviteDatas().Length >= Jalbevo.ALL_DEFINE.MAX_FRIEND_INVITE_NUM)
             return Jalbevo.RESULT.MY_FRIEND_INVITE_IS_FULL;
-        if (aPlayerData.GetFriendDatas().Length >= 250)
+        if (aPlayerData.GetFriendDatas().Length >= Jalbevo.ALL_DEFINE.MAX_FRIEND_NUM)
             return Jalbevo.RESULT.MY_FRIEND_IS_FULL;
         return Jalbevo.RESULT.OK;
     }
@@ -109,11 +109,11 @@ public static class CheckActionTask
         Jalbevo.RESULT check = CheckErrorWord(protocolData.name);
         if (check != Jalbevo.RESULT.OK) return check;
 
-        if (aPlayerData.GetFriendInviteDatas().Length >= 50)
+        if (aPlayerData.GetFriendInviteDatas().Length >= Jalbevo.ALL_DEFINE.MAX_FRIEND_INVITE_NUM)
             return Jalbevo.RESULT.MY_FRIEND_INVITE_IS_FULL;
 
         Jalbevo.DB_FRIEND_DATA[] friends = aPlayerData.GetFriendDatas();
-        if (friends.Length >= 250)
+        if (friends.Length >= Jalbevo.ALL_DEFINE.MAX_FRIEND_NUM)
             return Jalbevo.RESULT.MY_FRIEND_IS_FULL;
 
         return Jalbevo.RESULT.OK;
@@ -455,7 +455,7 @@ public static class CheckActionTask
         // chars fill the limit.
         foreach (char one in checkData.name)
             length += Jalbevo.FuncClass.NotEngOrNum(one.ToString()) ? 2 : 1;
-        if (length > 16) return Jalbevo.RESULT.NAME_TOO_LONG;
+        if (length > Jalbevo.ALL_DEFINE.NAME_BYTE_MAX) return Jalbevo.RESULT.NAME_TOO_LONG;
 
         //キャラクターチェック
         uint array = checkData.charXid;
@@ -530,7 +530,7 @@ public static class CheckActionTask
         int length = 0;
         foreach (char one in checkData.name)
             length += Jalbevo.FuncClass.NotEngOrNum(one.ToString()) ? 2 : 1;
-        if (length > 16) return Jalbevo.RESULT.NAME_TOO_LONG;
+        if (length > Jalbevo.ALL_DEFINE.NAME_BYTE_MAX) return Jalbevo.RESULT.NAME_TOO_LONG;
 
         //キャラクターチェック
         uint array = checkData.charXid;
@@ -601,7 +601,7 @@ public static class CheckActionTask
         int length = 0;
         foreach (char one in checkData.name)
             length += Jalbevo.FuncClass.NotEngOrNum(one.ToString()) ? 2 : 1;
-        if (length > 16) return Jalbevo.RESULT.NAME_TOO_LONG;
+        if (length > Jalbevo.ALL_DEFINE.NAME_BYTE_MAX) return Jalbevo.RESULT.NAME_TOO_LONG;
 
         //キャラクターチェック
         uint array = checkData.charXid;
