@@ -263,7 +263,7 @@ public class CreateRoleWnd : GeneralWnd<CreateRoleWnd>
         C2M_CreateRole send = new C2M_CreateRole();
         send.account = m_Account;
         send.name = m_InputName.text;
-        send.version = "1.0";
+        send.version = ALL_DEFINE.PROJECT_VERSION;
         send.charXid = m_CharXid;
         send.countryXid = m_CountryXid;
 
@@ -305,7 +305,7 @@ public class CreateRoleWnd : GeneralWnd<CreateRoleWnd>
         // This reads the current Facebook token, so it needs an active Facebook login session.
         send.token = global::Facebook.Unity.AccessToken.CurrentAccessToken.TokenString;
         send.name = m_InputName.text;
-        send.version = "1.0";
+        send.version = ALL_DEFINE.PROJECT_VERSION;
         send.charXid = m_CharXid;
         send.countryXid = m_CountryXid;
 
@@ -343,7 +343,7 @@ public class CreateRoleWnd : GeneralWnd<CreateRoleWnd>
         send.token = Fabric.Twitter.Twitter.Session.authToken.token;
         send.secret = Fabric.Twitter.Twitter.Session.authToken.secret;
         send.name = m_InputName.text;
-        send.version = "1.0";
+        send.version = ALL_DEFINE.PROJECT_VERSION;
         send.charXid = m_CharXid;
         send.countryXid = m_CountryXid;
 

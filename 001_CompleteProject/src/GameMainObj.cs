@@ -240,7 +240,7 @@ public class GameMainObj : GeneralWnd<GameMainObj>
 		GeneralWnd<PatchLoading>.Create (GetCanvas.transform, "ResGUI/LoadingWnd/PatchLoading");
 		GeneralWnd<PatchLoading>.g_Self.ObjShow (true);
 
-		string path = string.Format("https://assets.example/assetbundle/{0}/res/{1}/", "dcm", m_DataMode);
+		string path = string.Format("https://assets.example/assetbundle/{0}/res/{1}/", ALL_DEFINE.PROJECT_NAME, m_DataMode);
 
 		// The tick count in the query string makes each request for the version file a new URL.
 		WWW version = new WWW(path + "version_1.0?v=" + DateTime.Now.Ticks);

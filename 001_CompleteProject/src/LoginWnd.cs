@@ -160,7 +160,7 @@ public class LoginWnd : GeneralWnd<LoginWnd> {
 		C2M_TwitterLogin send = new C2M_TwitterLogin();
 		send.token = Twitter.Session.authToken.token;
 		send.secret = Twitter.Session.authToken.secret;
-		send.version = "1.0";
+		send.version = ALL_DEFINE.PROJECT_VERSION;
 
         NetworkResult r = NetworkTask.ConnMain.Send(m_Conn.pIP, m_Conn.nPort, send);
 
@@ -223,7 +223,7 @@ public class LoginWnd : GeneralWnd<LoginWnd> {
 		PlayerPrefs.SetInt (Prefs_LoginType, (int)LOGIN_TYPE.FACEBOOK);
 		C2M_FBLogin send = new C2M_FBLogin();
 		send.token = AccessToken.CurrentAccessToken.TokenString;
-		send.version = "1.0";
+		send.version = ALL_DEFINE.PROJECT_VERSION;
 
 		NetworkResult r = NetworkTask.ConnMain.Send(m_Conn.pIP, m_Conn.nPort, send);
 
@@ -249,7 +249,7 @@ public class LoginWnd : GeneralWnd<LoginWnd> {
 
 		C2M_Login send = new C2M_Login ();
 		send.account = account;
-		send.version = "1.0";
+		send.version = ALL_DEFINE.PROJECT_VERSION;
 		NetworkResult r;
 		r = NetworkTask.ConnMain.Send(conn.pIP, conn.nPort, send);
 

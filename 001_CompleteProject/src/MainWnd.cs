@@ -830,7 +830,7 @@ public partial class MainWnd : GeneralWnd<MainWnd>
         send.token = Fabric.Twitter.Twitter.Session.authToken.token; ;
         send.secret = Fabric.Twitter.Twitter.Session.authToken.secret;
         send.aid = GData.g_PlayerData.GetAccountData.aid;
-        send.version = "1.0";
+        send.version = ALL_DEFINE.PROJECT_VERSION;
 
         NetworkResult r = NetworkTask.ConnMain.Send(send);
 
@@ -919,7 +919,7 @@ public partial class MainWnd : GeneralWnd<MainWnd>
         // login above.
         send.token = Facebook.Unity.AccessToken.CurrentAccessToken.TokenString;
         send.aid = GData.g_PlayerData.GetAccountData.aid;
-        send.version = "1.0";
+        send.version = ALL_DEFINE.PROJECT_VERSION;
 
         NetworkResult r = NetworkTask.ConnMain.Send(send);
 

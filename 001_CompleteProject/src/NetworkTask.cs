@@ -571,7 +571,7 @@ public class NetworkTask : ProtocolHandler
 
 		C2M_Relogin send = new C2M_Relogin();
 		send.aid = GData.g_PlayerData.GetAccountData.aid;
-		send.version = "1.0";
+		send.version = ALL_DEFINE.PROJECT_VERSION;
 		send.ip = protocol.ip;
 		send.port = protocol.port;
 		send.protocol_id = 6687935u;
