@@ -214,6 +214,16 @@ public class GameMainObj : GeneralWnd<GameMainObj>
         return ab.LoadAsset<T>(route[route.Length - 1]);
     }
 
+	/// <summary>
+	/// Reads the data tables, geometry and connection shipped in Resources.
+	/// </summary>
+	void ReadShippedData()
+	{
+		XmlData.ReadXmlData ((string filename) => new XmlTextReader(new StringReader(Resources.Load<TextAsset>("setting/" + filename).text)));
+		_GEOMETRY_.Reader ((uint id) => Resources.Load<TextAsset>("geometry/" + id).text);
+		XmlData<_CONNECTION_>.Reader(new XmlTextReader(new StringReader(Resources.Load<TextAsset>("version/connection").text)));
+	}
+
 	public IEnumerator LoadPatchCo()
 	{
 		if (g_IsStageEditor)
@@ -226,9 +236,7 @@ public class GameMainObj : GeneralWnd<GameMainObj>
 
 		if (m_DataMode == DATA_MODE.LOCAL)
 		{
-			XmlData.ReadXmlData ((string filename) => new XmlTextReader(new StringReader(Resources.Load<TextAsset>("setting/" + filename).text)));
-			_GEOMETRY_.Reader ((uint id) => Resources.Load<TextAsset>("geometry/" + id).text);
-			XmlData<_CONNECTION_>.Reader(new XmlTextReader(new StringReader(Resources.Load<TextAsset>("version/connection").text)));
+			ReadShippedData ();
 
 			OnPathcLoaded ();
 
@@ -249,9 +257,7 @@ public class GameMainObj : GeneralWnd<GameMainObj>
 
 		if (!string.IsNullOrEmpty(version.error) || version.assetBundle == null)
 		{
-			XmlData.ReadXmlData ((string filename) => new XmlTextReader(new StringReader(Resources.Load<TextAsset>("setting/" + filename).text)));
-			_GEOMETRY_.Reader ((uint id) => Resources.Load<TextAsset>("geometry/" + id).text);
-			XmlData<_CONNECTION_>.Reader(new XmlTextReader(new StringReader(Resources.Load<TextAsset>("version/connection").text)));
+			ReadShippedData ();
 
 			GeneralWnd<PatchLoading>.DestroyWnd ();
 
