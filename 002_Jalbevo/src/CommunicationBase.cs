@@ -163,8 +163,7 @@ namespace Jalbevo
                     }
                     catch
                     {
-                        if (Disconnect()) OnDisconnect();
-                        yield break;
+                        closed = true;
                     }
                     if (closed)
                     {
