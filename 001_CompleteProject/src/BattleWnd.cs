@@ -1271,22 +1271,13 @@ public class BattleWnd : GeneralWnd<BattleWnd>
             var r = NetworkTask.ConnBypass.Send(send);
             while (r.state == NetworkResult.State.Processing)
                 yield return null;
-            if (r.state == NetworkResult.State.Success)
-            {
-                LoadingWnd.DestroyWnd();
-                TipWnd.Create(BantimeTool.GetString(46u), () => { Time.timeScale = 1f; });
-            }
-            else
-            {
-                LoadingWnd.DestroyWnd();
-                TipWnd.Create(BantimeTool.GetString(45u));
-            }
+            ok = r.state == NetworkResult.State.Success;
         }
+        LoadingWnd.DestroyWnd();
+        if (ok)
+            TipWnd.Create(BantimeTool.GetString(46u), () => { Time.timeScale = 1f; });
         else
-        {
-            LoadingWnd.DestroyWnd();
             TipWnd.Create(BantimeTool.GetString(45u));
-        }
         // Here the capture is kept until the tweet finishes, because PostTweet gets the texture
         // itself.
         Destroy(rt);
