@@ -156,8 +156,8 @@ public class CharacterObj : BattleObj
 			FadeParticle(mote);
 		}
 
-		// The loop effect is created once while the colour is TransparentMonster. The else branch fades
-		// it on any update where it already exists, but the field is not cleared.
+		// The loop effect is created once while the colour is TransparentMonster, and faded and
+		// cleared once the colour changes.
 		if (m_ParTransparent == null && m_Data.color == (uint)DB_StageObj.Color.TransparentMonster)
 		{
 			m_ParTransparent = Instantiate(Resources.Load<ParticleSystem>("Partical/1022/1022"));
@@ -166,8 +166,11 @@ public class CharacterObj : BattleObj
 			m_ParTransparent.transform.position = Transform.position;
 			m_ParTransparent.transform.rotation = Transform.rotation;
 		}
-		else if (m_ParTransparent != null)
+		else if (m_ParTransparent != null && m_Data.color != (uint)DB_StageObj.Color.TransparentMonster)
+		{
 			FadeParticle(m_ParTransparent);
+			m_ParTransparent = null;
+		}
 
 		// Filled only when empty, so effects kept or moved above are reused and not duplicated.
 		if (m_Matter0 == null)
