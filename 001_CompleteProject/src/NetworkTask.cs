@@ -711,8 +711,7 @@ public class NetworkTask : ProtocolHandler
                 yield return null;
         }
 
-        // RESULT closes the battle and restores the main focus. It then still falls through to the
-        // loading screen and the BattleWnd wait below.
+        // RESULT closes the battle and restores the main focus; nothing below applies to it.
         if ((_STAGE_)protocol.stage == _STAGE_.RESULT)
 		{	// Destroy battle
 			if (GeneralWnd<BattleWnd>.g_Self != null)
@@ -722,10 +721,11 @@ public class NetworkTask : ProtocolHandler
 
             foreach (object step in MainScreen.OpeningCo())
                 yield return null;
+            yield break;
         }
 		
-        // REPORT needs ReportWnd, which an earlier report stage must have created. Any other stage
-        // shows the loading screen for that stage.
+        // REPORT needs ReportWnd, which an earlier report stage must have created, and ends there,
+        // with no battle to wait for. Any other stage shows the loading screen for that stage.
         if ((_STAGE_)protocol.stage == _STAGE_.REPORT)
 		{	// Stage to report
 			if (GeneralWnd<BattleWnd>.g_Self != null)
@@ -734,6 +734,7 @@ public class NetworkTask : ProtocolHandler
 			GeneralWnd<BattleWnd>.DestroyWnd();
 			
 			GeneralWnd<ReportWnd>.g_Self.SetData();
+			yield break;
 		}
 		else
 		{
